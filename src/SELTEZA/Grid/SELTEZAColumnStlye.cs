@@ -1,0 +1,12 @@
+namespace SELTEZA.Grid
+{
+    internal partial class SELTEZAColumnStlye
+    {
+        /// <summary>
+        /// Designer-style partial class; InitializeComponent is never called from this constructor.
+        /// </summary>
+        public SELTEZAColumnStlye()
+        {
+        }
+    }
+}
