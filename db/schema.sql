@@ -801,3 +801,32 @@ CREATE TABLE IF NOT EXISTS `vo_job` (
   `excl_vat` INT NOT NULL DEFAULT 0
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
 
+CREATE TABLE IF NOT EXISTS `credit_note` (
+  `id` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `created` BIGINT NOT NULL DEFAULT 0,
+  `modified` BIGINT NOT NULL DEFAULT 0,
+  `deleted` TEXT NOT NULL DEFAULT '',
+  `jobcard` INT NOT NULL DEFAULT 0,
+  `amount` DOUBLE NOT NULL DEFAULT 0,
+  `note` TEXT NOT NULL DEFAULT ''
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+CREATE TABLE IF NOT EXISTS `glob` (
+  `id` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `created` BIGINT NOT NULL DEFAULT 0,
+  `modified` BIGINT NOT NULL DEFAULT 0,
+  `deleted` TEXT NOT NULL DEFAULT '',
+  `region` TEXT NOT NULL DEFAULT '',
+  `use_builder_schedule` INT NOT NULL DEFAULT 0,
+  `franchise_name` TEXT NOT NULL DEFAULT '',
+  `location` TEXT NOT NULL DEFAULT '',
+  `file_locations` TEXT NOT NULL DEFAULT '',
+  `sub_directory` TEXT NOT NULL DEFAULT '',
+  `lead_type` TEXT NOT NULL DEFAULT '',
+  `admin_password` TEXT NOT NULL DEFAULT ''
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
+
+CREATE TABLE IF NOT EXISTS `area` (
+  `id` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `name` TEXT NOT NULL DEFAULT ''
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;

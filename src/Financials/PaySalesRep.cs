@@ -1326,6 +1326,7 @@ namespace RaldeVik.Financials
                     // advances), so a repayment cannot take the invoice below zero.
                     while (!flag3)
                     {
+                        num = 0.0;
                         foreach (General_Advance advance4 in list6)
                         {
                             num += advance4.amount - advance4.advance_returned;

@@ -46,7 +46,7 @@ namespace RaldeVik.LeadsFolder
             {
                 // Only the first matching row is used. With no match, indexing throws, and the
                 // outer catch leaves the client and suburb labels as they were.
-                Client cl = (Client)RaldeVikCache.getCache().connect.retrieveAll(new Client(), "WHERE id = " + this.leadSet.client.ToString())[0];
+                RaldeVik.Objects.Client cl = (RaldeVik.Objects.Client)RaldeVikCache.getCache().connect.retrieveAll(new RaldeVik.Objects.Client(), "WHERE id = " + this.leadSet.client.ToString())[0];
 
                 if (cl != null)
                 {

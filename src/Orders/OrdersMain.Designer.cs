@@ -45,6 +45,15 @@ namespace RaldeVik.Orders
             this.sHOWALLToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.sORTBYDATEToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripButton6 = new System.Windows.Forms.ToolStripButton();
+            this.tsbPayPetrol = new System.Windows.Forms.ToolStripButton();
+            this.tsbInvoiceSalesRep = new System.Windows.Forms.ToolStripButton();
+            this.tsddReports = new System.Windows.Forms.ToolStripDropDownButton();
+            this.payPetrolToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.paySalesRepToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.payOverrideToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.payBuilderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.grossProfitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.outstandingPetrolToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tabPage2 = new System.Windows.Forms.TabPage();
             this.panel3 = new System.Windows.Forms.Panel();
             this.panel2 = new System.Windows.Forms.Panel();
@@ -131,7 +140,10 @@ namespace RaldeVik.Orders
             this.toolStripSeparator1,
             this.tsbExcel,
             this.tsddOrderBy,
-            this.toolStripButton6});
+            this.toolStripButton6,
+            this.tsbPayPetrol,
+            this.tsbInvoiceSalesRep,
+            this.tsddReports});
             this.toolStrip1.Location = new System.Drawing.Point(0, 0);
             this.toolStrip1.Name = "toolStrip1";
             this.toolStrip1.Size = new System.Drawing.Size(736, 25);
@@ -237,6 +249,81 @@ namespace RaldeVik.Orders
             this.toolStripButton6.Text = "Advanced search";
             this.toolStripButton6.Click += new System.EventHandler(this.toolStripButton6_Click);
             // 
+            // tsbPayPetrol
+            // 
+            this.tsbPayPetrol.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.tsbPayPetrol.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsbPayPetrol.Name = "tsbPayPetrol";
+            this.tsbPayPetrol.Size = new System.Drawing.Size(65, 22);
+            this.tsbPayPetrol.Text = "Pay Petrol";
+            this.tsbPayPetrol.Click += new System.EventHandler(this.tsbPayPetrol_Click);
+            // 
+            // tsbInvoiceSalesRep
+            // 
+            this.tsbInvoiceSalesRep.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.tsbInvoiceSalesRep.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsbInvoiceSalesRep.Name = "tsbInvoiceSalesRep";
+            this.tsbInvoiceSalesRep.Size = new System.Drawing.Size(105, 22);
+            this.tsbInvoiceSalesRep.Text = "Invoice Sales Rep";
+            this.tsbInvoiceSalesRep.Click += new System.EventHandler(this.tsbInvoiceSalesRep_Click);
+            // 
+            // tsddReports
+            // 
+            this.tsddReports.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.tsddReports.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.payPetrolToolStripMenuItem,
+            this.paySalesRepToolStripMenuItem,
+            this.payOverrideToolStripMenuItem,
+            this.payBuilderToolStripMenuItem,
+            this.grossProfitToolStripMenuItem,
+            this.outstandingPetrolToolStripMenuItem});
+            this.tsddReports.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsddReports.Name = "tsddReports";
+            this.tsddReports.Size = new System.Drawing.Size(60, 22);
+            this.tsddReports.Text = "Reports";
+            // 
+            // payPetrolToolStripMenuItem
+            // 
+            this.payPetrolToolStripMenuItem.Name = "payPetrolToolStripMenuItem";
+            this.payPetrolToolStripMenuItem.Size = new System.Drawing.Size(170, 22);
+            this.payPetrolToolStripMenuItem.Text = "Pay Petrol";
+            this.payPetrolToolStripMenuItem.Click += new System.EventHandler(this.payPetrolToolStripMenuItem_Click);
+            // 
+            // paySalesRepToolStripMenuItem
+            // 
+            this.paySalesRepToolStripMenuItem.Name = "paySalesRepToolStripMenuItem";
+            this.paySalesRepToolStripMenuItem.Size = new System.Drawing.Size(170, 22);
+            this.paySalesRepToolStripMenuItem.Text = "Pay Sales Rep";
+            this.paySalesRepToolStripMenuItem.Click += new System.EventHandler(this.paySalesRepToolStripMenuItem_Click);
+            // 
+            // payOverrideToolStripMenuItem
+            // 
+            this.payOverrideToolStripMenuItem.Name = "payOverrideToolStripMenuItem";
+            this.payOverrideToolStripMenuItem.Size = new System.Drawing.Size(170, 22);
+            this.payOverrideToolStripMenuItem.Text = "Pay Override";
+            this.payOverrideToolStripMenuItem.Click += new System.EventHandler(this.payOverrideToolStripMenuItem_Click);
+            // 
+            // payBuilderToolStripMenuItem
+            // 
+            this.payBuilderToolStripMenuItem.Name = "payBuilderToolStripMenuItem";
+            this.payBuilderToolStripMenuItem.Size = new System.Drawing.Size(170, 22);
+            this.payBuilderToolStripMenuItem.Text = "Pay Builder";
+            this.payBuilderToolStripMenuItem.Click += new System.EventHandler(this.payBuilderToolStripMenuItem_Click);
+            // 
+            // grossProfitToolStripMenuItem
+            // 
+            this.grossProfitToolStripMenuItem.Name = "grossProfitToolStripMenuItem";
+            this.grossProfitToolStripMenuItem.Size = new System.Drawing.Size(170, 22);
+            this.grossProfitToolStripMenuItem.Text = "Gross Profit";
+            this.grossProfitToolStripMenuItem.Click += new System.EventHandler(this.grossProfitToolStripMenuItem_Click);
+            // 
+            // outstandingPetrolToolStripMenuItem
+            // 
+            this.outstandingPetrolToolStripMenuItem.Name = "outstandingPetrolToolStripMenuItem";
+            this.outstandingPetrolToolStripMenuItem.Size = new System.Drawing.Size(170, 22);
+            this.outstandingPetrolToolStripMenuItem.Text = "Outstanding Petrol";
+            this.outstandingPetrolToolStripMenuItem.Click += new System.EventHandler(this.outstandingPetrolToolStripMenuItem_Click);
+            // 
             // tabPage2
             // 
             this.tabPage2.Controls.Add(this.panel3);
@@ -298,6 +385,7 @@ namespace RaldeVik.Orders
             this.toolStripButton2.Name = "toolStripButton2";
             this.toolStripButton2.Size = new System.Drawing.Size(112, 22);
             this.toolStripButton2.Text = "Complete repair";
+            this.toolStripButton2.Click += new System.EventHandler(this.toolStripButton2_Click);
             // 
             // toolStripButton3
             // 
@@ -466,6 +554,15 @@ namespace RaldeVik.Orders
         private System.Windows.Forms.ToolStripTextBox toolStripTextBox1;
         private System.Windows.Forms.ToolStripButton toolStripButton5;
         private System.Windows.Forms.ToolStripButton toolStripButton6;
+        private System.Windows.Forms.ToolStripButton tsbPayPetrol;
+        private System.Windows.Forms.ToolStripButton tsbInvoiceSalesRep;
+        private System.Windows.Forms.ToolStripDropDownButton tsddReports;
+        private System.Windows.Forms.ToolStripMenuItem payPetrolToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem paySalesRepToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem payOverrideToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem payBuilderToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem grossProfitToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem outstandingPetrolToolStripMenuItem;
         private System.Windows.Forms.SplitContainer splitContainer1;
         private System.Windows.Forms.Button btnQc;
         private System.Windows.Forms.Button btnCurrent;

@@ -982,6 +982,7 @@ namespace RaldeVik.Orders
             // Hashtable.Add throws on a duplicate key, so these tables are emptied before they are
             // refilled.
             searchJobs.Clear();
+            searchRepairJobs.Clear();
             searchedOrders.Clear();
 
             var jobcards = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), query);
@@ -1374,6 +1375,21 @@ namespace RaldeVik.Orders
 
             ArrayList jobcards = new ArrayList(RaldeVikCache.getCache().RaldeVikWrapper.repairJobcards.Values);
             repairsGrid.setObjects(jobcards);
+        }
+
+        /// <summary>
+        /// Marks the selected repair complete as of today, saves it and reloads the repairs list.
+        /// </summary>
+        private void toolStripButton2_Click(object sender, EventArgs e)
+        {
+            var orderWrap = (RepairJobcardWrapper)repairsGrid.getSelectedObject();
+            if (orderWrap != null)
+            {
+                orderWrap.repairorder.repair_completed = 1;
+                orderWrap.repairorder.repair_complete = DateTime.Now.ToString("yyyy-MM-dd");
+                RaldeVikCache.getCache().connect.save(orderWrap.repairorder);
+                RefreshRepairsGrid();
+            }
         }
 
         /// <summary>

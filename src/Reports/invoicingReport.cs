@@ -26,7 +26,7 @@ namespace RaldeVik.Reports
             this.useDateRange = useDateRange;
 
             // Open Excel and make an instance object of it
-            Application excel = new Microsoft.Office.Interop.Excel.ApplicationClass();
+            Microsoft.Office.Interop.Excel.Application excel = new Microsoft.Office.Interop.Excel.ApplicationClass();
 
             Workbook oBook = (Workbook)(excel.Workbooks.Add(Missing.Value));
 
