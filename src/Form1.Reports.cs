@@ -27,17 +27,20 @@ namespace RaldeVik
 
         private void dailyApprovals_Click(object sender, EventArgs e)
         {
-            new Reports.DailyApprovalsReport().ShowDialog(this);
+            using (Reports.DailyApprovalsReport form = new Reports.DailyApprovalsReport())
+                form.ShowDialog(this);
         }
 
         private void builderSchedule_Click(object sender, EventArgs e)
         {
-            new Reports.BuilderSCheduleReport().ShowDialog(this);
+            using (Reports.BuilderSCheduleReport form = new Reports.BuilderSCheduleReport())
+                form.ShowDialog(this);
         }
 
         private void history_Click(object sender, EventArgs e)
         {
-            new Reports.HistoryReport().ShowDialog(this);
+            using (Reports.HistoryReport form = new Reports.HistoryReport())
+                form.ShowDialog(this);
         }
 
         private void allocatedWork_Click(object sender, EventArgs e)
@@ -52,31 +55,33 @@ namespace RaldeVik
 
         private void emailAddresses_Click(object sender, EventArgs e)
         {
-            Reports.DateRange dates = new Reports.DateRange();
-            if (dates.ShowDialog(this) == DialogResult.OK)
+            using (Reports.DateRange dates = new Reports.DateRange())
             {
                 // Client.created is a yyyyMMddHHmmss number, so the bounds cover both whole days.
-                new Reports.EmailAdresses().createReport(dates.from.ToString("yyyyMMdd000000"), dates.to.ToString("yyyyMMdd235959"));
+                if (dates.ShowDialog(this) == DialogResult.OK)
+                    new Reports.EmailAdresses().createReport(dates.from.ToString("yyyyMMdd000000"), dates.to.ToString("yyyyMMdd235959"));
             }
         }
 
         private void invoicingHistory_Click(object sender, EventArgs e)
         {
-            Reports.DateRange dates = new Reports.DateRange();
-            if (dates.ShowDialog(this) == DialogResult.OK)
+            using (Reports.DateRange dates = new Reports.DateRange())
             {
-                new Reports.invoicingReport().createReport(null, dates.from, dates.to, true);
+                if (dates.ShowDialog(this) == DialogResult.OK)
+                    new Reports.invoicingReport().createReport(null, dates.from, dates.to, true);
             }
         }
 
         private void newLabourRate_Click(object sender, EventArgs e)
         {
-            new Construction.NewLabourRate().ShowDialog(this);
+            using (Construction.NewLabourRate form = new Construction.NewLabourRate())
+                form.ShowDialog(this);
         }
 
         private void extraStock_Click(object sender, EventArgs e)
         {
-            new Construction.ExtraStockList().ShowDialog(this);
+            using (Construction.ExtraStockList form = new Construction.ExtraStockList())
+                form.ShowDialog(this);
         }
     }
 }

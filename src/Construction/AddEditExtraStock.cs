@@ -342,7 +342,7 @@ namespace RaldeVik.Construction {
                 Stock extraStock = (Stock)RaldeVikCache.getCache().connect.save(stock);
                 // The code is built from the id of the returned record, so it can only be set
                 // after the first save and needs a second save to store it.
-                if (extraStock.stock_code == "" || !extraStock.stock_code.StartsWith("EXT")) {
+                if (string.IsNullOrEmpty(extraStock.stock_code) || !extraStock.stock_code.StartsWith("EXT")) {
                     extraStock.stock_code = "EXT" + extraStock.id;
                     RaldeVikCache.getCache().connect.save(extraStock);
                 }

@@ -45,7 +45,8 @@ namespace RaldeVik.Construction
 
         private void btnNew_Click(object sender, EventArgs e)
         {
-            new AddEditExtraStock(null, false).ShowDialog(this);
+            using (AddEditExtraStock form = new AddEditExtraStock(null, false))
+                form.ShowDialog(this);
             reload();
         }
 
@@ -54,7 +55,8 @@ namespace RaldeVik.Construction
             ComboBoxItem item = (ComboBoxItem)lbStock.SelectedItem;
             if (item == null)
                 return;
-            new AddEditExtraStock(item.tag, false).ShowDialog(this);
+            using (AddEditExtraStock form = new AddEditExtraStock(item.tag, false))
+                form.ShowDialog(this);
             reload();
         }
     }

@@ -272,7 +272,7 @@ namespace RaldeVik.Orders
             // btnbalance
             // 
             this.btnbalance.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnbalance.Location = new System.Drawing.Point(950, 8);
+            this.btnbalance.Location = new System.Drawing.Point(842, 8);
             this.btnbalance.Name = "btnbalance";
             this.btnbalance.Size = new System.Drawing.Size(110, 25);
             this.btnbalance.TabIndex = 2;
@@ -283,7 +283,7 @@ namespace RaldeVik.Orders
             // btn_save
             // 
             this.btn_save.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btn_save.Location = new System.Drawing.Point(1066, 8);
+            this.btn_save.Location = new System.Drawing.Point(958, 8);
             this.btn_save.Name = "btn_save";
             this.btn_save.Size = new System.Drawing.Size(110, 25);
             this.btn_save.TabIndex = 3;
@@ -304,7 +304,7 @@ namespace RaldeVik.Orders
             this.tabControl1.Location = new System.Drawing.Point(12, 40);
             this.tabControl1.Name = "tabControl1";
             this.tabControl1.SelectedIndex = 0;
-            this.tabControl1.Size = new System.Drawing.Size(1164, 712);
+            this.tabControl1.Size = new System.Drawing.Size(1056, 712);
             this.tabControl1.TabIndex = 4;
             // 
             // tabPage1
@@ -355,7 +355,7 @@ namespace RaldeVik.Orders
             this.tabPage1.Location = new System.Drawing.Point(4, 22);
             this.tabPage1.Name = "tabPage1";
             this.tabPage1.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPage1.Size = new System.Drawing.Size(1156, 686);
+            this.tabPage1.Size = new System.Drawing.Size(1048, 686);
             this.tabPage1.TabIndex = 0;
             this.tabPage1.Text = "Client";
             this.tabPage1.UseVisualStyleBackColor = true;
@@ -639,7 +639,7 @@ namespace RaldeVik.Orders
             // label17
             // 
             this.label17.AutoSize = true;
-            this.label17.Location = new System.Drawing.Point(780, 18);
+            this.label17.Location = new System.Drawing.Point(740, 18);
             this.label17.Name = "label17";
             this.label17.TabIndex = 33;
             this.label17.Text = "Residential/Commercial:";
@@ -650,15 +650,15 @@ namespace RaldeVik.Orders
             this.cb_street_type.Items.AddRange(new object[] {
             "Commercial",
             "Residential"});
-            this.cb_street_type.Location = new System.Drawing.Point(920, 15);
+            this.cb_street_type.Location = new System.Drawing.Point(880, 15);
             this.cb_street_type.Name = "cb_street_type";
-            this.cb_street_type.Size = new System.Drawing.Size(200, 21);
+            this.cb_street_type.Size = new System.Drawing.Size(160, 21);
             this.cb_street_type.TabIndex = 34;
             // 
             // label18
             // 
             this.label18.AutoSize = true;
-            this.label18.Location = new System.Drawing.Point(780, 48);
+            this.label18.Location = new System.Drawing.Point(740, 48);
             this.label18.Name = "label18";
             this.label18.TabIndex = 35;
             this.label18.Text = "Home type:";
@@ -671,15 +671,15 @@ namespace RaldeVik.Orders
             "Flat",
             "House",
             ""});
-            this.cb_home_type.Location = new System.Drawing.Point(920, 45);
+            this.cb_home_type.Location = new System.Drawing.Point(880, 45);
             this.cb_home_type.Name = "cb_home_type";
-            this.cb_home_type.Size = new System.Drawing.Size(200, 21);
+            this.cb_home_type.Size = new System.Drawing.Size(160, 21);
             this.cb_home_type.TabIndex = 36;
             // 
             // label19
             // 
             this.label19.AutoSize = true;
-            this.label19.Location = new System.Drawing.Point(780, 78);
+            this.label19.Location = new System.Drawing.Point(740, 78);
             this.label19.Name = "label19";
             this.label19.TabIndex = 37;
             this.label19.Text = "Area to pave:";
@@ -694,15 +694,15 @@ namespace RaldeVik.Orders
             "pathway",
             "patio",
             "pool"});
-            this.cb_area_to_pave.Location = new System.Drawing.Point(920, 75);
+            this.cb_area_to_pave.Location = new System.Drawing.Point(880, 75);
             this.cb_area_to_pave.Name = "cb_area_to_pave";
-            this.cb_area_to_pave.Size = new System.Drawing.Size(200, 21);
+            this.cb_area_to_pave.Size = new System.Drawing.Size(160, 21);
             this.cb_area_to_pave.TabIndex = 38;
             // 
             // label20
             // 
             this.label20.AutoSize = true;
-            this.label20.Location = new System.Drawing.Point(780, 108);
+            this.label20.Location = new System.Drawing.Point(740, 108);
             this.label20.Name = "label20";
             this.label20.TabIndex = 39;
             this.label20.Text = "Lead source:";
@@ -710,15 +710,15 @@ namespace RaldeVik.Orders
             // cb_lead_source
             // 
             this.cb_lead_source.FormattingEnabled = true;
-            this.cb_lead_source.Location = new System.Drawing.Point(920, 105);
+            this.cb_lead_source.Location = new System.Drawing.Point(880, 105);
             this.cb_lead_source.Name = "cb_lead_source";
-            this.cb_lead_source.Size = new System.Drawing.Size(200, 21);
+            this.cb_lead_source.Size = new System.Drawing.Size(160, 21);
             this.cb_lead_source.TabIndex = 40;
             // 
             // label21
             // 
             this.label21.AutoSize = true;
-            this.label21.Location = new System.Drawing.Point(780, 138);
+            this.label21.Location = new System.Drawing.Point(740, 138);
             this.label21.Name = "label21";
             this.label21.TabIndex = 41;
             this.label21.Text = "Sales rep:";
@@ -726,9 +726,9 @@ namespace RaldeVik.Orders
             // cbAllocatedToSalesRep
             // 
             this.cbAllocatedToSalesRep.FormattingEnabled = true;
-            this.cbAllocatedToSalesRep.Location = new System.Drawing.Point(920, 135);
+            this.cbAllocatedToSalesRep.Location = new System.Drawing.Point(880, 135);
             this.cbAllocatedToSalesRep.Name = "cbAllocatedToSalesRep";
-            this.cbAllocatedToSalesRep.Size = new System.Drawing.Size(200, 21);
+            this.cbAllocatedToSalesRep.Size = new System.Drawing.Size(160, 21);
             this.cbAllocatedToSalesRep.TabIndex = 42;
             // 
             // tabPage3
@@ -774,7 +774,7 @@ namespace RaldeVik.Orders
             this.tabPage3.Location = new System.Drawing.Point(4, 22);
             this.tabPage3.Name = "tabPage3";
             this.tabPage3.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPage3.Size = new System.Drawing.Size(1156, 686);
+            this.tabPage3.Size = new System.Drawing.Size(1048, 686);
             this.tabPage3.TabIndex = 1;
             this.tabPage3.Text = "Stock";
             this.tabPage3.UseVisualStyleBackColor = true;
@@ -839,9 +839,9 @@ namespace RaldeVik.Orders
             // 
             // btn_add
             // 
-            this.btn_add.Location = new System.Drawing.Point(1030, 6);
+            this.btn_add.Location = new System.Drawing.Point(936, 6);
             this.btn_add.Name = "btn_add";
-            this.btn_add.Size = new System.Drawing.Size(110, 25);
+            this.btn_add.Size = new System.Drawing.Size(100, 25);
             this.btn_add.TabIndex = 7;
             this.btn_add.Text = "Add stock";
             this.btn_add.UseVisualStyleBackColor = true;
@@ -855,7 +855,7 @@ namespace RaldeVik.Orders
             this.stockInOrderGrid.Name = "stockInOrderGrid";
             this.stockInOrderGrid.SELTEZARowHeight = 20;
             this.stockInOrderGrid.Selectable = true;
-            this.stockInOrderGrid.Size = new System.Drawing.Size(884, 240);
+            this.stockInOrderGrid.Size = new System.Drawing.Size(780, 240);
             this.stockInOrderGrid.TabIndex = 8;
             // 
             // btnRemoveStock
@@ -876,7 +876,7 @@ namespace RaldeVik.Orders
             this.ExtraStockInOrder_grid.Name = "ExtraStockInOrder_grid";
             this.ExtraStockInOrder_grid.SELTEZARowHeight = 20;
             this.ExtraStockInOrder_grid.Selectable = true;
-            this.ExtraStockInOrder_grid.Size = new System.Drawing.Size(884, 150);
+            this.ExtraStockInOrder_grid.Size = new System.Drawing.Size(780, 150);
             this.ExtraStockInOrder_grid.TabIndex = 10;
             // 
             // btnRemoveExtra
@@ -1125,15 +1125,15 @@ namespace RaldeVik.Orders
             // label37
             // 
             this.label37.AutoSize = true;
-            this.label37.Location = new System.Drawing.Point(740, 503);
+            this.label37.Location = new System.Drawing.Point(736, 503);
             this.label37.Name = "label37";
             this.label37.TabIndex = 35;
-            this.label37.Text = "VO commission:";
+            this.label37.Text = "VO comm balanced:";
             // 
             // lblVOComm
             // 
             this.lblVOComm.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-            this.lblVOComm.Location = new System.Drawing.Point(850, 500);
+            this.lblVOComm.Location = new System.Drawing.Point(856, 500);
             this.lblVOComm.Name = "lblVOComm";
             this.lblVOComm.Size = new System.Drawing.Size(110, 21);
             this.lblVOComm.TabIndex = 36;
@@ -1142,9 +1142,9 @@ namespace RaldeVik.Orders
             // 
             // vo1
             // 
-            this.vo1.Location = new System.Drawing.Point(740, 526);
+            this.vo1.Location = new System.Drawing.Point(736, 526);
             this.vo1.Name = "vo1";
-            this.vo1.Size = new System.Drawing.Size(400, 156);
+            this.vo1.Size = new System.Drawing.Size(300, 156);
             this.vo1.TabIndex = 37;
             // 
             // tabPage4
@@ -1224,7 +1224,7 @@ namespace RaldeVik.Orders
             this.tabPage4.Location = new System.Drawing.Point(4, 22);
             this.tabPage4.Name = "tabPage4";
             this.tabPage4.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPage4.Size = new System.Drawing.Size(1156, 686);
+            this.tabPage4.Size = new System.Drawing.Size(1048, 686);
             this.tabPage4.TabIndex = 2;
             this.tabPage4.Text = "Financials";
             this.tabPage4.UseVisualStyleBackColor = true;
@@ -1845,7 +1845,7 @@ namespace RaldeVik.Orders
             this.cbOverRideAllocated.FormattingEnabled = true;
             this.cbOverRideAllocated.Location = new System.Drawing.Point(920, 172);
             this.cbOverRideAllocated.Name = "cbOverRideAllocated";
-            this.cbOverRideAllocated.Size = new System.Drawing.Size(200, 21);
+            this.cbOverRideAllocated.Size = new System.Drawing.Size(120, 21);
             this.cbOverRideAllocated.TabIndex = 63;
             // 
             // label64
@@ -1861,7 +1861,7 @@ namespace RaldeVik.Orders
             this.cbConstructionAllocated.FormattingEnabled = true;
             this.cbConstructionAllocated.Location = new System.Drawing.Point(920, 200);
             this.cbConstructionAllocated.Name = "cbConstructionAllocated";
-            this.cbConstructionAllocated.Size = new System.Drawing.Size(200, 21);
+            this.cbConstructionAllocated.Size = new System.Drawing.Size(120, 21);
             this.cbConstructionAllocated.TabIndex = 65;
             // 
             // btnInvoiceBuilder
@@ -1965,7 +1965,7 @@ namespace RaldeVik.Orders
             this.tabPage5.Location = new System.Drawing.Point(4, 22);
             this.tabPage5.Name = "tabPage5";
             this.tabPage5.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPage5.Size = new System.Drawing.Size(1156, 686);
+            this.tabPage5.Size = new System.Drawing.Size(1048, 686);
             this.tabPage5.TabIndex = 3;
             this.tabPage5.Text = "Progress";
             this.tabPage5.UseVisualStyleBackColor = true;
@@ -2269,7 +2269,7 @@ namespace RaldeVik.Orders
             this.tb_comments.Multiline = true;
             this.tb_comments.Name = "tb_comments";
             this.tb_comments.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.tb_comments.Size = new System.Drawing.Size(600, 200);
+            this.tb_comments.Size = new System.Drawing.Size(500, 200);
             this.tb_comments.TabIndex = 31;
             // 
             // label77
@@ -2284,14 +2284,14 @@ namespace RaldeVik.Orders
             // 
             this.tb_comment.Location = new System.Drawing.Point(640, 246);
             this.tb_comment.Name = "tb_comment";
-            this.tb_comment.Size = new System.Drawing.Size(380, 20);
+            this.tb_comment.Size = new System.Drawing.Size(290, 20);
             this.tb_comment.TabIndex = 33;
             // 
             // btn_add_comment
             // 
-            this.btn_add_comment.Location = new System.Drawing.Point(1030, 244);
+            this.btn_add_comment.Location = new System.Drawing.Point(940, 244);
             this.btn_add_comment.Name = "btn_add_comment";
-            this.btn_add_comment.Size = new System.Drawing.Size(110, 25);
+            this.btn_add_comment.Size = new System.Drawing.Size(100, 25);
             this.btn_add_comment.TabIndex = 34;
             this.btn_add_comment.Text = "Add comment";
             this.btn_add_comment.UseVisualStyleBackColor = true;
@@ -2301,15 +2301,15 @@ namespace RaldeVik.Orders
             // 
             this.rtbActualComments.Location = new System.Drawing.Point(540, 276);
             this.rtbActualComments.Name = "rtbActualComments";
-            this.rtbActualComments.Size = new System.Drawing.Size(600, 350);
+            this.rtbActualComments.Size = new System.Drawing.Size(500, 350);
             this.rtbActualComments.TabIndex = 35;
             this.rtbActualComments.Text = "";
             // 
             // btnPopComments
             // 
-            this.btnPopComments.Location = new System.Drawing.Point(1030, 632);
+            this.btnPopComments.Location = new System.Drawing.Point(940, 632);
             this.btnPopComments.Name = "btnPopComments";
-            this.btnPopComments.Size = new System.Drawing.Size(110, 25);
+            this.btnPopComments.Size = new System.Drawing.Size(100, 25);
             this.btnPopComments.TabIndex = 36;
             this.btnPopComments.Text = "Show comments";
             this.btnPopComments.UseVisualStyleBackColor = true;
@@ -2328,7 +2328,7 @@ namespace RaldeVik.Orders
             this.tabPage2.Location = new System.Drawing.Point(4, 22);
             this.tabPage2.Name = "tabPage2";
             this.tabPage2.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPage2.Size = new System.Drawing.Size(1156, 686);
+            this.tabPage2.Size = new System.Drawing.Size(1048, 686);
             this.tabPage2.TabIndex = 4;
             this.tabPage2.Text = "Repair";
             this.tabPage2.UseVisualStyleBackColor = true;
@@ -2404,7 +2404,7 @@ namespace RaldeVik.Orders
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(1188, 764);
+            this.ClientSize = new System.Drawing.Size(1080, 764);
             this.Controls.Add(this.tabControl1);
             this.Controls.Add(this.btn_save);
             this.Controls.Add(this.btnbalance);

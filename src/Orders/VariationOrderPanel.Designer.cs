@@ -60,7 +60,7 @@ namespace RaldeVik.Orders
             this.listView1.HideSelection = false;
             this.listView1.Location = new System.Drawing.Point(3, 22);
             this.listView1.Name = "listView1";
-            this.listView1.Size = new System.Drawing.Size(394, 104);
+            this.listView1.Size = new System.Drawing.Size(294, 104);
             this.listView1.TabIndex = 1;
             this.listView1.UseCompatibleStateImageBehavior = false;
             this.listView1.View = System.Windows.Forms.View.Details;
@@ -68,7 +68,7 @@ namespace RaldeVik.Orders
             // columnHeader1
             // 
             this.columnHeader1.Text = "Code";
-            this.columnHeader1.Width = 170;
+            this.columnHeader1.Width = 110;
             // 
             // columnHeader2
             // 
@@ -78,12 +78,12 @@ namespace RaldeVik.Orders
             // columnHeader3
             // 
             this.columnHeader3.Text = "Price R";
-            this.columnHeader3.Width = 80;
+            this.columnHeader3.Width = 60;
             // 
             // columnHeader4
             // 
             this.columnHeader4.Text = "Comm R";
-            this.columnHeader4.Width = 70;
+            this.columnHeader4.Width = 60;
             // 
             // label2
             // 
@@ -114,7 +114,7 @@ namespace RaldeVik.Orders
             this.Controls.Add(this.listView1);
             this.Controls.Add(this.label1);
             this.Name = "VariationOrderPanel";
-            this.Size = new System.Drawing.Size(400, 156);
+            this.Size = new System.Drawing.Size(300, 156);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -1,5 +1,4 @@
 using RaldeVik.Cache;
-using RaldeVik.LeadsFolder;
 using RaldeVik.MYSQL;
 using RaldeVik.Objects;
 using RaldeVik.Orders;
@@ -35,11 +34,13 @@ namespace RaldeVik.Tests
             Directory.CreateDirectory(outDir);
             Environment.SetEnvironmentVariable("RALDEVIK_OFFICE_OUT", outDir);
             smith = (Client)connect.save(new Client { deleted = "no", title = "Mr", name = "John", surname = "Smith", telc = "0821234567", area = "North", suburb = "Sandton" });
-            open = (Leads)connect.save(new Leads { deleted = "no", title = "Mr", first_names = "John", surname = "Smith", client = smith.id, allocated_to = "Sally Sales", lead_source = "Referral", hear_about_us = 1, suburb = "North", town = "Sandton", loaded_by = "admin", comment = "" });
+            open = (Leads)connect.save(new Leads { deleted = "no", title = "Mr", first_names = "John", surname = "Smith", client = smith.id, allocated_to = "", lead_source = "Referral", hear_about_us = 1, suburb = "North", town = "Sandton", loaded_by = "admin", comment = "" });
+            connect.save(new Hear_about_us { deleted = "yes", name = "Radio" });
             connect.save(new Leads { deleted = "no", surname = "Done", complete = 1 });
             RaldeVikCache.getCache().initialize((Employee)connect.retrieveAll(new Employee(), "WHERE employee_name = 'admin'")[0]);
             main = new Form1();
             main.Show();
+            main.tabControl1.SelectedTab = main.tabControl1.TabPages["tabLeads"];
         }
 
         public void Dispose()
@@ -59,48 +60,39 @@ namespace RaldeVik.Tests
         }
 
         /// <summary>
-        /// Answers every message box with Yes. Each handler is offered every new modal form; the
-        /// one that takes it (returns true) runs on it once, and the form is closed afterwards if it
-        /// is still open.
+        /// Answers every message box with Yes. The first handler that takes a new modal form runs on
+        /// it from the form's own message loop (so the dialogs it opens are answered too), and the
+        /// form is closed afterwards if it is still open.
         /// </summary>
-        private UiHelper on(params Func<Form, bool>[] handlers)
+        private UiHelper on(params Func<Form, Action>[] handlers)
         {
-            HashSet<Form> running = new HashSet<Form>();
-            HashSet<Form> done = new HashSet<Form>();
+            HashSet<Form> taken = new HashSet<Form>();
             return new UiHelper(f =>
             {
-                if (running.Contains(f))
+                if (taken.Contains(f))
                     return true;
-                if (!done.Contains(f))
+                foreach (Func<Form, Action> h in handlers)
                 {
-                    running.Add(f);
-                    bool mine = false;
-                    try
+                    Action act = h(f);
+                    if (act == null)
+                        continue;
+                    taken.Add(f);
+                    f.BeginInvoke(new Action(() =>
                     {
-                        foreach (Func<Form, bool> h in handlers)
-                            mine = mine || h(f);
-                    }
-                    catch (Exception e) { error = error ?? e; mine = true; }
-                    running.Remove(f);
-                    if (!mine)
-                        return false;
-                    done.Add(f);
+                        try { act(); }
+                        catch (Exception e) { error = error ?? e; }
+                        if (f.Visible && f.DialogResult == DialogResult.None)
+                            f.Close();
+                    }));
+                    return true;
                 }
-                if (f.Visible)
-                    f.Close();
-                return true;
+                return false;
             }, DialogResult.Yes);
         }
 
-        private static Func<Form, bool> when<T>(Action<T> act) where T : Form
+        private static Func<Form, Action> when<T>(Action<T> act) where T : Form
         {
-            return f =>
-            {
-                if (!(f is T))
-                    return false;
-                act((T)f);
-                return true;
-            };
+            return f => f is T ? (Action)(() => act((T)f)) : null;
         }
 
         /// <summary>Selects a lead in the Leads tab list (the panel loads it).</summary>
@@ -110,16 +102,26 @@ namespace RaldeVik.Tests
                 item.Selected = ((Leads)item.Tag).id == id;
         }
 
-        /// <summary>Opens the selected lead's form by double-click and runs act on it.</summary>
-        private string editLead(int id, Action<LeadForm> act)
+        /// <summary>
+        /// Runs the Form1 handler that opens a lead form (double-click or New lead) with act on that
+        /// form and the other handlers on the dialogs it opens; returns the messages shown.
+        /// </summary>
+        private string run(string handler, Action<LeadForm> act, params Func<Form, Action>[] more)
+        {
+            List<Func<Form, Action>> handlers = new List<Func<Form, Action>>(more);
+            handlers.Add(when(act));
+            using (UiHelper ui = on(handlers.ToArray()))
+            {
+                click(main, handler);
+                Assert.Null(error);
+                return ui.All.Replace("\r", "");
+            }
+        }
+
+        private string editLead(int id, Action<LeadForm> act, params Func<Form, Action>[] more)
         {
             select(id);
-            using (UiHelper ui = on(act))
-            {
-                click(main, "lvLeads_DoubleClick");
-                Assert.Null(error);
-                return ui.All;
-            }
+            return run("lvLeads_DoubleClick", act, more);
         }
 
         private static void set(object form, string control, string text)
@@ -132,26 +134,28 @@ namespace RaldeVik.Tests
             return (Leads)connect.retrieveAll(new Leads(), "WHERE id = " + id)[0];
         }
 
+        private string[] listed()
+        {
+            List<string> ids = new List<string>();
+            foreach (ListViewItem item in main.lvLeads.Items)
+                ids.Add(item.Text);
+            return ids.ToArray();
+        }
+
         [Fact]
         public void NewLeadIsSavedWithClientAndNewSourceAndListed()
         {
             Assert.Equal(new[] { open.id.ToString() }, listed());
-            string messages;
-            using (UiHelper ui = on<LeadForm>(f =>
+            string messages = run("newLead_Click", f =>
             {
                 click(f, "btn_save_Click");
                 set(f, "cb_title", "Mrs"); set(f, "tb_name", "Ann"); set(f, "tb_surname", "Botha");
-                set(f, "cb_lead_source", "referral");
+                set(f, "cb_lead_source", "Radio");
                 click(f, "btn_save_Click");
                 set(f, "cb_lead_source", "Flyer");
                 click(f, "btn_save_Click");
-            }))
-            {
-                click(main, "newLead_Click");
-                messages = ui.All;
-            }
-            Assert.Null(error);
-            Assert.Contains("Please enter the following data:\nTitle\nName\nSurname", messages.Replace("\r", ""));
+            });
+            Assert.Contains("Please enter the following data:\nTitle\nName\nSurname", messages);
             Assert.Contains("Lead source already exists", messages);
             Assert.Contains("Created", messages);
             Leads lead = (Leads)connect.retrieveAll(new Leads(), "WHERE surname = 'Botha'")[0];
@@ -162,14 +166,6 @@ namespace RaldeVik.Tests
             Assert.Equal("admin", lead.loaded_by);
             Assert.Equal("no", lead.deleted);
             Assert.Equal(new[] { open.id.ToString(), lead.id.ToString() }, listed());
-        }
-
-        private string[] listed()
-        {
-            List<string> ids = new List<string>();
-            foreach (ListViewItem item in main.lvLeads.Items)
-                ids.Add(item.Text);
-            return ids.ToArray();
         }
 
         [Fact]
@@ -200,8 +196,7 @@ namespace RaldeVik.Tests
         [Fact]
         public void ClientFoundBySurnameFillsTheNewLead()
         {
-            string messages;
-            using (UiHelper ui = on<LeadForm>(f =>
+            string messages = run("newLead_Click", f =>
             {
                 set(f, "tb_surname", "Nobody");
                 click(f, "btnsearchsurname_Click");
@@ -210,17 +205,11 @@ namespace RaldeVik.Tests
                 Assert.Equal("0821234567", field<TextBox>(f, "tb_tel_cell").Text);
                 set(f, "cb_lead_source", "Flyer");
                 click(f, "btn_save_Click");
-            }))
-            using (on<LeadsFolder.Client>(picker =>
+            }, when<LeadsFolder.Client>(picker =>
             {
                 field<ListView>(picker, "lvClients").Items[0].Selected = true;
                 click(picker, "btnSelect_Click");
-            }))
-            {
-                click(main, "newLead_Click");
-                messages = ui.All;
-            }
-            Assert.Null(error);
+            }));
             Assert.Contains("Not found", messages);
             Assert.DoesNotContain("Do you want to create a new client?", messages);
             Leads lead = (Leads)connect.retrieveAll(new Leads(), "WHERE lead_source = 'Flyer'")[0];
@@ -231,16 +220,17 @@ namespace RaldeVik.Tests
         [Fact]
         public void AreaAndSuburbCompleteAndEndTheAddress()
         {
-            editLead(open.id, f =>
+            run("newLead_Click", f =>
             {
-                set(f, "cb_suburb", "Nort");
-                set(f, "cb_town", "Rand");
+                set(f, "cb_title", "Mrs"); set(f, "tb_name", "Ann"); set(f, "tb_surname", "Botha"); set(f, "cb_lead_source", "Flyer");
+                set(f, "cb_suburb", "Sout");
+                set(f, "cb_town", "Rose");
                 click(f, "btn_save_Click");
             });
-            Leads lead = stored(open.id);
-            Assert.Equal("North", lead.suburb);
-            Assert.Equal("Randburg", lead.town);
-            Assert.EndsWith("North" + Environment.NewLine + "Randburg" + Environment.NewLine + "2194", lead.address);
+            Leads lead = (Leads)connect.retrieveAll(new Leads(), "WHERE surname = 'Botha'")[0];
+            Assert.Equal("South", lead.suburb);
+            Assert.Equal("Rosettenville", lead.town);
+            Assert.EndsWith("South" + Environment.NewLine + "Rosettenville" + Environment.NewLine + "2190", lead.address);
         }
 
         [Fact]
@@ -266,22 +256,23 @@ namespace RaldeVik.Tests
         {
             select(open.id);
             string messages;
-            using (on<OrderWindow>(w => { click(w, "btnbalance_Click"); click(w, "btn_save_Click"); }))
-            using (UiHelper ui = on<LeadForm>(f =>
+            using (UiHelper ui = on(when<OrderWindow>(w => { click(w, "btnbalance_Click"); click(w, "btn_save_Click"); }), when<LeadForm>(f =>
             {
-                // Opened by the panel's Create order, whose Load already ran the field check.
+                // Opened by the panel's Create order; its Load already tried to create the order.
+                set(f, "cb_allocated_to", "Sally Sales");
+                click(f, "btn_createOrder_Click");
                 set(f, "tb_tel_cell", "0821234567"); set(f, "tb_number", "12"); set(f, "tb_street", "Main");
                 set(f, "cb_street_type", "Residential"); set(f, "cb_home_type", "House");
-                set(f, "cb_residential_or_commercial", "Road"); set(f, "cb_area_to_pave", "Driveway");
+                set(f, "cb_residential_or_commercial", "ROAD"); set(f, "cb_area_to_pave", "driveway");
                 set(f, "tb_email", "john@example.com");
                 click(f, "btn_createOrder_Click");
-            }))
+            })))
             {
                 click(main.leadCounseling, "btn_createOrder_Click");
                 messages = ui.All;
             }
             Assert.Null(error);
-            Assert.Contains("Please enter the following data:", messages);
+            Assert.Contains("Lead not allocated to sales rep", messages);
             Assert.Contains("Email (enter 'NONE' or valid email address)", messages);
             Jobcard order = (Jobcard)Assert.Single(connect.retrieveAll(new Jobcard(), "WHERE lead = " + open.id));
             Assert.Equal("Smith", order.surname);
@@ -293,9 +284,8 @@ namespace RaldeVik.Tests
         {
             string messages = editLead(open.id, f =>
             {
-                field<ComboBox>(f, "cb_allocated_to").SelectedIndex = -1;
                 click(f, "btnEmailLead_Click");
-                field<ComboBox>(f, "cb_allocated_to").Text = "Sally Sales";
+                set(f, "cb_allocated_to", "Sally Sales");
                 click(f, "btnEmailLead_Click");
             });
             Assert.Contains("No sales rep selected", messages);
@@ -308,13 +298,7 @@ namespace RaldeVik.Tests
         [Fact]
         public void PrintToPdfWritesTheLeadSheetOfASavedLead()
         {
-            string messages;
-            using (UiHelper ui = on<LeadForm>(f => click(f, "btnPrintToPDF_Click")))
-            {
-                click(main, "newLead_Click");
-                messages = ui.All;
-            }
-            Assert.Contains("Please save lead first as lead needs a number", messages);
+            Assert.Contains("Please save lead first as lead needs a number", run("newLead_Click", f => click(f, "btnPrintToPDF_Click")));
             editLead(open.id, f => click(f, "btnPrintToPDF_Click"));
             string pdf = Assert.Single(Directory.GetFiles(outDir, "*Lead " + open.id + ".pdf", SearchOption.AllDirectories));
             Assert.Contains("Customer: Mr John Smith", File.ReadAllText(pdf));
@@ -323,22 +307,19 @@ namespace RaldeVik.Tests
         [Fact]
         public void ViewOrderOpensTheLeadsOrder()
         {
-            string messages;
+            select(open.id);
             using (UiHelper ui = new UiHelper(DialogResult.OK))
             {
-                select(open.id);
                 click(main.leadCounseling, "button1_Click");
-                messages = ui.All;
+                Assert.Contains("No Order", ui.All);
             }
-            Assert.Contains("No Order", messages);
             Jobcard order = (Jobcard)connect.save(new Jobcard { deleted = "no", lead = open.id, surname = "Smith" });
-            List<Jobcard> shown = new List<Jobcard>();
-            using (on<OrderWindow>(w => shown.Add(field<Jobcard>(w, "order"))))
-            {
+            List<int> shown = new List<int>();
+            Func<Form, Action> window = when<OrderWindow>(w => shown.Add(field<Jobcard>(w, "order").id));
+            using (on(window))
                 click(main.leadCounseling, "button1_Click");
-                editLead(open.id, f => click(f, "button1_Click"));
-            }
-            Assert.Equal(new[] { order.id, order.id }, shown.ConvertAll(o => o.id).ToArray());
+            editLead(open.id, f => click(f, "button1_Click"), window);
+            Assert.Equal(new[] { order.id, order.id }, shown.ToArray());
         }
 
         [Fact]
@@ -356,7 +337,7 @@ namespace RaldeVik.Tests
             select(open.id);
             field<CheckBox>(main.leadCounseling, "cbCouldNotSell").Checked = true;
             field<CheckBox>(main.leadCounseling, "cbNonlead").Checked = true;
-            field<ComboBox>(main.leadCounseling, "cb_allocated_to").Text = "admin";
+            set(main.leadCounseling, "cb_allocated_to", "Sally Sales");
             using (UiHelper ui = new UiHelper(DialogResult.OK))
             {
                 click(main.leadCounseling, "btnSave_Click");
@@ -365,19 +346,18 @@ namespace RaldeVik.Tests
             Leads lead = stored(open.id);
             Assert.Equal(3, lead.complete);
             Assert.Equal(1, lead.non_lead);
-            Assert.Equal("admin", lead.allocated_to);
+            Assert.Equal("Sally Sales", lead.allocated_to);
         }
 
         [Fact]
         public void FollowUpDateIsSetAndCancelled()
         {
             select(open.id);
-            DateTime when = new DateTime(2030, 5, 6, 14, 30, 0);
-            using (on<FollowUpDate>(d => { field<DateTimePicker>(d, "dtp_appointment_date").Value = when; click(d, "btnSave_Click"); }))
+            using (on(when<LeadsFolder.FollowUpDate>(d => { field<DateTimePicker>(d, "dtp_appointment_date").Value = new DateTime(2030, 5, 6, 14, 30, 0); click(d, "btnSave_Click"); })))
                 click(main.leadCounseling, "btnFollowUp_Click");
             Assert.Equal("2030-05-06 14:30", stored(open.id).follow_up_date);
 
-            using (on<FollowUpDate>(d => { field<CheckBox>(d, "cbCancelFollowUp").Checked = true; click(d, "btnSave_Click"); }))
+            using (on(when<LeadsFolder.FollowUpDate>(d => { field<CheckBox>(d, "cbCancelFollowUp").Checked = true; click(d, "btnSave_Click"); })))
                 click(main.leadCounseling, "btnFollowUp_Click");
             Assert.Equal("", stored(open.id).follow_up_date);
             Assert.Null(error);

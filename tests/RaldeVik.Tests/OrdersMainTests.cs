@@ -26,7 +26,9 @@ namespace RaldeVik.Tests
         private readonly string files = Path.Combine(Path.GetTempPath(), "orders-" + Guid.NewGuid().ToString("N"));
         private readonly string office;
         private Employee sam, ned, bob;
+        private Leads lead;
         private Form1 form;
+        private readonly List<UiHelper> helpers = new List<UiHelper>();
         private OrdersMain main;
 
         public OrdersMainTests()
@@ -35,13 +37,14 @@ namespace RaldeVik.Tests
             Environment.SetEnvironmentVariable("RALDEVIK_OFFICE_OUT", office);
             TestDb.Reset();
             save(new Glob { deleted = "no", region = "JHB", franchise_name = "RaldeVik Paving", location = "Jhb", file_locations = files + "/", sub_directory = "AltaZa", lead_type = "NORMAL" });
-            save(new Profit { deleted = "no" });
+            save(new Profit { deleted = "no", residential_percent_zero = 30, residential_percent_five = 25, residential_percent_ten = 20, residential_percent_fifteen = 15, comm_percent_zero = 8, over_ride_percent_zero = 3 });
             sam = employee("Sam Rep", "Sales Rep");
             ned = employee("Ned Rep", "Sales Rep");
             bob = employee("Bob Builder", "Builder");
+            lead = (Leads)save(new Leads { deleted = "no", surname = "Adams" });
             Jobcard adams = card("Adams", sam, "2024-01-10", c => c.suburb = "Bryanston");
             save(new Jobs { deleted = "no", order = adams.id, petrol_amount = 200, rands_labour = 1200, quantity = 50 });
-            card("Baker", ned, "2024-03-05", c => { c.builder_invoiced = 1; c.petrol_paid = 1; c.override_paid = 1; c.sales_rep_invoiced = 1; });
+            card("Baker", ned, "2024-03-05", c => { c.new_order = 1; c.builder_invoiced = 1; c.petrol_paid = 1; c.override_paid = 1; c.sales_rep_invoiced = 1; });
             card("Clark", sam, "2024-01-20", c => c.repair_jobcard = 1);
             card("Dunn", sam, "2024-01-15", c => { c.complete = 1; c.completion_date = "2024-02-01"; });
             save(new Repair_Jobcard { deleted = "no", jobcard_id = 4, surname = "Dunn", street_type = "Residential", builders = bob.id.ToString(), repair_start = "2024-02-10", repair_comments = "Sunken paving" });
@@ -49,6 +52,7 @@ namespace RaldeVik.Tests
 
         public void Dispose()
         {
+            helpers.ForEach(h => h.Dispose());
             if (form != null)
                 form.Dispose();
             foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
@@ -68,7 +72,7 @@ namespace RaldeVik.Tests
 
         private Jobcard card(string surname, Employee rep, string created, Action<Jobcard> set)
         {
-            Jobcard c = new Jobcard { deleted = "no", title = "Mr", first_names = "A", surname = surname, allocated_to = rep.employee_name, allocated_to_employee_id = rep.id, date_created = created, street_type = "Residential", suburb = "Rosebank", town = "Johannesburg", builders = bob.id + ";", contract_price = 10000, deposit = 1000, total_com = 1500, override_amount = 300 };
+            Jobcard c = new Jobcard { deleted = "no", lead = lead.id, title = "Mr", first_names = "A", surname = surname, email_address = "a@example.com", allocated_to = rep.employee_name, allocated_to_employee_id = rep.id, date_created = created, street_type = "Residential", suburb = "Rosebank", town = "Johannesburg", builders = bob.id + ";", sale_price = 8000, contract_price = 10000, deposit = 1000, total_com = 1500, override_amount = 300 };
             set(c);
             return (Jobcard)save(c);
         }
@@ -107,30 +111,31 @@ namespace RaldeVik.Tests
 
         private void select(string grid, int id)
         {
+            get<TabControl>(main, "tabControl1").SelectedIndex = grid == "repairsGrid" ? 1 : 0;
+            Application.DoEvents();
             SELTEZAGrid g = get<SELTEZAGrid>(main, grid);
             ArrayList rows = g.getObjectsForPrintAllDetails();
             g.CurrentRowIndex = rows.Cast<object>().ToList().FindIndex(o => o is OrderWrapper ? ((OrderWrapper)o).order.id == id : ((RepairJobcardWrapper)o).repairorder.id == id);
         }
 
         /// <summary>
-        /// Runs act on the dialog of type T the next step opens (then closes it); every other modal
-        /// form (message boxes) gets the next answer.
+        /// Runs act on the dialog of type T the next step opens, then closes it. The returned helper
+        /// answers the message boxes (also those act opens: a busy timer does not tick again).
         /// </summary>
-        private static UiHelper dialog<T>(Action<T> act, params DialogResult[] answers) where T : Form
+        private UiHelper dialog<T>(Action<T> act, params DialogResult[] answers) where T : Form
         {
             HashSet<Form> seen = new HashSet<Form>();
-            return new UiHelper(f =>
+            helpers.Add(new UiHelper(f =>
             {
-                if (!(f is T))
-                    return false;
-                if (seen.Add(f))
+                if (f is T && seen.Add(f))
                 {
                     act((T)f);
                     if (f.Visible)
                         f.Close();
                 }
                 return true;
-            }, answers);
+            }));
+            return new UiHelper(f => f is T, answers);
         }
 
         private static void pick(Form f, string combo, string text)
@@ -297,14 +302,16 @@ namespace RaldeVik.Tests
         {
             start();
             select("ordersGrid", 1);
-            using (dialog<OrderWindow>(w =>
+            using (UiHelper ui = dialog<OrderWindow>(w =>
             {
-                Assert.Equal(1, get<Jobcard>(w, "order").id);
-                Jobcard saved = dbCard(1);
-                saved.surname = "Adamson";
-                save(saved);
+                get<TextBox>(w, "tb_surname").Text = "Adamson";
+                call(w, "btn_save_Click");
             }))
+            {
                 call(main, "ordersGrid_MouseDoubleClick", null, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
+                Assert.Contains("Saved", ui.All);
+            }
+            Assert.Equal("Adamson", dbCard(1).surname);
             OrderWrapper row = (OrderWrapper)get<SELTEZAGrid>(main, "ordersGrid").getObjectFromRow(0);
             Assert.Equal("Adamson", row.order.surname);
         }
@@ -484,10 +491,9 @@ namespace RaldeVik.Tests
                 call(d, "button3_Click");
             }))
                 click("grossProfitToolStripMenuItem");
-            string sheet = output("excel-visible*");
-            Assert.Contains("CONTRACT PRICE", sheet);
-            Assert.Contains("JHB1", sheet);
-            Assert.DoesNotContain("JHB4", sheet);
+            string[] orders = output("excel-visible*").Split('\n').Select(line => line.Split('\t')[0]).ToArray();
+            Assert.Contains("1", orders);
+            Assert.DoesNotContain("4", orders);
         }
 
         [Fact]

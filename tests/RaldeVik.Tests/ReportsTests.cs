@@ -2,6 +2,7 @@ using RaldeVik.Cache;
 using RaldeVik.Construction;
 using RaldeVik.MYSQL;
 using RaldeVik.Objects;
+using RaldeVik.Orders;
 using RaldeVik.Reports;
 using System;
 using System.Collections;
@@ -28,6 +29,7 @@ namespace RaldeVik.Tests
         private readonly List<Exception> errors = new List<Exception>();
         private readonly Form1 form1;
         private readonly Employee bob, carl;
+        private readonly Supplier extras;
         private readonly Jobcard j1, j2;
 
         public ReportsTests()
@@ -36,7 +38,7 @@ namespace RaldeVik.Tests
             Directory.CreateDirectory(outDir);
             Environment.SetEnvironmentVariable("RALDEVIK_OFFICE_OUT", outDir);
             save(new Glob { deleted = "no", region = "RV", franchise_name = "RaldeVik Test", file_locations = outDir + "/" });
-            save(new Profit { deleted = "no", comm_percent_five = 7, comm_percent_ten = 6, comm_percent_fifteen = 5 });
+            save(new Profit { deleted = "no", residential_percent_zero = 50, residential_percent_five = 40, residential_percent_ten = 30, residential_percent_fifteen = 20, comm_percent_zero = 10, comm_percent_five = 10, comm_percent_ten = 10, comm_percent_fifteen = 10, over_ride_percent_zero = 10, over_ride_percent_five = 10, over_ride_percent_ten = 10, over_ride_percent_fifteen = 10 });
             Employee admin = (Employee)save(new Employee { deleted = "no", employee_name = "admin", employee_role = "Admin" });
             bob = (Employee)save(new Employee { deleted = "no", employee_name = "Bob Builder", employee_role = "Builder" });
             carl = (Employee)save(new Employee { deleted = "no", employee_name = "Carl Cons", employee_role = "Construction" });
@@ -49,7 +51,7 @@ namespace RaldeVik.Tests
             j2 = card("Mrs", "Jane", "Doe", "2024-03-06", "2024-03-12", "", "", 6000, 30, 28, 700, 0, 2);
             card("Dr", "Jim", "Old", "2024-02-10", "2024-02-15", "2024-03-20", bob.id + ";", 4000, 20, 18, 300, 1, 0);
             Supplier brick = (Supplier)save(new Supplier { deleted = "no", supplier_code = "BRK", supplier_name = "Brick Works", supplier_id = 2 });
-            save(new Supplier { deleted = "no", supplier_code = "EXT1", supplier_name = "Extra Supplies", supplier_id = 3 });
+            extras = (Supplier)save(new Supplier { deleted = "no", supplier_code = "EXT1", supplier_name = "Extra Supplies", supplier_id = 3 });
             Stock_Type paving = (Stock_Type)save(new Stock_Type { deleted = "no", name = "Paving" });
             Stock cobble = (Stock)save(new Stock { deleted = "no", supplier = brick.id, stock_code = "CB60C", name = "Cobble", stock_type = paving.id });
             save(new Jobs { deleted = "no", order = j1.id, stock = cobble.id });
@@ -91,8 +93,8 @@ namespace RaldeVik.Tests
         }
 
         /// <summary>
-        /// Clicks Menu > item of the main window. Each dialog of type T gets act once (with the
-        /// dialog open and modal) and is closed after it if still open; message boxes get the answers.
+        /// Clicks Menu > item of the main window; dialogs are handled by onDialog (see on), message
+        /// boxes get the answers.
         /// </summary>
         private UiHelper click(string menu, string item, Func<Form, bool> onDialog, params DialogResult[] answers)
         {
@@ -106,19 +108,23 @@ namespace RaldeVik.Tests
             }
         }
 
+        /// <summary>Each open dialog of type T gets act once and is closed after it if still open.</summary>
         private Func<Form, bool> on<T>(Action<T> act) where T : Form
         {
             return f =>
             {
                 if (!(f is T))
                     return false;
+                // Run from the dialog's own message loop, not the helper's timer tick (Mono does not
+                // fire a timer again while its tick runs, so nested message boxes would stay open).
                 if (handled.Add(f))
-                {
-                    try { act((T)f); }
-                    catch (Exception ex) { errors.Add(ex); }
-                    if (!f.IsDisposed && f.Visible && f.DialogResult == DialogResult.None)
-                        f.Close();
-                }
+                    f.BeginInvoke((MethodInvoker)delegate
+                    {
+                        try { act((T)f); }
+                        catch (Exception ex) { errors.Add(ex); }
+                        if (!f.IsDisposed && f.Visible && f.DialogResult == DialogResult.None)
+                            f.Close();
+                    });
                 return true;
             };
         }
@@ -337,6 +343,37 @@ namespace RaldeVik.Tests
             Assert.Equal("EXT" + stock.id, stock.stock_code);
             Assert.Equal(new object[] { "KERB EDGE", 100.0, 50.0, 200.0, 10.0, 40.0, 0, 1, 1, 0, 0 },
                 new object[] { stock.name, stock.rands_brick, stock.rands_labour, stock.price_at_0, stock.extra_commission, stock.profit, stock.profit_only, stock.seal, stock.special, stock.petrol, stock.cartage_stock });
+        }
+
+        /// <summary>
+        /// Tiers: labour 50 + price 100 + the tier's profit (R50/40/30/20), grossed up for 10 %
+        /// commission and 10 % override. An extra item is priced when it goes on an order as a
+        /// variation line (the plain extra line keeps its own price).
+        /// </summary>
+        [Fact]
+        public void ExtraStockAddedToAnOrderStoresItsTierPrices()
+        {
+            Stock kerb = (Stock)save(new Stock { deleted = "no", supplier = extras.id, stock_code = "EXT9", name = "KERB", rands_brick = 100, rands_labour = 50, price_at_0 = 200 });
+            RaldeVikCache.getCache().RaldeVikWrapper.refresh();
+            OrderWrapper wrap = (OrderWrapper)RaldeVikCache.getCache().RaldeVikWrapper.Orders[j1.id];
+            using (OrderWindow w = new OrderWindow(wrap.order, wrap, 0, null, false, 0))
+            {
+                w.setOrderForm(null);
+                w.Show();
+                ((TextBox)field(w, "tb_search_code")).Text = "EXT9";
+                w.GetType().GetMethod("tb_search_code_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(w, new object[] { null, new KeyEventArgs(Keys.Return) });
+                using (new UiHelper(on<AddStock>(f =>
+                {
+                    ((NumericUpDown)field(f, "nudQuantity")).Value = 2;
+                    ((CheckBox)field(f, "cbVO")).Checked = true;
+                    call(f, "btnAdd_Click");
+                })))
+                    call(w, "btn_add_Click");
+                Assert.Empty(errors);
+                Assert.Equal(2 * 250.0, ((Vo_Job)Assert.Single((ArrayList)field(w, "Vo_JobList"))).price);
+            }
+            Stock stored = (Stock)connect.retrieveAll(new Stock(), "WHERE id = " + kerb.id)[0];
+            Assert.Equal(new[] { 250, 237.5, 225, 212.5 }, new[] { stored.price_at_0, stored.price_at_5, stored.price_at_10, stored.price_at_15 });
         }
     }
 }
