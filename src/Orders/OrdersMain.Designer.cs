@@ -141,9 +141,9 @@ namespace RaldeVik.Orders
             this.tsbExcel,
             this.tsddOrderBy,
             this.toolStripButton6,
-            this.tsbPayPetrol,
+            this.tsddReports,
             this.tsbInvoiceSalesRep,
-            this.tsddReports});
+            this.tsbPayPetrol});
             this.toolStrip1.Location = new System.Drawing.Point(0, 0);
             this.toolStrip1.Name = "toolStrip1";
             this.toolStrip1.Size = new System.Drawing.Size(736, 25);
@@ -251,6 +251,7 @@ namespace RaldeVik.Orders
             // 
             // tsbPayPetrol
             // 
+            this.tsbPayPetrol.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
             this.tsbPayPetrol.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.tsbPayPetrol.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbPayPetrol.Name = "tsbPayPetrol";
@@ -260,6 +261,7 @@ namespace RaldeVik.Orders
             // 
             // tsbInvoiceSalesRep
             // 
+            this.tsbInvoiceSalesRep.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
             this.tsbInvoiceSalesRep.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.tsbInvoiceSalesRep.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbInvoiceSalesRep.Name = "tsbInvoiceSalesRep";
@@ -269,6 +271,7 @@ namespace RaldeVik.Orders
             // 
             // tsddReports
             // 
+            this.tsddReports.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
             this.tsddReports.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.tsddReports.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.payPetrolToolStripMenuItem,
@@ -280,7 +283,7 @@ namespace RaldeVik.Orders
             this.tsddReports.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsddReports.Name = "tsddReports";
             this.tsddReports.Size = new System.Drawing.Size(60, 22);
-            this.tsddReports.Text = "Reports";
+            this.tsddReports.Text = "Pay / Reports";
             // 
             // payPetrolToolStripMenuItem
             // 

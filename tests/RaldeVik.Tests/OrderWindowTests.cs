@@ -38,12 +38,12 @@ namespace RaldeVik.Tests
             Employee sam = employee("Sam Rep", "Sales Rep", "0");
             save(new Supplier { deleted = "no", supplier_code = "BRK", supplier_name = "Brick Works", supplier_id = 2 });
             save(new Supplier { deleted = "no", supplier_code = "EXT", supplier_name = "Extras", supplier_id = 1 });
-            Stock paving = (Stock)save(new Stock { deleted = "no", supplier = 1, stock_code = "CB60C", name = "Cobble", type = "Cobble", colour = "Charcoal", size = "60mm", stock_type = 1, wastage = 5, rands_labour = 45, rands_brick = 160, rands_cartage = 12, commercial_rands_labour = 40, commercial_rands_cartage = 10, special_expires = "", with_effect_from = "" });
-            Stock edge = (Stock)save(new Stock { deleted = "no", supplier = 2, stock_code = "EDGE", name = "Edging", stock_type = 2, price_at_0 = 100, rands_brick = 40, rands_labour = 20, profit = 30, extra_commission = 10, special_expires = "" });
-            save(new Stock { deleted = "no", supplier = 2, stock_code = "SEAL", name = "Sealer", stock_type = 2, automatic = 1, price_at_0 = 200, profit = 150, rands_labour = 50, special_expires = "" });
+            Stock paving = (Stock)save(new Stock { deleted = "no", supplier = 1, stock_code = "CB60C", name = "Cobble", type = "Cobble", colour = "Charcoal", size = "60mm", stock_type = 1, wastage = 5, rands_labour = 45, rands_brick = 160, rands_cartage = 12, commercial_rands_labour = 40, commercial_rands_cartage = 10 });
+            Stock edge = (Stock)save(new Stock { deleted = "no", supplier = 2, stock_code = "EDGE", name = "Edging", stock_type = 2, price_at_0 = 100, rands_brick = 40, rands_labour = 20, profit = 30, extra_commission = 10 });
+            save(new Stock { deleted = "no", supplier = 2, stock_code = "SEAL", name = "Sealer", stock_type = 2, automatic = 1, price_at_0 = 200, profit = 150, rands_labour = 50 });
             Client client = (Client)save(new Client { deleted = "no", name = "Ben", surname = "Baker", email = "ben@example.com" });
             lead = (Leads)save(new Leads { deleted = "no", client = client.id, title = "Mr", first_names = "Ben", surname = "Baker", email_address = "ben@example.com", street_type = "Residential", suburb = "Rosebank", town = "Johannesburg", allocated_to = "Sam Rep", allocated_to_employee_id = sam.id });
-            adams = (Jobcard)save(new Jobcard { deleted = "no", lead = lead.id, new_order = 2, title = "Mrs", first_names = "Amy", surname = "Adams", email_address = "amy@example.com", street_type = "Residential", date_created = "2024-01-10", allocated_to = "Sam Rep", allocated_to_employee_id = admin.id, builders = bob.id + ";", sale_price = 20000, vat = 3000, contract_price = 23000, payment_due = 23000, profit = 4000, total_com = 1500, override_amount = 300, paving_total = 16000, extra_total = 1000, credit_amount = 0, completion_date = "" });
+            adams = (Jobcard)save(new Jobcard { deleted = "no", lead = lead.id, new_order = 2, title = "Mrs", first_names = "Amy", surname = "Adams", email_address = "amy@example.com", street_type = "Residential", date_created = "2024-01-10", allocated_to = "Sam Rep", allocated_to_employee_id = admin.id, builders = bob.id + ";", sale_price = 20000, vat = 3000, contract_price = 23000, payment_due = 23000, profit = 4000, total_com = 1500, override_amount = 300, paving_total = 16000, extra_total = 1000 });
             save(new Jobs { deleted = "no", order = adams.id, stock = paving.id, stock_code = "CB60C(Cobble Charcoal 60mm)", stock_type = 1, quantity = 50, total_price = 16000, stock_to_order_price = 320, rands_labour = 2250, rands_brick = 8000, rands_commission = 1000, actual_comm = 1000, rands_profit = 3000, actual_profit = 3000 });
             save(new Jobs { deleted = "no", order = adams.id, stock = edge.id, stock_code = "EDGE(Edging)", stock_type = 2, quantity = 10, total_price = 1000, rands_brick = 1000, rands_labour = 200, rands_commission = 100, rands_profit = 300, allocated_to = bob.id });
             RaldeVikCache.getCache().initialize(admin);
@@ -54,6 +54,8 @@ namespace RaldeVik.Tests
             foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
                 open.Dispose();
             Environment.SetEnvironmentVariable("RALDEVIK_OFFICE_OUT", null);
+            if (Directory.Exists(files))
+                Directory.Delete(files, true);
         }
 
         private static object save(object row)
@@ -591,7 +593,9 @@ namespace RaldeVik.Tests
             Assert.Equal("Efile", files.Items[0].SubItems[2].Text);
             files.Items[0].Selected = true;
             call(w, "listView3_DoubleClick");
-            Assert.Equal("site plan", File.ReadAllText(Path.Combine(Path.GetTempPath(), name + ".txt")));
+            string opened = Path.Combine(Path.GetTempPath(), name + ".txt");
+            Assert.Equal("site plan", File.ReadAllText(opened));
+            File.Delete(opened);
         }
 
         [Fact]
