@@ -752,7 +752,9 @@ namespace RaldeVik.Financials
 		{
 			Bpayments = "";
 			int startRow = row;
-			foreach (ListViewItem listViewItem in this.listView3.Items)
+			// A copy of the rows: paid rows are removed inside the loop, and Mono's collection would
+			// then skip the row after each one removed.
+			foreach (ListViewItem listViewItem in new ArrayList(this.listView3.Items))
 			{
 				if (listViewItem.Checked)
 				{

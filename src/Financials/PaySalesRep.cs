@@ -923,7 +923,9 @@ namespace RaldeVik.Financials
             ArrayList list2 = new ArrayList();
             if (selectedItem != null)
             {
-                foreach (ListViewItem item in this.listView1.Items)
+                // A copy of the rows: paid rows are removed inside the loop, and Mono's collection
+                // would then skip the row after each one removed.
+                foreach (ListViewItem item in new ArrayList(this.listView1.Items))
                 {
                     if (!item.Checked)
                     {

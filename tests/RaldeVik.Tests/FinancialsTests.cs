@@ -47,6 +47,10 @@ namespace RaldeVik.Tests
 
         public void Dispose()
         {
+            // Forms shown modally are not disposed by their callers; a finalizer would do it
+            // off the UI thread.
+            foreach (Form f in handled)
+                f.Dispose();
             form1.Dispose();
             Environment.SetEnvironmentVariable("RALDEVIK_OFFICE_OUT", null);
             Directory.Delete(outDir, true);
@@ -74,7 +78,7 @@ namespace RaldeVik.Tests
             Func<Form, bool> main = on<T>(f =>
             {
                 // The outer timer is busy while act runs, so a second one answers its dialogs.
-                using (inner = new UiHelper(onDialog, answers))
+                using (inner = new UiHelper(g => g == f || (onDialog != null && onDialog(g)), answers))
                     act(f);
             });
             using (UiHelper ui = new UiHelper(main))
@@ -310,22 +314,23 @@ namespace RaldeVik.Tests
         [Fact]
         public void PaySalesRepPaysCommissionOnPaidOrders()
         {
-            Jobcard p = paidOrder();
+            Jobcard p = paidOrder(), q = paidOrder();
             open<PaySalesRep>("Pay sales rep", f =>
             {
                 choose((ComboBox)field(f, "comboBox1"), "Sam Rep");
                 Assert.Equal("RV" + p.id, list(f, "listView1").Items[0].Text);
-                payChecked(f);
+                payChecked(f, 2);
                 Assert.Empty(list(f, "listView1").Items);
             });
-            Sales_Rep_Payments pay = row<Sales_Rep_Payments>("");
-            Assert.Equal(new object[] { rep.id, p.id, "4000.00", "0.00", today }, new object[] { pay.sr_id, pay.jobcard, pay.amount, pay.advanced, pay.date_paid });
+            Sales_Rep_Payments pay = row<Sales_Rep_Payments>("WHERE jobcard = " + p.id);
+            Assert.Equal(new object[] { rep.id, "4000.00", "0.00", today }, new object[] { pay.sr_id, pay.amount, pay.advanced, pay.date_paid });
+            Assert.Equal("4000.00", row<Sales_Rep_Payments>("WHERE jobcard = " + q.id).amount);
             Jobcard paid = row<Jobcard>("WHERE id = " + p.id);
-            Assert.Equal(new[] { 1, 1 }, new[] { paid.sales_rep_invoiced, paid.petrol_paid });
+            Assert.Equal(new[] { 1, 1, 1 }, new[] { paid.sales_rep_invoiced, paid.petrol_paid, row<Jobcard>("WHERE id = " + q.id).sales_rep_invoiced });
             Assert.Contains("SALES REP PAID ON JOB BY admin " + today, paid.comment);
             string pdf = take("*Monthly invoice *.pdf");
             Assert.Contains("(COMMISSION)Sales Rep: Sam Rep", pdf);
-            Assert.Contains("TOTAL:\tR4000.00", pdf);
+            Assert.Contains("TOTAL:\tR8000.00", pdf);
         }
 
         [Fact]
@@ -510,14 +515,25 @@ namespace RaldeVik.Tests
             choose((ComboBox)field(f, "cbBuilder"), "Bob Builder");
         }
 
-        /// <summary>Right-clicks payment row index and clicks menu entry item of it.</summary>
+        /// <summary>Right-clicks payment row index and, while its menu is up, clicks entry item.</summary>
         private static void menu(Form f, int index, int item)
         {
             ListView l3 = list(f, "listView3");
             l3.SelectedItems.Clear();
             l3.Items[index].Selected = true;
-            call(f, "listView3_MouseClick", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
-            ((ContextMenu)field(f, "menu")).MenuItems[item].PerformClick();
+            ContextMenu menu = (ContextMenu)field(f, "menu");
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    // Mono's menu loop runs until its window (the internal field Wnd) is hidden.
+                    timer.Stop();
+                    ((Control)typeof(Menu).GetField("Wnd", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(menu)).Hide();
+                    menu.MenuItems[item].PerformClick();
+                };
+                timer.Start();
+                call(f, "listView3_MouseClick", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+            }
         }
 
         [Fact]
