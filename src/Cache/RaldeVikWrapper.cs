@@ -47,6 +47,8 @@ namespace RaldeVik.Cache
         private Employee emp;
         private String orderQuery = NORMAL_ORDERS;
         private String repairQuery = ALL_REPAIRS;
+        private MySqlParameter[] orderValues = new MySqlParameter[0];
+        private MySqlParameter[] repairValues = new MySqlParameter[0];
 
         public RaldeVikWrapper(Employee emp)
         {
@@ -111,6 +113,8 @@ namespace RaldeVik.Cache
         {
             orderQuery = NORMAL_ORDERS;
             repairQuery = ALL_REPAIRS;
+            orderValues = new MySqlParameter[0];
+            repairValues = new MySqlParameter[0];
             loadOrders();
             loadRepairs();
             alreadyrun = 1;
@@ -122,6 +126,7 @@ namespace RaldeVik.Cache
         public void dispatchOrdersAll()
         {
             orderQuery = ALL_ORDERS;
+            orderValues = new MySqlParameter[0];
             loadOrders();
             alreadyrun = 1;
         }
@@ -132,10 +137,8 @@ namespace RaldeVik.Cache
         /// </summary>
         public void SearchOrder(int id, String surname)
         {
-            if (id > 0)
-                orderQuery = "WHERE id = " + id;
-            else
-                orderQuery = "WHERE surname LIKE '%" + MySqlHelper.EscapeString(surname) + "%'";
+            orderQuery = id > 0 ? "WHERE id = @value" : "WHERE surname LIKE @value";
+            orderValues = new[] { new MySqlParameter("@value", id > 0 ? (object)id : "%" + surname + "%") };
             loadOrders();
         }
 
@@ -145,8 +148,8 @@ namespace RaldeVik.Cache
         /// </summary>
         public void SearchOrderDates(String from, String to, int completed)
         {
-            orderQuery = "WHERE deleted = 'no' AND date_created >= '" + MySqlHelper.EscapeString(from) +
-                "' AND date_created <= '" + MySqlHelper.EscapeString(to) + "'";
+            orderQuery = "WHERE deleted = 'no' AND date_created >= @from AND date_created <= @to";
+            orderValues = new[] { new MySqlParameter("@from", from), new MySqlParameter("@to", to) };
             if (completed != 1)
                 orderQuery = orderQuery + " AND complete = 0";
             loadOrders();
@@ -158,10 +161,8 @@ namespace RaldeVik.Cache
         public void searchOrderAdvacned(String column, String text)
         {
             PropertyInfo property = typeof(Jobcard).GetProperty(column);
-            if (property == null)
-                orderQuery = "WHERE id = 0";
-            else
-                orderQuery = "WHERE `" + property.Name + "` LIKE '%" + MySqlHelper.EscapeString(text) + "%'";
+            orderQuery = property == null ? "WHERE id = 0" : "WHERE `" + property.Name + "` LIKE @value";
+            orderValues = new[] { new MySqlParameter("@value", "%" + text + "%") };
             loadOrders();
         }
 
@@ -170,23 +171,18 @@ namespace RaldeVik.Cache
         /// </summary>
         public void SearchRepairOrder(int id, String surname)
         {
-            if (id > 0)
-                repairQuery = "WHERE id = " + id;
-            else
-                repairQuery = "WHERE surname LIKE '%" + MySqlHelper.EscapeString(surname) + "%'";
+            repairQuery = id > 0 ? "WHERE id = @value" : "WHERE surname LIKE @value";
+            repairValues = new[] { new MySqlParameter("@value", id > 0 ? (object)id : "%" + surname + "%") };
             loadRepairs();
         }
 
         private void loadOrders()
         {
-            ArrayList cards = connect.retrieveAll(new Jobcard(), orderQuery);
+            ArrayList cards = connect.retrieveAll(new Jobcard(), orderQuery, orderValues);
             Hashtable jobs = new Hashtable();
             if (cards.Count > 0)
             {
-                String ids = "";
-                foreach (Jobcard card in cards)
-                    ids = ids + (ids == "" ? "" : ",") + card.id;
-                foreach (Jobs job in connect.retrieveAll(new Jobs(), "WHERE deleted = 'no' AND `order` IN (" + ids + ")"))
+                foreach (Jobs job in connect.retrieveAll(new Jobs(), "WHERE deleted = 'no' AND `order` IN (SELECT id FROM `jobcard` " + orderQuery + ")", orderValues))
                     jobs[job.id] = new JobsWrapper(job);
             }
             Hashtable orders = new Hashtable();
@@ -204,7 +200,7 @@ namespace RaldeVik.Cache
         private void loadRepairs()
         {
             Hashtable repairs = new Hashtable();
-            foreach (Repair_Jobcard repair in connect.retrieveAll(new Repair_Jobcard(), repairQuery))
+            foreach (Repair_Jobcard repair in connect.retrieveAll(new Repair_Jobcard(), repairQuery, repairValues))
                 repairs[repair.id] = new RepairJobcardWrapper(repair);
             repairJobcards = repairs;
         }
@@ -351,7 +347,7 @@ namespace RaldeVik.Cache
         public object[] getSuburbsCB(int area)
         {
             ArrayList list = new ArrayList();
-            foreach (Suburb s in connect.retrieveAll(new Suburb(), "WHERE area = " + area + " ORDER BY name"))
+            foreach (Suburb s in connect.retrieveAll(new Suburb(), "WHERE area = @area ORDER BY name", new MySqlParameter("@area", area)))
                 list.Add(new ComboBoxItem(s.code, (object)s, s.name));
             return list.ToArray();
         }

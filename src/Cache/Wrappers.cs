@@ -1,3 +1,4 @@
+using MySql.Data.MySqlClient;
 using RaldeVik.Objects;
 using System;
 using System.Collections;
@@ -48,10 +49,7 @@ namespace RaldeVik.Cache
                     Hashtable table = new Hashtable();
                     if (Jobs.Count > 0)
                     {
-                        ArrayList ids = new ArrayList();
-                        foreach (object id in Jobs.Keys)
-                            ids.Add(id.ToString());
-                        foreach (stock_as_is sa in RaldeVikCache.getCache().connect.retrieveAll(new stock_as_is(), "WHERE job_id IN (" + String.Join(",", (string[])ids.ToArray(typeof(string))) + ")"))
+                        foreach (stock_as_is sa in RaldeVikCache.getCache().connect.retrieveAll(new stock_as_is(), "WHERE job_id IN (SELECT id FROM `jobs` WHERE deleted = 'no' AND `order` = @order)", new MySqlParameter("@order", order.id)))
                             table[sa.job_id] = sa;
                     }
                     stockAsIs = table;

@@ -79,8 +79,9 @@ namespace RaldeVik.MYSQL
         /// <summary>
         /// The where fragment is appended as the caller wrote it (it may hold OR, ORDER BY or LIMIT).
         /// Columns without a property are skipped; NULL comes back as "" for strings and 0 for numbers.
+        /// Values named in the fragment (@name) are passed as parameters.
         /// </summary>
-        public ArrayList retrieveAll(object template, string where)
+        public ArrayList retrieveAll(object template, string where, params MySqlParameter[] parameters)
         {
             Type type = template.GetType();
             Dictionary<string, PropertyInfo> properties = new Dictionary<string, PropertyInfo>(StringComparer.OrdinalIgnoreCase);
@@ -91,19 +92,23 @@ namespace RaldeVik.MYSQL
             {
                 connection.Open();
                 using (MySqlCommand command = new MySqlCommand("SELECT * FROM " + table(template) + " " + where, connection))
-                using (MySqlDataReader reader = command.ExecuteReader())
                 {
-                    while (reader.Read())
+                    foreach (MySqlParameter parameter in parameters)
+                        command.Parameters.Add((MySqlParameter)((ICloneable)parameter).Clone());
+                    using (MySqlDataReader reader = command.ExecuteReader())
                     {
-                        object row = Activator.CreateInstance(type);
-                        for (int i = 0; i < reader.FieldCount; i++)
+                        while (reader.Read())
                         {
-                            PropertyInfo property;
-                            if (!properties.TryGetValue(reader.GetName(i), out property))
-                                continue;
-                            property.SetValue(row, toProperty(reader.GetValue(i), property.PropertyType), null);
+                            object row = Activator.CreateInstance(type);
+                            for (int i = 0; i < reader.FieldCount; i++)
+                            {
+                                PropertyInfo property;
+                                if (!properties.TryGetValue(reader.GetName(i), out property))
+                                    continue;
+                                property.SetValue(row, toProperty(reader.GetValue(i), property.PropertyType), null);
+                            }
+                            list.Add(row);
                         }
-                        list.Add(row);
                     }
                 }
             }

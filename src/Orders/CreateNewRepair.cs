@@ -1,3 +1,4 @@
+using MySql.Data.MySqlClient;
 using System;
 using System.Collections;
 using System.Reflection;
@@ -22,7 +23,7 @@ namespace RaldeVik.Orders
         {
             var id = 0;
             Int32.TryParse(tbOrderNumber.Text, out id);
-            ArrayList jobcards = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE id = " + id);
+            ArrayList jobcards = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE id = @id", new MySqlParameter("@id", id));
             if (jobcards.Count == 0)
             {
                 MessageBox.Show("Order not found!");

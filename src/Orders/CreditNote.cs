@@ -1,3 +1,4 @@
+using MySql.Data.MySqlClient;
 using System;
 using System.Collections;
 using System.Windows.Forms;
@@ -33,7 +34,7 @@ namespace RaldeVik.Common
             nt = new Credit_Note();
             if (creditNoteId > 0)
             {
-                ArrayList list = RaldeVikCache.getCache().connect.retrieveAll(new Credit_Note(), "WHERE id = " + creditNoteId);
+                ArrayList list = RaldeVikCache.getCache().connect.retrieveAll(new Credit_Note(), "WHERE id = @id", new MySqlParameter("@id", creditNoteId));
                 if (list.Count > 0)
                 {
                     nt = (Credit_Note)list[0];

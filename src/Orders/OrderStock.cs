@@ -1,3 +1,4 @@
+using MySql.Data.MySqlClient;
 using System;
 using System.Collections;
 
@@ -23,7 +24,7 @@ namespace RaldeVik.Orders
                 {
                     continue;
                 }
-                if (RaldeVikCache.getCache().connect.retrieveAll(new Order_Stock(), "WHERE job_id = " + j.id + " AND deleted = 'no'").Count > 0)
+                if (RaldeVikCache.getCache().connect.retrieveAll(new Order_Stock(), "WHERE job_id = @job AND deleted = 'no'", new MySqlParameter("@job", j.id)).Count > 0)
                 {
                     continue;
                 }

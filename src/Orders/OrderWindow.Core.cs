@@ -1,3 +1,4 @@
+using MySql.Data.MySqlClient;
 using System;
 using System.Collections;
 using System.Diagnostics;
@@ -110,11 +111,11 @@ namespace RaldeVik.Orders
             this.vo = new Vo();
             if (order != null)
             {
-                ArrayList vos = RaldeVikCache.getCache().connect.retrieveAll(new Vo(), "WHERE `jobcard` = " + order.id);
+                ArrayList vos = RaldeVikCache.getCache().connect.retrieveAll(new Vo(), "WHERE `jobcard` = @jobcard", new MySqlParameter("@jobcard", order.id));
                 if (vos.Count > 0)
                 {
                     this.vo = (Vo)vos[0];
-                    this.Vo_JobList = RaldeVikCache.getCache().connect.retrieveAll(new Vo_Job(), "WHERE deleted = 'no' AND vo = " + this.vo.id);
+                    this.Vo_JobList = RaldeVikCache.getCache().connect.retrieveAll(new Vo_Job(), "WHERE deleted = 'no' AND vo = @vo", new MySqlParameter("@vo", this.vo.id));
                 }
                 this.vo.jobcard = order.id;
             }
@@ -163,7 +164,7 @@ namespace RaldeVik.Orders
         private void setRepaiGridObjects()
         {
             ArrayList repairJobs = new ArrayList();
-            foreach (Repair_Jobs rj in RaldeVikCache.getCache().connect.retrieveAll(new Repair_Jobs(), "WHERE deleted = 'no' AND `order` = " + repairJobcard.id))
+            foreach (Repair_Jobs rj in RaldeVikCache.getCache().connect.retrieveAll(new Repair_Jobs(), "WHERE deleted = 'no' AND `order` = @order", new MySqlParameter("@order", repairJobcard.id)))
             {
                 Jobs j = new Jobs();
                 foreach (System.Reflection.PropertyInfo p in typeof(Repair_Jobs).GetProperties())
