@@ -44,7 +44,6 @@ namespace RaldeVik.Cache
         public Color Colour1 = Color.LightSteelBlue;
         public int alreadyrun = 0;
 
-        private Employee emp;
         private String orderQuery = NORMAL_ORDERS;
         private String repairQuery = ALL_REPAIRS;
         private MySqlParameter[] orderValues = new MySqlParameter[0];
@@ -52,7 +51,6 @@ namespace RaldeVik.Cache
 
         public RaldeVikWrapper(Employee emp)
         {
-            this.emp = emp;
             refresh();
         }
 
