@@ -12,6 +12,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static RaldeVik.Tests.Reflect;
 
 namespace RaldeVik.Tests
 {
@@ -125,19 +126,9 @@ namespace RaldeVik.Tests
             });
         }
 
-        private static object field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-        }
-
         private static string text(object o, string name)
         {
             return ((Control)field(o, name)).Text;
-        }
-
-        private static void call(object o, string handler, EventArgs e = null)
-        {
-            o.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { null, e ?? EventArgs.Empty });
         }
 
         private static void choose(ComboBox box, string text)
@@ -196,7 +187,7 @@ namespace RaldeVik.Tests
         private static void search(Form f, int id)
         {
             ((TextBox)field(f, "textBox1")).Text = id.ToString();
-            call(f, "textBox1_KeyDown", new KeyEventArgs(Keys.Return));
+            call(f, "textBox1_KeyDown", null, new KeyEventArgs(Keys.Return));
         }
 
         [Fact]
@@ -265,11 +256,11 @@ namespace RaldeVik.Tests
                 Assert.Equal("", row<Jobcard>("WHERE id = " + c3.id).est_start_date);
                 ((TextBox)field(f, "tbStartDeposit")).Text = "1000";
                 call(f, "btnSave_Click");
-                call(f, "tbStartDeposit_MouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
+                call(f, "tbStartDeposit_MouseDoubleClick", null, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
                 NumericUpDown deposit = (NumericUpDown)field(f, "nud_deposit");
                 Assert.Equal(2000m, deposit.Value);
                 deposit.Value = 1500;
-                call(f, "nud_deposit_KeyDown", new KeyEventArgs(Keys.Return));
+                call(f, "nud_deposit_KeyDown", null, new KeyEventArgs(Keys.Return));
             }, DialogResult.OK);
             Assert.Contains("Please eneter a numeric for deposit and/or final payment", ui.All);
             Assert.Contains("Saved", ui.All);
@@ -532,7 +523,7 @@ namespace RaldeVik.Tests
                     menu.MenuItems[item].PerformClick();
                 };
                 timer.Start();
-                call(f, "listView3_MouseClick", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+                call(f, "listView3_MouseClick", null, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
             }
         }
 

@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using LeadForm = RaldeVik.LeadsView.LeadsView;
+using static RaldeVik.Tests.Reflect;
 
 namespace RaldeVik.Tests
 {
@@ -47,16 +48,6 @@ namespace RaldeVik.Tests
         {
             main.Dispose();
             Directory.Delete(outDir, true);
-        }
-
-        private static T field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-        }
-
-        private static void click(object o, string handler)
-        {
-            o.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { null, EventArgs.Empty });
         }
 
         /// <summary>
@@ -112,7 +103,7 @@ namespace RaldeVik.Tests
             handlers.Add(when(act));
             using (UiHelper ui = on(handlers.ToArray()))
             {
-                click(main, handler);
+                call(main, handler);
                 Assert.Null(error);
                 return ui.All.Replace("\r", "");
             }
@@ -148,12 +139,12 @@ namespace RaldeVik.Tests
             Assert.Equal(new[] { open.id.ToString() }, listed());
             string messages = run("newLead_Click", f =>
             {
-                click(f, "btn_save_Click");
+                call(f, "btn_save_Click");
                 set(f, "cb_title", "Mrs"); set(f, "tb_name", "Ann"); set(f, "tb_surname", "Botha");
                 set(f, "cb_lead_source", "Radio");
-                click(f, "btn_save_Click");
+                call(f, "btn_save_Click");
                 set(f, "cb_lead_source", "Flyer");
-                click(f, "btn_save_Click");
+                call(f, "btn_save_Click");
             });
             Assert.Contains("Please enter the following data:\nTitle\nName\nSurname", messages);
             Assert.Contains("Lead source already exists", messages);
@@ -171,7 +162,7 @@ namespace RaldeVik.Tests
         [Fact]
         public void EditedLeadIsUpdatedAndRelisted()
         {
-            string messages = editLead(open.id, f => { set(f, "tb_name", "Johnny"); click(f, "btn_save_Click"); });
+            string messages = editLead(open.id, f => { set(f, "tb_name", "Johnny"); call(f, "btn_save_Click"); });
             Assert.Contains("Updated", messages);
             Assert.Equal("Johnny", stored(open.id).first_names);
             Assert.Equal("Johnny", ((Client)connect.retrieveAll(new Client(), "WHERE id = " + smith.id)[0]).name);
@@ -184,9 +175,9 @@ namespace RaldeVik.Tests
             editLead(open.id, f =>
             {
                 set(f, "tb_comment", "Call after five");
-                click(f, "btn_add_comment_Click");
-                click(f, "btn_add_comment_Click");
-                click(f, "btn_save_Click");
+                call(f, "btn_add_comment_Click");
+                call(f, "btn_add_comment_Click");
+                call(f, "btn_save_Click");
             });
             string comment = stored(open.id).comment;
             Assert.EndsWith(" - (admin ) : Call after five" + Environment.NewLine, comment);
@@ -199,16 +190,16 @@ namespace RaldeVik.Tests
             string messages = run("newLead_Click", f =>
             {
                 set(f, "tb_surname", "Nobody");
-                click(f, "btnsearchsurname_Click");
+                call(f, "btnsearchsurname_Click");
                 set(f, "tb_surname", "Smi");
-                click(f, "btnsearchsurname_Click");
+                call(f, "btnsearchsurname_Click");
                 Assert.Equal("0821234567", field<TextBox>(f, "tb_tel_cell").Text);
                 set(f, "cb_lead_source", "Flyer");
-                click(f, "btn_save_Click");
+                call(f, "btn_save_Click");
             }, when<LeadsFolder.Client>(picker =>
             {
                 field<ListView>(picker, "lvClients").Items[0].Selected = true;
-                click(picker, "btnSelect_Click");
+                call(picker, "btnSelect_Click");
             }));
             Assert.Contains("Not found", messages);
             Assert.DoesNotContain("Do you want to create a new client?", messages);
@@ -225,7 +216,7 @@ namespace RaldeVik.Tests
                 set(f, "cb_title", "Mrs"); set(f, "tb_name", "Ann"); set(f, "tb_surname", "Botha"); set(f, "cb_lead_source", "Flyer");
                 set(f, "cb_suburb", "Sout");
                 set(f, "cb_town", "Rose");
-                click(f, "btn_save_Click");
+                call(f, "btn_save_Click");
             });
             Leads lead = (Leads)connect.retrieveAll(new Leads(), "WHERE surname = 'Botha'")[0];
             Assert.Equal("South", lead.suburb);
@@ -242,7 +233,7 @@ namespace RaldeVik.Tests
                 field<CheckBox>(f, "cbNonlead").Checked = true;
                 field<CheckBox>(f, "cbIsCompany").Checked = true;
                 set(f, "tbCompanyname", "Smith Holdings");
-                click(f, "btn_save_Click");
+                call(f, "btn_save_Click");
             });
             Leads lead = stored(open.id);
             Assert.Equal(3, lead.complete);
@@ -256,19 +247,19 @@ namespace RaldeVik.Tests
         {
             select(open.id);
             string messages;
-            using (UiHelper ui = on(when<OrderWindow>(w => { click(w, "btnbalance_Click"); click(w, "btn_save_Click"); }), when<LeadForm>(f =>
+            using (UiHelper ui = on(when<OrderWindow>(w => { call(w, "btnbalance_Click"); call(w, "btn_save_Click"); }), when<LeadForm>(f =>
             {
                 // Opened by the panel's Create order; its Load already tried to create the order.
                 set(f, "cb_allocated_to", "Sally Sales");
-                click(f, "btn_createOrder_Click");
+                call(f, "btn_createOrder_Click");
                 set(f, "tb_tel_cell", "0821234567"); set(f, "tb_number", "12"); set(f, "tb_street", "Main");
                 set(f, "cb_street_type", "Residential"); set(f, "cb_home_type", "House");
                 set(f, "cb_residential_or_commercial", "ROAD"); set(f, "cb_area_to_pave", "driveway");
                 set(f, "tb_email", "john@example.com");
-                click(f, "btn_createOrder_Click");
+                call(f, "btn_createOrder_Click");
             })))
             {
-                click(main.leadCounseling, "btn_createOrder_Click");
+                call(main.leadCounseling, "btn_createOrder_Click");
                 messages = ui.All;
             }
             Assert.Null(error);
@@ -284,9 +275,9 @@ namespace RaldeVik.Tests
         {
             string messages = editLead(open.id, f =>
             {
-                click(f, "btnEmailLead_Click");
+                call(f, "btnEmailLead_Click");
                 set(f, "cb_allocated_to", "Sally Sales");
-                click(f, "btnEmailLead_Click");
+                call(f, "btnEmailLead_Click");
             });
             Assert.Contains("No sales rep selected", messages);
             string mail = File.ReadAllText(Assert.Single(Directory.GetFiles(outDir, "outlook-mail-*.txt")));
@@ -298,8 +289,8 @@ namespace RaldeVik.Tests
         [Fact]
         public void PrintToPdfWritesTheLeadSheetOfASavedLead()
         {
-            Assert.Contains("Please save lead first as lead needs a number", run("newLead_Click", f => click(f, "btnPrintToPDF_Click")));
-            editLead(open.id, f => click(f, "btnPrintToPDF_Click"));
+            Assert.Contains("Please save lead first as lead needs a number", run("newLead_Click", f => call(f, "btnPrintToPDF_Click")));
+            editLead(open.id, f => call(f, "btnPrintToPDF_Click"));
             string pdf = Assert.Single(Directory.GetFiles(outDir, "*Lead " + open.id + ".pdf", SearchOption.AllDirectories));
             Assert.Contains("Customer: Mr John Smith", File.ReadAllText(pdf));
         }
@@ -310,15 +301,15 @@ namespace RaldeVik.Tests
             select(open.id);
             using (UiHelper ui = new UiHelper(DialogResult.OK))
             {
-                click(main.leadCounseling, "button1_Click");
+                call(main.leadCounseling, "button1_Click");
                 Assert.Contains("No Order", ui.All);
             }
             Jobcard order = (Jobcard)connect.save(new Jobcard { deleted = "no", lead = open.id, surname = "Smith" });
             List<int> shown = new List<int>();
             Func<Form, Action> window = when<OrderWindow>(w => shown.Add(field<Jobcard>(w, "order").id));
             using (on(window))
-                click(main.leadCounseling, "button1_Click");
-            editLead(open.id, f => click(f, "button1_Click"), window);
+                call(main.leadCounseling, "button1_Click");
+            editLead(open.id, f => call(f, "button1_Click"), window);
             Assert.Equal(new[] { order.id, order.id }, shown.ToArray());
         }
 
@@ -327,7 +318,7 @@ namespace RaldeVik.Tests
         {
             select(open.id);
             set(main.leadCounseling, "tb_comment", "Wants grey cobbles");
-            click(main.leadCounseling, "btn_add_comment_Click");
+            call(main.leadCounseling, "btn_add_comment_Click");
             Assert.EndsWith(" - (admin ) : Wants grey cobbles" + Environment.NewLine, stored(open.id).comment);
         }
 
@@ -340,7 +331,7 @@ namespace RaldeVik.Tests
             set(main.leadCounseling, "cb_allocated_to", "Sally Sales");
             using (UiHelper ui = new UiHelper(DialogResult.OK))
             {
-                click(main.leadCounseling, "btnSave_Click");
+                call(main.leadCounseling, "btnSave_Click");
                 Assert.Contains("Saved", ui.All);
             }
             Leads lead = stored(open.id);
@@ -353,12 +344,12 @@ namespace RaldeVik.Tests
         public void FollowUpDateIsSetAndCancelled()
         {
             select(open.id);
-            using (on(when<LeadsFolder.FollowUpDate>(d => { field<DateTimePicker>(d, "dtp_appointment_date").Value = new DateTime(2030, 5, 6, 14, 30, 0); click(d, "btnSave_Click"); })))
-                click(main.leadCounseling, "btnFollowUp_Click");
+            using (on(when<LeadsFolder.FollowUpDate>(d => { field<DateTimePicker>(d, "dtp_appointment_date").Value = new DateTime(2030, 5, 6, 14, 30, 0); call(d, "btnSave_Click"); })))
+                call(main.leadCounseling, "btnFollowUp_Click");
             Assert.Equal("2030-05-06 14:30", stored(open.id).follow_up_date);
 
-            using (on(when<LeadsFolder.FollowUpDate>(d => { field<CheckBox>(d, "cbCancelFollowUp").Checked = true; click(d, "btnSave_Click"); })))
-                click(main.leadCounseling, "btnFollowUp_Click");
+            using (on(when<LeadsFolder.FollowUpDate>(d => { field<CheckBox>(d, "cbCancelFollowUp").Checked = true; call(d, "btnSave_Click"); })))
+                call(main.leadCounseling, "btnFollowUp_Click");
             Assert.Equal("", stored(open.id).follow_up_date);
             Assert.Null(error);
         }

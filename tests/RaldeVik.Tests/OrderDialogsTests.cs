@@ -8,6 +8,7 @@ using System.Collections;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static RaldeVik.Tests.Reflect;
 
 namespace RaldeVik.Tests
 {
@@ -26,16 +27,6 @@ namespace RaldeVik.Tests
             connect.save(new Profit { deleted = "no" });
         }
 
-        private static object field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-        }
-
-        private static void click(object form, string handler)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
-        }
-
         [Fact]
         public void AdminPasswordIsOkOnlyWithTheSettingsPassword()
         {
@@ -44,14 +35,14 @@ namespace RaldeVik.Tests
             ((TextBox)field(wrong, "tbPassword")).Text = "Secret";
             using (UiHelper ui = new UiHelper())
             {
-                click(wrong, "btnOk_Click");
+                call(wrong, "btnOk_Click");
                 Assert.Contains("Incorrect password", ui.All);
             }
             Assert.NotEqual(DialogResult.OK, wrong.DialogResult);
 
             AdminPassword right = new AdminPassword();
             ((TextBox)field(right, "tbPassword")).Text = "secret";
-            click(right, "btnOk_Click");
+            call(right, "btnOk_Click");
             Assert.Equal(DialogResult.OK, right.DialogResult);
         }
 
@@ -61,12 +52,12 @@ namespace RaldeVik.Tests
             CreditNote cn = new CreditNote(0, "", 0, 12);
             ((NumericUpDown)field(cn, "nudAmount")).Value = 250.5m;
             ((TextBox)field(cn, "tbNote")).Text = "broken paver";
-            click(cn, "btnSave_Click");
+            call(cn, "btnSave_Click");
             Assert.Equal(DialogResult.OK, cn.DialogResult);
 
             CreditNote again = new CreditNote(cn.nt.amount, cn.nt.note, cn.nt.id, 12);
             ((NumericUpDown)field(again, "nudAmount")).Value = 300m;
-            click(again, "btnSave_Click");
+            call(again, "btnSave_Click");
 
             ArrayList rows = connect.retrieveAll(new Credit_Note(), "WHERE jobcard = 12");
             Credit_Note saved = (Credit_Note)Assert.Single(rows);

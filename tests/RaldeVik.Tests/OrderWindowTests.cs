@@ -12,6 +12,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static RaldeVik.Tests.Reflect;
 
 namespace RaldeVik.Tests
 {
@@ -21,7 +22,6 @@ namespace RaldeVik.Tests
     /// </summary>
     public class OrderWindowTests : IDisposable
     {
-        private const BindingFlags All = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private readonly string files = Path.Combine(Path.GetTempPath(), "ow-" + Guid.NewGuid().ToString("N"));
         private readonly Employee admin, bob;
         private readonly Leads lead;
@@ -71,16 +71,6 @@ namespace RaldeVik.Tests
         private static ArrayList rows(object template, string where)
         {
             return RaldeVikCache.getCache().connect.retrieveAll(template, where);
-        }
-
-        private static T get<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, All).GetValue(target);
-        }
-
-        private static void call(object target, string method, params object[] args)
-        {
-            target.GetType().GetMethod(method, All).Invoke(target, args.Length == 0 ? new object[] { null, EventArgs.Empty } : args);
         }
 
         /// <summary>Runs act answering every modal form in turn; returns their texts.</summary>
@@ -151,16 +141,16 @@ namespace RaldeVik.Tests
         /// </summary>
         private static string add(OrderWindow w, string code, double quantity, double unitPrice, bool fu = false, bool vo = false, params DialogResult[] answers)
         {
-            get<TabControl>(w, "tabControl1").SelectedIndex = 1;
-            get<TextBox>(w, "tb_search_code").Text = code;
+            field<TabControl>(w, "tabControl1").SelectedIndex = 1;
+            field<TextBox>(w, "tb_search_code").Text = code;
             call(w, "tb_search_code_KeyDown", null, new KeyEventArgs(Keys.Return));
             using (UiHelper ui = dialogs(f =>
             {
-                get<NumericUpDown>(f, "nudQuantity").Value = (decimal)quantity;
-                get<NumericUpDown>(f, "nudPrice").Value = (decimal)unitPrice;
-                get<CheckBox>(f, "cbExclVat").Checked = true;
-                get<CheckBox>(f, "cbFU").Checked = fu;
-                get<CheckBox>(f, "cbVO").Checked = vo;
+                field<NumericUpDown>(f, "nudQuantity").Value = (decimal)quantity;
+                field<NumericUpDown>(f, "nudPrice").Value = (decimal)unitPrice;
+                field<CheckBox>(f, "cbExclVat").Checked = true;
+                field<CheckBox>(f, "cbFU").Checked = fu;
+                field<CheckBox>(f, "cbVO").Checked = vo;
                 call(f, "btnAdd_Click");
             }, answers))
             {
@@ -172,12 +162,12 @@ namespace RaldeVik.Tests
         /// <summary>Enters the contract price for lines worth exVat plus the automatic sealer.</summary>
         private static void contract(OrderWindow w, double exVat)
         {
-            get<NumericUpDown>(w, "nudContractPrice").Value = (decimal)Math.Round((exVat + 200) * 1.15, 2);
+            field<NumericUpDown>(w, "nudContractPrice").Value = (decimal)Math.Round((exVat + 200) * 1.15, 2);
         }
 
         private static Jobs paving(OrderWindow w)
         {
-            return get<ArrayList>(w, "jobs").Cast<Jobs>().Single(j => j.stock_type == 1);
+            return field<ArrayList>(w, "jobs").Cast<Jobs>().Single(j => j.stock_type == 1);
         }
 
         private string output(string pattern)
@@ -192,12 +182,12 @@ namespace RaldeVik.Tests
 
         private static ArrayList lines(OrderWindow w, string grid)
         {
-            return get<SELTEZAGrid>(w, grid).getObjectsForPrintAllDetails();
+            return field<SELTEZAGrid>(w, grid).getObjectsForPrintAllDetails();
         }
 
         private static string text(OrderWindow w, string control)
         {
-            return get<Control>(w, control).Text;
+            return field<Control>(w, control).Text;
         }
 
         private static Jobcard dbCard(int id)
@@ -214,16 +204,16 @@ namespace RaldeVik.Tests
             Assert.Equal("", answer(() => w = open(adams.id)));
             Assert.Equal("Adams", text(w, "tb_surname"));
             Assert.Equal("JHB" + adams.id, text(w, "lblOrder"));
-            Assert.Equal(1, get<TabControl>(w, "tabControl1").SelectedIndex);
+            Assert.Equal(1, field<TabControl>(w, "tabControl1").SelectedIndex);
             Assert.Equal("CB60C(Cobble Charcoal 60mm)", ((Jobs)lines(w, "stockInOrderGrid")[0]).stock_code);
             Assert.Equal("EDGE(Edging)", ((Jobs)lines(w, "ExtraStockInOrder_grid")[0]).stock_code);
             Assert.Equal("23000.00", text(w, "lblContractPrice"));
             Assert.Equal("17000.00", text(w, "tb_ovTotalExcl"));
-            Assert.Equal("Receipt", get<ListView>(w, "listView3").Items[0].SubItems[2].Text);
-            Assert.Equal("R 5000.00", get<ListView>(w, "listView4").Items[0].Text);
-            Assert.Equal("Bob Builder", get<ListView>(w, "listView1").Items[0].Text);
-            Assert.Single(get<TreeView>(w, "treeView1").Nodes.Find("CB60C", true));
-            Assert.Single(get<TreeView>(w, "treeView2").Nodes.Find("EDGE", true));
+            Assert.Equal("Receipt", field<ListView>(w, "listView3").Items[0].SubItems[2].Text);
+            Assert.Equal("R 5000.00", field<ListView>(w, "listView4").Items[0].Text);
+            Assert.Equal("Bob Builder", field<ListView>(w, "listView1").Items[0].Text);
+            Assert.Single(field<TreeView>(w, "treeView1").Nodes.Find("CB60C", true));
+            Assert.Single(field<TreeView>(w, "treeView2").Nodes.Find("EDGE", true));
         }
 
         [Fact]
@@ -232,17 +222,17 @@ namespace RaldeVik.Tests
             OrderWindow w = fromLead();
             Assert.Equal("Baker", text(w, "tb_surname"));
             Assert.Equal("SEAL(Sealer)", ((Jobs)lines(w, "ExtraStockInOrder_grid")[0]).stock_code);
-            Assert.False(get<Button>(w, "btn_save").Enabled);
+            Assert.False(field<Button>(w, "btn_save").Enabled);
 
             Stock s = stock("CB60C");
             add(w, "CB60C", 50, s.price_at_0);
-            Assert.True(get<Timer>(w, "timer1").Enabled);
+            Assert.True(field<Timer>(w, "timer1").Enabled);
             contract(w, 50 * s.price_at_0);
             Assert.Equal(Convert.ToDouble(text(w, "lblContractPrice")), Convert.ToDouble(text(w, "lblDSalePrice")) + Convert.ToDouble(text(w, "lblVAT")), 2);
             string balance = answer(() => call(w, "btnbalance_Click"));
             Assert.Contains("Order Stock will be setup when you balance the saved order", balance);
             Assert.Contains("Done", balance);
-            Assert.False(get<Timer>(w, "timer1").Enabled);
+            Assert.False(field<Timer>(w, "timer1").Enabled);
 
             Assert.Contains("Saved", saveOrder(w));
             Assert.Equal(DialogResult.OK, w.DialogResult);
@@ -257,12 +247,12 @@ namespace RaldeVik.Tests
         public void FindStock_ByTreeOrCode()
         {
             OrderWindow w = fromLead();
-            get<TabControl>(w, "tabControl1").SelectedIndex = 1;
-            TreeView extra = get<TreeView>(w, "treeView2");
+            field<TabControl>(w, "tabControl1").SelectedIndex = 1;
+            TreeView extra = field<TreeView>(w, "treeView2");
             extra.SelectedNode = extra.Nodes.Find("EDGE", true)[0];
             Assert.StartsWith("Stock selected: Edging", text(w, "lblStockSelected"));
-            Assert.Equal(2, get<int>(w, "stockType"));
-            get<TextBox>(w, "tb_search_code").Text = "NOPE";
+            Assert.Equal(2, field<int>(w, "stockType"));
+            field<TextBox>(w, "tb_search_code").Text = "NOPE";
             Assert.Contains("Not found!", answer(() => call(w, "tb_search_code_KeyDown", null, new KeyEventArgs(Keys.Return))));
         }
 
@@ -288,8 +278,8 @@ namespace RaldeVik.Tests
             Assert.Contains("Please save the Order first", add(fromLead(), "CB60C", 10, s.price_at_0, false, true));
             OrderWindow w = open(adams.id);
             add(w, "CB60C", 10, s.price_at_0, false, true);
-            Vo_Job line = (Vo_Job)Assert.Single(get<ArrayList>(w, "Vo_JobList"));
-            Assert.Equal(line.comm.ToString("0.00"), get<Label>(get<VariationOrderPanel>(w, "vo1"), "lblComm").Text);
+            Vo_Job line = (Vo_Job)Assert.Single(field<ArrayList>(w, "Vo_JobList"));
+            Assert.Equal(line.comm.ToString("0.00"), field<Label>(field<VariationOrderPanel>(w, "vo1"), "lblComm").Text);
             Assert.Contains("Saved", saveOrder(w));
             Vo vo = (Vo)Assert.Single(rows(new Vo(), "WHERE jobcard = " + adams.id));
             Assert.Equal(10, ((Vo_Job)Assert.Single(rows(new Vo_Job(), "WHERE vo = " + vo.id))).quantity);
@@ -302,22 +292,22 @@ namespace RaldeVik.Tests
             OrderWindow shown = null;
             using (dialogs(f => shown = (OrderWindow)f))
                 call(w, "btnViewVO_Click");
-            Assert.True(get<bool>(shown, "newVo"));
-            Assert.Equal(adams.id, get<int>(shown, "JObcardVoId"));
+            Assert.True(field<bool>(shown, "newVo"));
+            Assert.Equal(adams.id, field<int>(shown, "JObcardVoId"));
             Assert.Equal("Baker", text(shown, "tb_surname"));
 
             Jobcard vo = (Jobcard)save(new Jobcard { deleted = "no", is_vo = 1, vo_jobcard = adams.id, lead = lead.id, surname = "Adams VO" });
             using (dialogs(f => shown = (OrderWindow)f))
                 call(w, "btnViewVO_Click");
-            Assert.Equal(vo.id, get<Jobcard>(shown, "order").id);
+            Assert.Equal(vo.id, field<Jobcard>(shown, "order").id);
         }
 
         [Fact]
         public void RemoveLine_DeletesTheSavedJobOnSave()
         {
             OrderWindow w = open(adams.id);
-            get<SELTEZAGrid>(w, "stockInOrderGrid").CurrentRowIndex = 0;
-            call(w, "btnRemoveStock_Click", get<Button>(w, "btnRemoveStock"), EventArgs.Empty);
+            field<SELTEZAGrid>(w, "stockInOrderGrid").CurrentRowIndex = 0;
+            call(w, "btnRemoveStock_Click", field<Button>(w, "btnRemoveStock"), EventArgs.Empty);
             Assert.Empty(lines(w, "stockInOrderGrid"));
             Assert.Equal("0", text(w, "tb_ovM2toPave"));
             Assert.Equal("1000.00", text(w, "tb_ovTotalExcl"));
@@ -362,7 +352,7 @@ namespace RaldeVik.Tests
             add(w, "CB60C", 50, s.price_at_0);
             contract(w, 25 * s.price_at_15);
             Assert.Contains("There is a negative value", answer(() => call(w, "btnbalance_Click")));
-            Assert.True(get<CheckBox>(w, "cbApproveExtraPercent").Checked);
+            Assert.True(field<CheckBox>(w, "cbApproveExtraPercent").Checked);
             Assert.Contains("ERROR ON MINUS OR 0 VALUE DISPLAYED", text(w, "tb_comments"));
             Assert.Contains("Minus value present", saveOrder(w));
             Assert.Empty(rows(new Jobcard(), "WHERE surname = 'Baker'"));
@@ -382,13 +372,13 @@ namespace RaldeVik.Tests
         public void Save_ChecksTheEmail_ThenStoresTheForm()
         {
             OrderWindow w = open(adams.id);
-            TextBox email = get<TextBox>(w, "tb_email");
+            TextBox email = field<TextBox>(w, "tb_email");
             email.Text = "";
             Assert.Contains("Please enter email address", saveOrder(w));
             email.Text = "amy";
             Assert.Contains("Invalid email address", saveOrder(w));
             email.Text = "amy@adams.example.com";
-            get<TextBox>(w, "tb_tel_cell").Text = "082 555 0101";
+            field<TextBox>(w, "tb_tel_cell").Text = "082 555 0101";
             Assert.Contains("Saved", saveOrder(w));
             Jobcard saved = dbCard(adams.id);
             Assert.Equal("amy@adams.example.com", saved.email_address);
@@ -399,7 +389,7 @@ namespace RaldeVik.Tests
         public void Cancel_MarksTheOrderDeleted()
         {
             OrderWindow w = open(adams.id);
-            get<CheckBox>(w, "cbJobcancelled").Checked = true;
+            field<CheckBox>(w, "cbJobcancelled").Checked = true;
             Assert.Contains("Are you sure you want to delete this order?", saveOrder(w, DialogResult.Yes, DialogResult.OK));
             Assert.NotEqual("no", dbCard(adams.id).deleted);
         }
@@ -408,7 +398,7 @@ namespace RaldeVik.Tests
         public void Complete_MarksTheOrderComplete()
         {
             OrderWindow w = open(adams.id);
-            get<CheckBox>(w, "cbJobCompleted").Checked = true;
+            field<CheckBox>(w, "cbJobCompleted").Checked = true;
             Assert.Contains("Are you sure you want to complete this order?", saveOrder(w, DialogResult.Yes, DialogResult.OK));
             Assert.Equal(1, dbCard(adams.id).complete);
         }
@@ -423,16 +413,16 @@ namespace RaldeVik.Tests
             Assert.Equal(new[] { "AdminPassword" }, asked);
             Assert.Empty(rows(new Payments(), "WHERE jobcard = " + adams.id));
 
-            get<NumericUpDown>(w, "nud_Payment").Value = 5000;
+            field<NumericUpDown>(w, "nud_Payment").Value = 5000;
             answer(() => call(w, "btn_pay_Click"));
             Assert.Equal(5000, ((Payments)Assert.Single(rows(new Payments(), "WHERE jobcard = " + adams.id))).amount);
             Assert.Equal("5000", text(w, "lblTotalPaid"));
-            Assert.Equal("R 5000.00", get<ListView>(w, "listView4").Items[0].Text);
+            Assert.Equal("R 5000.00", field<ListView>(w, "listView4").Items[0].Text);
             Efile receipt = (Efile)Assert.Single(rows(new Efile(), "WHERE type = 5 AND jobcard = " + adams.id));
             string pdf = System.Text.Encoding.UTF8.GetString(receipt.file);
             Assert.Contains("RECEIPT", pdf);
             Assert.Contains("R5000.00", pdf);
-            Assert.Equal("Receipt", get<ListView>(w, "listView3").Items[0].SubItems[2].Text);
+            Assert.Equal("Receipt", field<ListView>(w, "listView3").Items[0].SubItems[2].Text);
         }
 
         [Fact]
@@ -443,13 +433,13 @@ namespace RaldeVik.Tests
             {
                 if (f is AdminPassword)
                 {
-                    get<TextBox>(f, "tbPassword").Text = "secret";
+                    field<TextBox>(f, "tbPassword").Text = "secret";
                     call(f, "btnOk_Click");
                 }
                 if (f is CreditNote)
                 {
-                    get<NumericUpDown>(f, "nudAmount").Value = 500;
-                    get<TextBox>(f, "tbNote").Text = "Cracked paver";
+                    field<NumericUpDown>(f, "nudAmount").Value = 500;
+                    field<TextBox>(f, "tbNote").Text = "Cracked paver";
                     call(f, "btnSave_Click");
                 }
             }))
@@ -458,21 +448,21 @@ namespace RaldeVik.Tests
             Assert.Equal(500, saved.credit_amount);
             Assert.Equal("Cracked paver", saved.credit_note_comment);
             Assert.Equal(22500, saved.payment_due);
-            Assert.Equal("CR R500", get<ListView>(w, "listView4").Items.Cast<ListViewItem>().Last().Text);
+            Assert.Equal("CR R500", field<ListView>(w, "listView4").Items.Cast<ListViewItem>().Last().Text);
         }
 
         [Fact]
         public void Builders_AreAddedAndRemoved()
         {
             OrderWindow w = open(adams.id);
-            get<TabControl>(w, "tabControl1").SelectedIndex = 3;
-            ListView builders = get<ListView>(w, "listView1");
+            field<TabControl>(w, "tabControl1").SelectedIndex = 3;
+            ListView builders = field<ListView>(w, "listView1");
             builders.Items[0].Selected = true;
             call(w, "btn_RemoveBuilder_Click");
             Assert.Empty(builders.Items);
             saveOrder(w);
             Assert.Equal("", dbCard(adams.id).builders);
-            ComboBox pick = get<ComboBox>(w, "cb_builders");
+            ComboBox pick = field<ComboBox>(w, "cb_builders");
             pick.SelectedIndex = 0;
             call(w, "btn_addBuilder_Click");
             saveOrder(w);
@@ -485,7 +475,7 @@ namespace RaldeVik.Tests
             OrderWindow w = open(adams.id);
             call(w, "btn_add_comment_Click");
             Assert.Equal("", text(w, "rtbActualComments"));
-            get<TextBox>(w, "tb_comment").Text = "Gate is narrow";
+            field<TextBox>(w, "tb_comment").Text = "Gate is narrow";
             call(w, "btn_add_comment_Click");
             Assert.StartsWith("Gate is narrow : ", text(w, "rtbActualComments"));
             saveOrder(w);
@@ -496,25 +486,25 @@ namespace RaldeVik.Tests
         public void Ticks_AreSaved_AndPaidOnesLockForUsersWhoCannotUntick()
         {
             OrderWindow w = open(adams.id);
-            get<CheckBox>(w, "cbPetrolPaid").Checked = true;
-            get<CheckBox>(w, "cbSignOffRecieved").Checked = true;
-            get<CheckBox>(w, "cbFundsPaid").Checked = true;
-            ComboBox construction = get<ComboBox>(w, "cbConstructionAllocated");
+            field<CheckBox>(w, "cbPetrolPaid").Checked = true;
+            field<CheckBox>(w, "cbSignOffRecieved").Checked = true;
+            field<CheckBox>(w, "cbFundsPaid").Checked = true;
+            ComboBox construction = field<ComboBox>(w, "cbConstructionAllocated");
             construction.SelectedItem = construction.Items.Cast<ComboBoxItem>().Single(i => i.id == bob.id);
             saveOrder(w);
             Jobcard saved = dbCard(adams.id);
             Assert.Equal(new[] { 1, 1, 1, bob.id }, new[] { saved.petrol_paid, saved.sign_off_apporved, saved.funds_paid, saved.construction_allocated_to });
 
             RaldeVikCache.getCache().employee = new Employee { employee_name = "Clerk" };
-            Assert.False(get<CheckBox>(open(adams.id), "cbPetrolPaid").Enabled);
+            Assert.False(field<CheckBox>(open(adams.id), "cbPetrolPaid").Enabled);
         }
 
         [Fact]
         public void Grass_TurnsThePanelGreenAndIsSaved()
         {
             OrderWindow w = open(adams.id);
-            get<CheckBox>(w, "cbHasGrass").Checked = true;
-            Assert.Equal(System.Drawing.Color.ForestGreen, get<Panel>(w, "pnlGrass").BackColor);
+            field<CheckBox>(w, "cbHasGrass").Checked = true;
+            Assert.Equal(System.Drawing.Color.ForestGreen, field<Panel>(w, "pnlGrass").BackColor);
             saveOrder(w);
             Assert.Equal(1, dbCard(adams.id).has_grass);
         }
@@ -588,8 +578,8 @@ namespace RaldeVik.Tests
             string name = "Plan " + Guid.NewGuid().ToString("N");
             save(new Efile { jobcard = adams.id, type = 3, file_name = name, extension = "txt", date = "2024-02-01", file = System.Text.Encoding.UTF8.GetBytes("site plan") });
             OrderWindow w = open(adams.id);
-            get<TabControl>(w, "tabControl1").SelectedIndex = 3;
-            ListView files = get<ListView>(w, "listView3");
+            field<TabControl>(w, "tabControl1").SelectedIndex = 3;
+            ListView files = field<ListView>(w, "listView3");
             Assert.Equal("Efile", files.Items[0].SubItems[2].Text);
             files.Items[0].Selected = true;
             call(w, "listView3_DoubleClick");
@@ -607,11 +597,11 @@ namespace RaldeVik.Tests
             RepairJobcardWrapper wrap = (RepairJobcardWrapper)RaldeVikCache.getCache().RaldeVikWrapper.repairJobcards[repair.id];
             OrderWindow w = new OrderWindow(dbCard(adams.id), wrap, 1, wrap.repairorder, false, 0);
             w.Show();
-            Assert.Equal("tabPage2", get<TabControl>(w, "tabControl1").SelectedTab.Name);
+            Assert.Equal("tabPage2", field<TabControl>(w, "tabControl1").SelectedTab.Name);
             Assert.Equal("Sunken paving", text(w, "tbRepairComments"));
             Assert.Equal("Bob Builder", text(w, "cbRepairBuilder"));
-            Assert.False(get<TextBox>(w, "tb_surname").Enabled);
-            Assert.False(get<Button>(w, "btn_save").Visible);
+            Assert.False(field<TextBox>(w, "tb_surname").Enabled);
+            Assert.False(field<Button>(w, "btn_save").Visible);
             Assert.Equal("CB60C relay", ((Jobs)Assert.Single(lines(w, "stockInOrderGrid"))).stock_code);
             Assert.Contains("Saved", saveOrder(w));
         }

@@ -12,6 +12,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static RaldeVik.Tests.Reflect;
 
 namespace RaldeVik.Tests
 {
@@ -22,7 +23,6 @@ namespace RaldeVik.Tests
     /// </summary>
     public class OrdersMainTests : IDisposable
     {
-        private const BindingFlags All = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private readonly string files = Path.Combine(Path.GetTempPath(), "orders-" + Guid.NewGuid().ToString("N"));
         private readonly string office;
         private Employee sam, ned, bob;
@@ -87,33 +87,23 @@ namespace RaldeVik.Tests
             main = form.ordersMain;
         }
 
-        private static T get<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, All).GetValue(target);
-        }
-
-        private static void call(object target, string method, params object[] args)
-        {
-            target.GetType().GetMethod(method, All).Invoke(target, args.Length == 0 ? new object[] { null, EventArgs.Empty } : args);
-        }
-
         private void click(string item)
         {
-            get<ToolStripItem>(main, item).PerformClick();
+            field<ToolStripItem>(main, item).PerformClick();
         }
 
         private int[] shown(string grid)
         {
-            return get<SELTEZAGrid>(main, grid).getObjectsForPrintAllDetails().Cast<object>()
+            return field<SELTEZAGrid>(main, grid).getObjectsForPrintAllDetails().Cast<object>()
                 .Select(o => o is OrderWrapper ? ((OrderWrapper)o).order.id : ((RepairJobcardWrapper)o).repairorder.id)
                 .OrderBy(i => i).ToArray();
         }
 
         private void select(string grid, int id)
         {
-            get<TabControl>(main, "tabControl1").SelectedIndex = grid == "repairsGrid" ? 1 : 0;
+            field<TabControl>(main, "tabControl1").SelectedIndex = grid == "repairsGrid" ? 1 : 0;
             Application.DoEvents();
-            SELTEZAGrid g = get<SELTEZAGrid>(main, grid);
+            SELTEZAGrid g = field<SELTEZAGrid>(main, grid);
             ArrayList rows = g.getObjectsForPrintAllDetails();
             g.CurrentRowIndex = rows.Cast<object>().ToList().FindIndex(o => o is OrderWrapper ? ((OrderWrapper)o).order.id == id : ((RepairJobcardWrapper)o).repairorder.id == id);
         }
@@ -140,7 +130,7 @@ namespace RaldeVik.Tests
 
         private static void pick(Form f, string combo, string text)
         {
-            ComboBox box = get<ComboBox>(f, combo);
+            ComboBox box = field<ComboBox>(f, combo);
             box.SelectedIndex = box.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == text);
         }
 
@@ -191,18 +181,18 @@ namespace RaldeVik.Tests
         public void Refresh_ReloadsOrders_AndResetsSearchBox()
         {
             start();
-            get<ToolStripTextBox>(main, "txSearch").Text = "x";
+            field<ToolStripTextBox>(main, "txSearch").Text = "x";
             card("Evans", ned, "2024-04-01", c => { });
             click("tsbRefresh");
             Assert.Equal(new[] { 1, 5 }, shown("ordersGrid"));
-            Assert.Equal("Order # Surname", get<ToolStripTextBox>(main, "txSearch").Text);
+            Assert.Equal("Order # Surname", field<ToolStripTextBox>(main, "txSearch").Text);
         }
 
         [Fact]
         public void ListFilter_RepairLinkedOrderOnlyWhileSearching()
         {
             start();
-            get<ToolStripTextBox>(main, "txSearch").Text = "Clark";
+            field<ToolStripTextBox>(main, "txSearch").Text = "Clark";
             click("btnSearch");
             Assert.Equal(new[] { 3 }, shown("ordersGrid"));
             click("tsbRefresh");
@@ -213,7 +203,7 @@ namespace RaldeVik.Tests
         public void Search_ByNumber_BySurnameOnEnter_AndPlaceholder()
         {
             start();
-            ToolStripTextBox box = get<ToolStripTextBox>(main, "txSearch");
+            ToolStripTextBox box = field<ToolStripTextBox>(main, "txSearch");
             click("btnSearch");
             Assert.Empty(shown("ordersGrid"));
             box.Text = "4";
@@ -239,8 +229,8 @@ namespace RaldeVik.Tests
             start();
             using (dialog<SortOrdersByDate>(d =>
             {
-                get<DateTimePicker>(d, "dtpFrom").Value = new DateTime(2024, 1, 1);
-                get<DateTimePicker>(d, "dtpTo").Value = new DateTime(2024, 1, 31);
+                field<DateTimePicker>(d, "dtpFrom").Value = new DateTime(2024, 1, 1);
+                field<DateTimePicker>(d, "dtpTo").Value = new DateTime(2024, 1, 31);
                 call(d, "btnSearch_Click");
             }))
                 click("sORTBYDATEToolStripMenuItem");
@@ -254,8 +244,8 @@ namespace RaldeVik.Tests
             click("toolStripButton6");
             AdvancedSearch search = Application.OpenForms.OfType<AdvancedSearch>().Single();
             Assert.False(search.Modal);
-            get<ComboBox>(search, "cbColumn").SelectedItem = "suburb";
-            get<TextBox>(search, "tbText").Text = "bryan";
+            field<ComboBox>(search, "cbColumn").SelectedItem = "suburb";
+            field<TextBox>(search, "tbText").Text = "bryan";
             call(search, "btnSearch_Click");
             Assert.Equal(new[] { 1 }, shown("ordersGrid"));
             Assert.True(search.Visible);
@@ -268,8 +258,8 @@ namespace RaldeVik.Tests
             card("Dunne", ned, "2024-01-16", c => { });
             using (dialog<selectCompletedorders>(d =>
             {
-                get<RadioButton>(d, "rbSurname").Checked = true;
-                get<TextBox>(d, "tbSearch").Text = "dun";
+                field<RadioButton>(d, "rbSurname").Checked = true;
+                field<TextBox>(d, "tbSearch").Text = "dun";
                 call(d, "btnSearch_Click");
             }))
                 click("tsbSearchCompleted");
@@ -280,11 +270,11 @@ namespace RaldeVik.Tests
         public void TogglePopup_SwitchesHoverInfo()
         {
             start();
-            ToolStripItem toggle = get<ToolStripItem>(main, "tsbTogglePopup");
+            ToolStripItem toggle = field<ToolStripItem>(main, "tsbTogglePopup");
             Assert.Equal(Color.Tomato, toggle.BackColor);
             click("tsbTogglePopup");
             Assert.Equal(Color.LightGreen, toggle.BackColor);
-            Assert.True(get<bool>(get<SELTEZAGrid>(main, "ordersGrid"), "showInfo"));
+            Assert.True(field<bool>(field<SELTEZAGrid>(main, "ordersGrid"), "showInfo"));
         }
 
         [Fact]
@@ -304,7 +294,7 @@ namespace RaldeVik.Tests
             select("ordersGrid", 1);
             using (UiHelper ui = dialog<OrderWindow>(w =>
             {
-                get<TextBox>(w, "tb_surname").Text = "Adamson";
+                field<TextBox>(w, "tb_surname").Text = "Adamson";
                 call(w, "btn_save_Click");
             }))
             {
@@ -312,7 +302,7 @@ namespace RaldeVik.Tests
                 Assert.Contains("Saved", ui.All);
             }
             Assert.Equal("Adamson", dbCard(1).surname);
-            OrderWrapper row = (OrderWrapper)get<SELTEZAGrid>(main, "ordersGrid").getObjectFromRow(0);
+            OrderWrapper row = (OrderWrapper)field<SELTEZAGrid>(main, "ordersGrid").getObjectFromRow(0);
             Assert.Equal("Adamson", row.order.surname);
         }
 
@@ -332,9 +322,9 @@ namespace RaldeVik.Tests
             start();
             using (dialog<CreateNewRepair>(d =>
             {
-                get<TextBox>(d, "tbOrderNumber").Text = "1";
+                field<TextBox>(d, "tbOrderNumber").Text = "1";
                 pick(d, "cbBuilder", "Bob Builder");
-                get<TextBox>(d, "tbComments").Text = "Cracked edge";
+                field<TextBox>(d, "tbComments").Text = "Cracked edge";
                 call(d, "btnCreate_Click");
             }))
                 click("toolStripButton1");
@@ -351,7 +341,7 @@ namespace RaldeVik.Tests
             start();
             select("repairsGrid", 2);
             int opened = 0;
-            using (UiHelper ui = dialog<OrderWindow>(w => opened = get<Jobcard>(w, "order").id))
+            using (UiHelper ui = dialog<OrderWindow>(w => opened = field<Jobcard>(w, "order").id))
             {
                 call(main, "repairsGrid_MouseDoubleClick", null, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
                 Assert.Contains("This repair was canceled", ui.All);
@@ -366,7 +356,7 @@ namespace RaldeVik.Tests
             start();
             click("toolStripButton5");
             Assert.Equal(new[] { 1, 2 }, shown("repairsGrid"));
-            get<ToolStripTextBox>(main, "toolStripTextBox1").Text = "dunn";
+            field<ToolStripTextBox>(main, "toolStripTextBox1").Text = "dunn";
             call(main, "toolStripTextBox1_KeyDown", null, new KeyEventArgs(Keys.Return));
             Assert.Equal(new[] { 1 }, shown("repairsGrid"));
         }
@@ -388,7 +378,7 @@ namespace RaldeVik.Tests
             Repair_Jobcard repair = (Repair_Jobcard)RaldeVikCache.getCache().connect.retrieveAll(new Repair_Jobcard(), "WHERE id = 1")[0];
             Assert.Equal(1, repair.repair_completed);
             Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), repair.repair_complete);
-            RepairJobcardWrapper row = (RepairJobcardWrapper)get<SELTEZAGrid>(main, "repairsGrid").getObjectFromRow(0);
+            RepairJobcardWrapper row = (RepairJobcardWrapper)field<SELTEZAGrid>(main, "repairsGrid").getObjectFromRow(0);
             Assert.Equal(1, row.repairorder.repair_completed);
         }
 
@@ -402,7 +392,7 @@ namespace RaldeVik.Tests
             Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), dbCard(1).petrol_paid_date);
             string pdf = output("*PetrolPaid*.pdf");
             Assert.Contains("JHB1\tR200", pdf);
-            Assert.Equal("Order #", get<ToolStripTextBox>(main, "txSearch").Text);
+            Assert.Equal("Order #", field<ToolStripTextBox>(main, "txSearch").Text);
         }
 
         [Fact]
@@ -470,8 +460,8 @@ namespace RaldeVik.Tests
             start();
             using (dialog<GrossProfit>(d =>
             {
-                get<DateTimePicker>(d, "dateTimePicker1").Value = new DateTime(2024, 2, 1);
-                get<DateTimePicker>(d, "dateTimePicker2").Value = new DateTime(2024, 2, 28);
+                field<DateTimePicker>(d, "dateTimePicker1").Value = new DateTime(2024, 2, 1);
+                field<DateTimePicker>(d, "dateTimePicker2").Value = new DateTime(2024, 2, 28);
                 call(d, "button1_Click");
             }))
                 click("grossProfitToolStripMenuItem");
@@ -487,7 +477,7 @@ namespace RaldeVik.Tests
             start();
             using (dialog<GrossProfit>(d =>
             {
-                get<DateTimePicker>(d, "dateTimePicker4").Value = new DateTime(2024, 3, 1);
+                field<DateTimePicker>(d, "dateTimePicker4").Value = new DateTime(2024, 3, 1);
                 call(d, "button3_Click");
             }))
                 click("grossProfitToolStripMenuItem");
