@@ -25,7 +25,7 @@ namespace RaldeVik.Tests
         private readonly Form1 main;
         private readonly Client smith;
         private readonly Leads open;
-        private Exception error;
+        private readonly List<Exception> errors = new List<Exception>();
 
         public LeadsTests()
         {
@@ -68,13 +68,7 @@ namespace RaldeVik.Tests
                     if (act == null)
                         continue;
                     taken.Add(f);
-                    f.BeginInvoke(new Action(() =>
-                    {
-                        try { act(); }
-                        catch (Exception e) { error = error ?? e; }
-                        if (f.Visible && f.DialogResult == DialogResult.None)
-                            f.Close();
-                    }));
+                    UiHelper.Later(f, act, errors);
                     return true;
                 }
                 return false;
@@ -104,7 +98,7 @@ namespace RaldeVik.Tests
             using (UiHelper ui = on(handlers.ToArray()))
             {
                 call(main, handler);
-                Assert.Null(error);
+                Assert.Empty(errors);
                 return ui.All.Replace("\r", "");
             }
         }
@@ -262,7 +256,7 @@ namespace RaldeVik.Tests
                 call(main.leadCounseling, "btn_createOrder_Click");
                 messages = ui.All;
             }
-            Assert.Null(error);
+            Assert.Empty(errors);
             Assert.Contains("Lead not allocated to sales rep", messages);
             Assert.Contains("Email (enter 'NONE' or valid email address)", messages);
             Jobcard order = (Jobcard)Assert.Single(connect.retrieveAll(new Jobcard(), "WHERE lead = " + open.id));
@@ -351,7 +345,7 @@ namespace RaldeVik.Tests
             using (on(when<LeadsFolder.FollowUpDate>(d => { field<CheckBox>(d, "cbCancelFollowUp").Checked = true; call(d, "btnSave_Click"); })))
                 call(main.leadCounseling, "btnFollowUp_Click");
             Assert.Equal("", stored(open.id).follow_up_date);
-            Assert.Null(error);
+            Assert.Empty(errors);
         }
     }
 }

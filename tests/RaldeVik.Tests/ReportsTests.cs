@@ -116,16 +116,8 @@ namespace RaldeVik.Tests
             {
                 if (!(f is T))
                     return false;
-                // Run from the dialog's own message loop, not the helper's timer tick (Mono does not
-                // fire a timer again while its tick runs, so nested message boxes would stay open).
                 if (handled.Add(f))
-                    f.BeginInvoke((MethodInvoker)delegate
-                    {
-                        try { act((T)f); }
-                        catch (Exception ex) { errors.Add(ex); }
-                        if (!f.IsDisposed && f.Visible && f.DialogResult == DialogResult.None)
-                            f.Close();
-                    });
+                    UiHelper.Later(f, () => act((T)f), errors);
                 return true;
             };
         }

@@ -34,6 +34,22 @@ namespace RaldeVik.Tests
         {
         }
 
+        /// <summary>
+        /// Runs act later, from the dialog's own message loop: Mono does not tick a timer again
+        /// while its tick runs, so the message boxes act opens are answered then. An exception goes
+        /// to errors; the dialog is closed afterwards if act left it open.
+        /// </summary>
+        public static void Later(Form dialog, Action act, List<Exception> errors)
+        {
+            dialog.BeginInvoke((MethodInvoker)delegate
+            {
+                try { act(); }
+                catch (Exception ex) { errors.Add(ex); }
+                if (!dialog.IsDisposed && dialog.Visible && dialog.DialogResult == DialogResult.None)
+                    dialog.Close();
+            });
+        }
+
         public static string TextOf(Form form)
         {
             string text = form.Text;
