@@ -18,7 +18,8 @@ namespace RaldeVik
 
         private void cashFlow_Click(object sender, EventArgs e)
         {
-            new Financials.CashFlow().ShowDialog(this);
+            using (Financials.CashFlow form = new Financials.CashFlow())
+                form.ShowDialog(this);
         }
 
         /// <summary>
@@ -26,12 +27,14 @@ namespace RaldeVik
         /// </summary>
         private void paySalesRep_Click(object sender, EventArgs e)
         {
-            new Financials.PaySalesRep(false).ShowDialog(this);
+            using (Financials.PaySalesRep form = new Financials.PaySalesRep(false))
+                form.ShowDialog(this);
         }
 
         private void payOverride_Click(object sender, EventArgs e)
         {
-            new Financials.PaySalesRep(true).ShowDialog(this);
+            using (Financials.PaySalesRep form = new Financials.PaySalesRep(true))
+                form.ShowDialog(this);
         }
 
         /// <summary>
@@ -39,7 +42,8 @@ namespace RaldeVik
         /// </summary>
         private void payBuilder_Click(object sender, EventArgs e)
         {
-            new RaldeVik.Financials.PayBuilder().ShowDialog(this);
+            using (RaldeVik.Financials.PayBuilder form = new RaldeVik.Financials.PayBuilder())
+                form.ShowDialog(this);
         }
     }
 }
