@@ -251,7 +251,10 @@ namespace RaldeVik.Cache
             return sa;
         }
 
-        private static void copy(object from, object to)
+        /// <summary>
+        /// Copies every property of from into the property of to with the same name and type.
+        /// </summary>
+        public static void copy(object from, object to)
         {
             foreach (PropertyInfo source in from.GetType().GetProperties())
             {

@@ -1,7 +1,6 @@
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections;
-using System.Reflection;
 using System.Windows.Forms;
 using RaldeVik.Cache;
 using RaldeVik.Objects;
@@ -33,12 +32,7 @@ namespace RaldeVik.Orders
 
             // The repair repeats the jobcard's fields under the same names; each one is copied.
             Repair_Jobcard repair = new Repair_Jobcard();
-            foreach (PropertyInfo property in typeof(Repair_Jobcard).GetProperties())
-            {
-                PropertyInfo source = typeof(Jobcard).GetProperty(property.Name);
-                if (source != null && source.PropertyType == property.PropertyType)
-                    property.SetValue(repair, source.GetValue(order, null), null);
-            }
+            RaldeVikWrapper.copy(order, repair);
             repair.id = 0;
             repair.created = 0;
             repair.jobcard_id = order.id;

@@ -167,14 +167,7 @@ namespace RaldeVik.Orders
             foreach (Repair_Jobs rj in RaldeVikCache.getCache().connect.retrieveAll(new Repair_Jobs(), "WHERE deleted = 'no' AND `order` = @order", new MySqlParameter("@order", repairJobcard.id)))
             {
                 Jobs j = new Jobs();
-                foreach (System.Reflection.PropertyInfo p in typeof(Repair_Jobs).GetProperties())
-                {
-                    System.Reflection.PropertyInfo target = typeof(Jobs).GetProperty(p.Name);
-                    if (target != null && target.PropertyType == p.PropertyType)
-                    {
-                        target.SetValue(j, p.GetValue(rj, null), null);
-                    }
-                }
+                RaldeVikWrapper.copy(rj, j);
                 repairJobs.Add(j);
             }
             stockInOrderGrid.setObjects(repairJobs);
