@@ -17,7 +17,7 @@ INSERT INTO `profit` (`deleted`, `commercial_rands_per_m2`, `residential_percent
 
 INSERT INTO `glob` (`deleted`, `region`, `use_builder_schedule`, `franchise_name`, `location`, `file_locations`,
   `sub_directory`, `lead_type`, `admin_password`) VALUES
-  ('no', 'JHB', 0, 'RaldeVik Paving', 'Johannesburg', 'Files\\', 'Branding', 'FRANCHISEE', 'admin');
+  ('no', 'JHB', 0, 'RaldeVik Paving', 'Johannesburg', 'Files/', 'Branding', 'FRANCHISEE', 'admin');
 
 INSERT INTO `area` (`name`) VALUES ('North'), ('South');
 
@@ -29,7 +29,8 @@ INSERT INTO `hear_about_us` (`deleted`, `name`) VALUES ('no', 'Referral'), ('no'
 INSERT INTO `stock_type` (`deleted`, `name`) VALUES ('no', 'Paving');
 
 INSERT INTO `supplier` (`deleted`, `supplier_code`, `supplier_name`, `supplier_id`, `email`, `contact_name`) VALUES
-  ('no', 'BRK', 'Brick Works', 2, 'orders@brickworks.example.com', 'Piet');
+  ('no', 'BRK', 'Brick Works', 2, 'orders@brickworks.example.com', 'Piet'),
+  ('no', 'EXT01', 'Garden Extras', 3, 'orders@gardenextras.example.com', 'Thandi');
 
 INSERT INTO `stock` (`deleted`, `supplier`, `stock_code`, `name`, `type`, `colour`, `size`, `stock_type`,
   `bricks_per_square_metre`, `price_per_1000_bricks`, `bricks_in_pallet`, `wastage`, `rands_labour`, `rands_brick`,

@@ -40,6 +40,7 @@ namespace RaldeVik
             leadCounseling.Dock = DockStyle.Right;
             leadCounseling.Width = 390;
             leadCounseling.Visible = false;
+            leadCounseling.LeadChanged += new EventHandler<int>(this.leadCounseling_LeadChanged);
 
             TabPage tabLeads = new TabPage("Leads");
             tabLeads.Name = "tabLeads";
@@ -52,8 +53,8 @@ namespace RaldeVik
         }
 
         /// <summary>
-        /// The open leads from the cache: not deleted and not complete (complete 1 means an order
-        /// was made from the lead; 3, could not sell, stays in the list).
+        /// The leads from the cache that are not deleted, converted ones (complete 1) among them, so
+        /// that their order can be viewed.
         /// </summary>
         private void loadLeads()
         {
@@ -65,7 +66,7 @@ namespace RaldeVik
             ArrayList open = new ArrayList();
             foreach (LeadsWrapper lw in RaldeVikCache.getCache().RaldeVikWrapper.leads.Values)
             {
-                if (lw.leads.complete != 1 && lw.leads.deleted == "no")
+                if (lw.leads.deleted == "no")
                     open.Add(lw.leads);
             }
             open.Sort(new LeadById());
@@ -108,6 +109,17 @@ namespace RaldeVik
             leadForm.ShowDialog(this);
             leadForm.Dispose();
             reloadLeads();
+        }
+
+        /// <summary>
+        /// The panel refreshed the cache after changing its lead: the list and the panel show the
+        /// refreshed copy of that lead.
+        /// </summary>
+        private void leadCounseling_LeadChanged(object sender, int id)
+        {
+            loadLeads();
+            foreach (ListViewItem item in lvLeads.Items)
+                item.Selected = ((Leads)item.Tag).id == id;
         }
 
         private void newLead_Click(object sender, EventArgs e)

@@ -206,10 +206,12 @@ namespace RaldeVik.Cache
         /// <summary>
         /// The amount rounded to cents, away from zero on a half cent, as plain "0.00" text. The
         /// text is rounded as a decimal so that "1.005" gives "1.01"; NaN and infinity stay as
-        /// they are.
+        /// they are; an empty text is "0.00".
         /// </summary>
         public String returnPriceInRands(String amount)
         {
+            if (amount == "")
+                return "0.00";
             decimal value;
             if (decimal.TryParse(amount, NumberStyles.Float, CultureInfo.CurrentCulture, out value))
                 return Math.Round(value, 2, MidpointRounding.AwayFromZero).ToString("0.00");

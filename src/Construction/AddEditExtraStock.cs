@@ -390,7 +390,7 @@ namespace RaldeVik.Construction {
             if (tb_Rlabour.Text == "") {
                 msg += "Labour: R (Must be 0 or higher)" + System.Environment.NewLine;
             } else {
-                if (!RaldeVikCache.getCache().RaldeVikWrapper.isNumeric(tb_Rlabour.Text, System.Globalization.NumberStyles.Integer)) {
+                if (!RaldeVikCache.getCache().RaldeVikWrapper.isNumeric(tb_Rlabour.Text, System.Globalization.NumberStyles.Number)) {
                     msg += "Labour: R: Needs to be a numeric value";
                 }
             }

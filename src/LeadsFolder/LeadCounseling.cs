@@ -17,6 +17,12 @@ namespace RaldeVik.LeadsFolder
         private Leads leadSet;
 
         private OrdersMain ordersMain1;
+
+        /// <summary>
+        /// Raised with the lead's id after Create Order and Save have refreshed the cache, so that
+        /// the list and this panel show the lead as it is now.
+        /// </summary>
+        public event EventHandler<int> LeadChanged;
         
 
         public LeadCounseling()
@@ -161,6 +167,7 @@ namespace RaldeVik.LeadsFolder
 
                 // needs be refeshed so that new invoice cn be seen.
                 RaldeVikCache.getCache().RaldeVikWrapper.refresh();
+                if (LeadChanged != null) LeadChanged(this, leadSet.id);
             }
         }
 
@@ -197,6 +204,7 @@ namespace RaldeVik.LeadsFolder
             RaldeVikCache.getCache().RaldeVikWrapper.refresh();
 
             MessageBox.Show("Saved");
+            if (LeadChanged != null) LeadChanged(this, leadSet.id);
         }
 
         private void btnEmailLead_Click(object sender, EventArgs e)

@@ -39,6 +39,7 @@ namespace RaldeVik.Orders
             repair.repair_start = dtpRepairStart.Value.ToString("yyyy-MM-dd");
             repair.repair_complete = "";
             repair.repair_completed = 0;
+            repair.complete = 0;
             repair.repair_canceled = 0;
             repair.repair_comments = tbComments.Text;
             ComboBoxItem builder = (ComboBoxItem)cbBuilder.SelectedItem;

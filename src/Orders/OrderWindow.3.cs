@@ -498,6 +498,7 @@ namespace RaldeVik.Orders
                 Vo_JobList.Add(vo_job);
                 // The whole variation job list is pushed to vo1 each time, not just the new entry.
                 vo1.updateJobs(Vo_JobList);
+                setVOandPrice(vo1.quantity, vo1.price);
                 return;
             }
             // This line is reached only on the non-variation path when stockType is neither 1 nor

@@ -121,6 +121,8 @@ namespace RaldeVik.Orders
             }
             vo1.vo = this.vo;
             vo1.updateJobs(Vo_JobList);
+            if (Vo_JobList.Count > 0)
+                setVOandPrice(vo1.quantity, vo1.price);
 
             priceCalculator = new ConstructionPriceCalculator();
 

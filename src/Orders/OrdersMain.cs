@@ -1386,6 +1386,7 @@ namespace RaldeVik.Orders
             if (orderWrap != null)
             {
                 orderWrap.repairorder.repair_completed = 1;
+                orderWrap.repairorder.complete = 1;
                 orderWrap.repairorder.repair_complete = DateTime.Now.ToString("yyyy-MM-dd");
                 RaldeVikCache.getCache().connect.save(orderWrap.repairorder);
                 RefreshRepairsGrid();

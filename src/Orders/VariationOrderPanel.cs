@@ -14,6 +14,8 @@ namespace RaldeVik.Orders
     {
         internal Vo vo = new Vo();
         private ArrayList voJobs = new ArrayList();
+        internal double quantity;
+        internal double price;
 
         public VariationOrderPanel()
         {
@@ -21,13 +23,16 @@ namespace RaldeVik.Orders
         }
 
         /// <summary>
-        /// Shows the whole list of variation lines and puts their commission total in lblComm.
+        /// Shows the whole list of variation lines and puts their commission total in lblComm; their
+        /// total quantity and price are kept for the order.
         /// </summary>
         public void updateJobs(ArrayList jobs)
         {
             this.voJobs = jobs;
             listView1.Items.Clear();
             double comm = 0;
+            quantity = 0;
+            price = 0;
             foreach (Vo_Job job in jobs)
             {
                 ListViewItem item = new ListViewItem(job.stock_code);
@@ -37,6 +42,8 @@ namespace RaldeVik.Orders
                 item.Tag = job;
                 listView1.Items.Add(item);
                 comm += job.comm;
+                quantity += job.quantity;
+                price += job.price;
             }
             lblComm.Text = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(comm.ToString());
         }

@@ -1,6 +1,8 @@
 // Stand-in for Excel (Microsoft.Office.Interop.Excel). Excel is a host program, not rebuilt here:
 // cells keep what the code writes, Value reads it back (=SUM(X1:X9) gives the sum of that range),
-// ExportAsFixedFormat writes the used cells as tab-separated text to name + ".pdf", and
+// ExportAsFixedFormat writes the used cells as tab-separated text to name + ".pdf" (read with "\" as
+// "/", in a folder it creates: Mono would otherwise write into a folder literally named
+// "salesRepInvoices\<rep>" that the code makes first), and
 // Visible = true writes each open workbook the same way to the stand-in's output folder.
 // Formatting is accepted and dropped. Only the members the code calls.
 using System;
@@ -83,13 +85,17 @@ namespace Microsoft.Office.Interop.Excel
             owner.open.Remove((Workbook)this);
         }
 
-        // Excel appends ".pdf"; the content here is the sheet as tab-separated text.
-        // The folder must exist, as with Excel.
+        // Excel appends ".pdf"; the content here is the sheet as tab-separated text. The code's
+        // Windows names are read with "\" as "/", and the folder is created, as the file server's
+        // folders (one per sales rep) would exist.
         public void ExportAsFixedFormat(XlFixedFormatType Type, object Filename = null, object Quality = null,
             object IncludeDocProperties = null, object IgnorePrintAreas = null, object From = null, object To = null,
             object OpenAfterPublish = null, object FixedFormatExtClassPtr = null)
         {
-            string name = Convert.ToString(Filename);
+            string name = Convert.ToString(Filename).Replace('\\', '/');
+            string folder = Path.GetDirectoryName(name);
+            if (folder != "")
+                Directory.CreateDirectory(folder);
             if (!name.EndsWith(".pdf", StringComparison.OrdinalIgnoreCase))
                 name += ".pdf";
             File.WriteAllText(name, sheet.ToText());

@@ -457,6 +457,8 @@ namespace RaldeVik.Tests
         {
             Jobcard p = paidOrder();
             connect.save(new Sales_Rep_Payments { deleted = "no", sr_id = rep.id, jobcard = p.id, amount = "4000.00", advanced = "500.00", date_paid = today });
+            // A payment that carries only an advance is stored with an empty amount.
+            connect.save(new Sales_Rep_Payments { deleted = "no", sr_id = rep.id, jobcard = p.id, amount = "", advanced = "300.00", date_paid = today });
             UiHelper ui = open<PaySalesRep>("Pay sales rep", f =>
             {
                 call(f, "btnPrintHist_Click");
@@ -466,7 +468,8 @@ namespace RaldeVik.Tests
             Assert.Contains("No Sales rep selected", ui.All);
             string pdf = take("*Monthly invoice *.pdf");
             Assert.Contains("RV" + p.id + "\tMr, Al Smith\tR4000.00\tR500.00 - ", pdf);
-            Assert.Contains("TOTAL:\tR4000.00 - R500(ADVANCED) = R3500.00", pdf);
+            Assert.Contains("RV" + p.id + "\tMr, Al Smith\tR0.00\tR300.00 - ", pdf);
+            Assert.Contains("TOTAL:\tR4300.00 - R500(ADVANCED) = R3800.00", pdf);
         }
 
         [Fact]

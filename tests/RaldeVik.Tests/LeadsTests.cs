@@ -25,6 +25,7 @@ namespace RaldeVik.Tests
         private readonly Form1 main;
         private readonly Client smith;
         private readonly Leads open;
+        private readonly Leads done;
         private readonly List<Exception> errors = new List<Exception>();
 
         public LeadsTests()
@@ -37,7 +38,8 @@ namespace RaldeVik.Tests
             smith = (Client)connect.save(new Client { deleted = "no", title = "Mr", name = "John", surname = "Smith", telc = "0821234567", area = "North", suburb = "Sandton" });
             open = (Leads)connect.save(new Leads { deleted = "no", title = "Mr", first_names = "John", surname = "Smith", client = smith.id, allocated_to = "", lead_source = "Referral", hear_about_us = 1, suburb = "North", town = "Sandton", loaded_by = "admin", comment = "" });
             connect.save(new Hear_about_us { deleted = "yes", name = "Radio" });
-            connect.save(new Leads { deleted = "no", surname = "Done", complete = 1 });
+            done = (Leads)connect.save(new Leads { deleted = "no", surname = "Done", complete = 1 });
+            connect.save(new Leads { deleted = "yes", surname = "Gone" });
             RaldeVikCache.getCache().initialize((Employee)connect.retrieveAll(new Employee(), "WHERE employee_name = 'admin'")[0]);
             main = new Form1();
             main.Show();
@@ -130,7 +132,7 @@ namespace RaldeVik.Tests
         [Fact]
         public void NewLeadIsSavedWithClientAndNewSourceAndListed()
         {
-            Assert.Equal(new[] { open.id.ToString() }, listed());
+            Assert.Equal(new[] { open.id.ToString(), done.id.ToString() }, listed());
             string messages = run("newLead_Click", f =>
             {
                 call(f, "btn_save_Click");
@@ -150,7 +152,7 @@ namespace RaldeVik.Tests
             Assert.Equal(source.id, lead.hear_about_us);
             Assert.Equal("admin", lead.loaded_by);
             Assert.Equal("no", lead.deleted);
-            Assert.Equal(new[] { open.id.ToString(), lead.id.ToString() }, listed());
+            Assert.Equal(new[] { open.id.ToString(), done.id.ToString(), lead.id.ToString() }, listed());
         }
 
         [Fact]
@@ -262,6 +264,9 @@ namespace RaldeVik.Tests
             Jobcard order = (Jobcard)Assert.Single(connect.retrieveAll(new Jobcard(), "WHERE lead = " + open.id));
             Assert.Equal("Smith", order.surname);
             Assert.Equal(1, stored(open.id).complete);
+            // The converted lead stays listed, and the panel shows it as converted.
+            Assert.Contains(open.id.ToString(), listed());
+            Assert.False(field<Button>(main.leadCounseling, "btn_createOrder").Enabled);
         }
 
         [Fact]
@@ -298,12 +303,14 @@ namespace RaldeVik.Tests
                 call(main.leadCounseling, "button1_Click");
                 Assert.Contains("No Order", ui.All);
             }
-            Jobcard order = (Jobcard)connect.save(new Jobcard { deleted = "no", lead = open.id, surname = "Smith" });
+            // A converted lead is listed; its order opens from the panel and from the lead form.
+            Jobcard order = (Jobcard)connect.save(new Jobcard { deleted = "no", lead = done.id, surname = "Done" });
+            select(done.id);
             List<int> shown = new List<int>();
             Func<Form, Action> window = when<OrderWindow>(w => shown.Add(field<Jobcard>(w, "order").id));
             using (on(window))
                 call(main.leadCounseling, "button1_Click");
-            editLead(open.id, f => call(f, "button1_Click"), window);
+            editLead(done.id, f => call(f, "button1_Click"), window);
             Assert.Equal(new[] { order.id, order.id }, shown.ToArray());
         }
 

@@ -275,14 +275,20 @@ namespace RaldeVik.Tests
         public void VariationStock_NeedsASavedOrder_AndIsSavedWithIt()
         {
             Stock s = stock("CB60C");
-            Assert.Contains("Please save the Order first", add(fromLead(), "CB60C", 10, s.price_at_0, false, true));
+            Assert.Contains("Please save the Order first", add(fromLead(), "CB60C", 5, s.price_at_0, false, true));
             OrderWindow w = open(adams.id);
-            add(w, "CB60C", 10, s.price_at_0, false, true);
+            add(w, "CB60C", 5, s.price_at_0, false, true);
             Vo_Job line = (Vo_Job)Assert.Single(field<ArrayList>(w, "Vo_JobList"));
             Assert.Equal(line.comm.ToString("0.00"), field<Label>(field<VariationOrderPanel>(w, "vo1"), "lblComm").Text);
+            Assert.Equal((5 * s.price_at_0).ToString("0.00"), text(w, "lblVOPrc"));
             Assert.Contains("Saved", saveOrder(w));
+            Assert.Contains("Saved", saveOrder(w));
+            Jobcard stored = dbCard(adams.id);
+            Assert.Equal(new[] { 5, 5 * s.price_at_0 }, new[] { stored.vo_quantity, stored.vo_price });
+            // The orders list draws its VO PRICE column from the cached order.
+            Assert.Equal(5 * s.price_at_0, ((OrderWrapper)RaldeVikCache.getCache().RaldeVikWrapper.Orders[adams.id]).order.vo_price);
             Vo vo = (Vo)Assert.Single(rows(new Vo(), "WHERE jobcard = " + adams.id));
-            Assert.Equal(10, ((Vo_Job)Assert.Single(rows(new Vo_Job(), "WHERE vo = " + vo.id))).quantity);
+            Assert.Equal(5, ((Vo_Job)Assert.Single(rows(new Vo_Job(), "WHERE vo = " + vo.id))).quantity);
         }
 
         [Fact]

@@ -322,15 +322,16 @@ namespace RaldeVik.Tests
             start();
             using (dialog<CreateNewRepair>(d =>
             {
-                field<TextBox>(d, "tbOrderNumber").Text = "1";
+                field<TextBox>(d, "tbOrderNumber").Text = "4";
                 pick(d, "cbBuilder", "Bob Builder");
                 field<TextBox>(d, "tbComments").Text = "Cracked edge";
                 call(d, "btnCreate_Click");
             }))
                 click("toolStripButton1");
             Repair_Jobcard repair = (Repair_Jobcard)RaldeVikCache.getCache().connect.retrieveAll(new Repair_Jobcard(), "WHERE id = 2")[0];
-            Assert.Equal(new object[] { 1, "Adams", "Bryanston", bob.id.ToString(), "Cracked edge", DateTime.Today.ToString("yyyy-MM-dd"), 10000.0 },
-                new object[] { repair.jobcard_id, repair.surname, repair.suburb, repair.builders, repair.repair_comments, repair.repair_start, repair.contract_price });
+            // The order is completed; its repair starts open.
+            Assert.Equal(new object[] { 4, "Dunn", "Rosebank", bob.id.ToString(), "Cracked edge", DateTime.Today.ToString("yyyy-MM-dd"), 10000.0, 0 },
+                new object[] { repair.jobcard_id, repair.surname, repair.suburb, repair.builders, repair.repair_comments, repair.repair_start, repair.contract_price, repair.complete });
             Assert.Equal(new[] { 1, 2 }, shown("repairsGrid"));
         }
 
@@ -376,21 +377,34 @@ namespace RaldeVik.Tests
             select("repairsGrid", 1);
             click("toolStripButton2");
             Repair_Jobcard repair = (Repair_Jobcard)RaldeVikCache.getCache().connect.retrieveAll(new Repair_Jobcard(), "WHERE id = 1")[0];
-            Assert.Equal(1, repair.repair_completed);
-            Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), repair.repair_complete);
+            Assert.Equal(new object[] { 1, 1, DateTime.Today.ToString("yyyy-MM-dd") }, new object[] { repair.repair_completed, repair.complete, repair.repair_complete });
+            // The list's ST column reads complete.
             RepairJobcardWrapper row = (RepairJobcardWrapper)field<SELTEZAGrid>(main, "repairsGrid").getObjectFromRow(0);
-            Assert.Equal(1, row.repairorder.repair_completed);
+            Assert.Equal(1, row.repairorder.complete);
         }
 
         [Fact]
         public void PayPetrol_MarksRepCardsPaid_WritesPdf()
         {
-            start();
-            using (dialog<PayPetrol>(d => { pick(d, "comboBox1", "Sam Rep"); call(d, "button1_Click"); }))
-                click("tsbPayPetrol");
+            // The file location as db/sample.sql has it, relative to the program's folder; the
+            // rep's folder does not exist yet.
+            TestDb.Execute("UPDATE `" + TestDb.Name + "`.glob SET file_locations = 'Files/'");
+            Directory.CreateDirectory(files);
+            string started = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = files;
+            try
+            {
+                start();
+                using (dialog<PayPetrol>(d => { pick(d, "comboBox1", "Sam Rep"); call(d, "button1_Click"); }))
+                    click("tsbPayPetrol");
+            }
+            finally
+            {
+                Environment.CurrentDirectory = started;
+            }
             Assert.Equal(new[] { 1, 0, 0 }, new[] { 1, 3, 4 }.Select(id => dbCard(id).petrol_paid).ToArray());
             Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), dbCard(1).petrol_paid_date);
-            string pdf = output("*PetrolPaid*.pdf");
+            string pdf = File.ReadAllText(Path.Combine(files, "Files", "salesRepInvoices", "Sam Rep", "PetrolPaid" + DateTime.Now.ToString("yyyyMMdd") + ".pdf"));
             Assert.Contains("JHB1\tR200", pdf);
             Assert.Equal("Order #", field<ToolStripTextBox>(main, "txSearch").Text);
         }

@@ -64,7 +64,7 @@ namespace RaldeVik.Tests
             save(new Payments { deleted = "no", jobcard = j1.id, date = "2024-03-07 10:00:00", amount = 5000, employee = "admin" });
             save(new Payments { deleted = "no", jobcard = j2.id, date = "2024-03-31 16:00:00", amount = 1000, employee = "admin" });
             save(new Payments { deleted = "no", jobcard = j2.id, date = "2024-04-01 09:00:00", amount = 700, employee = "admin" });
-            save(new Labour_Rate { deleted = "no", name = "PAVING", rate_res = 40, rate_com = 45 });
+            save(new Labour_Rate { deleted = "no", name = "PAVING", rate_res = 50, rate_com = 45 });
             RaldeVikCache.getCache().initialize(admin);
             form1 = new Form1();
         }
@@ -307,7 +307,8 @@ namespace RaldeVik.Tests
                 {
                     Assert.Equal("Extra Supplies", c("cb_supplier").Text);
                     c("tb_name").Text = "KERB EDGE";
-                    c("tb_Rlabour").Text = "50";
+                    // The PAVING rate type writes its R50.00 into the labour box.
+                    ((ComboBox)c("cb_labour_rate_type")).SelectedIndex = 0;
                     ((CheckBox)c("cbProfit")).Checked = false;
                     ((NumericUpDown)c("nudProfitPercent")).Value = 25;
                     ((NumericUpDown)c("nudCom")).Value = 5;
