@@ -226,7 +226,7 @@ namespace RaldeVik.Financials
                     }
                     if (dateTime2 >= t && dateTime2 <= dateTime && dateTime3 >= t && dateTime3 <= dateTime)
                     {
-                        num2 += jobcard.est_completion_final_payment + jobcard.est_start_deposit;
+                        num2 += jobcard.est_completion_final_payment;
                         num3 = 1;
                     }
                     if (num3 == 0)
@@ -607,13 +607,13 @@ namespace RaldeVik.Financials
                 }
                 this.card.est_start_date = this.tbEstStartDate.Text;
                 this.card.est_completion_date = this.tbEstCompleteDate.Text;
-                if (this.card.est_completion_date == "" && this.dateTimePicker1.Visible)
+                if (this.card.est_completion_date == "" && this.dateTimePicker3.Visible)
                 {
-                    this.card.est_completion_date = this.dateTimePicker1.Value.ToString("yyyy-MM-dd");
+                    this.card.est_completion_date = this.dateTimePicker3.Value.ToString("yyyy-MM-dd");
                 }
-                if (this.card.est_start_date == "" && this.dateTimePicker3.Visible)
+                if (this.card.est_start_date == "" && this.dateTimePicker1.Visible)
                 {
-                    this.card.est_start_date = this.dateTimePicker3.Value.ToString("yyyy-MM-dd");
+                    this.card.est_start_date = this.dateTimePicker1.Value.ToString("yyyy-MM-dd");
                 }
                 this.card.cash_flow_comments = this.tbComments.Text;
                 RaldeVikCache.getCache().connect.save(this.card);
@@ -883,7 +883,7 @@ namespace RaldeVik.Financials
                             }
                             if (dateTime4 >= dateTime && dateTime4 <= dateTime2 && dateTime5 >= dateTime && dateTime5 <= dateTime2)
                             {
-                                num4 += float.Parse((jobcard2.est_completion_final_payment + jobcard2.est_start_deposit).ToString());
+                                num4 += float.Parse(jobcard2.est_completion_final_payment.ToString());
                                 num6 = 1;
                             }
                             if (num6 == 0)
@@ -1327,7 +1327,7 @@ namespace RaldeVik.Financials
                         {
                             total2 += float.Parse((j.est_completion_final_payment + j.est_start_deposit).ToString());
                             general += float.Parse((j.est_completion_final_payment + j.est_start_deposit).ToString());
-                            oSheet.Cells[row, mycol++] =j.est_completion_final_payment.ToString() + j.est_start_deposit.ToString() ;
+                            oSheet.Cells[row, mycol - 1] = (j.est_completion_final_payment + j.est_start_deposit).ToString();
                             genraltotal = j.est_completion_final_payment + j.est_start_deposit;
                             pass = 1;
                         }
@@ -1768,7 +1768,7 @@ namespace RaldeVik.Financials
                         {
                             total2 += float.Parse((j.est_completion_final_payment + j.est_start_deposit).ToString());
                             general += float.Parse((j.est_completion_final_payment + j.est_start_deposit).ToString());
-                            oSheet.Cells[row, mycol++] = j.est_completion_final_payment.ToString() + j.est_start_deposit.ToString() ;
+                            oSheet.Cells[row, mycol - 1] = (j.est_completion_final_payment + j.est_start_deposit).ToString();
                             gt = j.est_completion_final_payment + j.est_start_deposit;
                             pass = 1;
                         }
@@ -1868,8 +1868,8 @@ namespace RaldeVik.Financials
 
         /// <summary>
         /// Enter commits the final payment. The planned deposit becomes payment_due minus the new
-        /// final payment plus the old deposit: 9000 due, an old deposit of 3000 and a final of 5000
-        /// give 7000. setJobcard then recomputes and saves, as for the deposit.
+        /// final payment plus the deposit already received: 9000 due, 3000 received and a final of
+        /// 5000 give 7000. setJobcard then recomputes and saves, as for the deposit.
         /// </summary>
         private void nud_finalpayment_KeyDown(object sender, KeyEventArgs e)
         {
@@ -1878,7 +1878,7 @@ namespace RaldeVik.Financials
                 if (this.card != null)
                 {
                     this.card.est_actual_final_payment = (double)this.nud_finalpayment.Value;
-                    this.card.est_actual_deposit = this.card.payment_due - this.card.est_actual_final_payment + this.card.est_actual_deposit;
+                    this.card.est_actual_deposit = this.card.payment_due - this.card.est_actual_final_payment + this.card.deposit;
                     this.setJobcard();
                 }
                 this.nud_finalpayment.Visible = false;
@@ -1903,7 +1903,7 @@ namespace RaldeVik.Financials
             if (e.Button == MouseButtons.Left)
             {
                 this.dateTimePicker3.Visible = false;
-                this.tbEstCompleteDate.Text = this.dateTimePicker1.Value.ToString("yyyy-MM-dd");
+                this.tbEstCompleteDate.Text = this.dateTimePicker3.Value.ToString("yyyy-MM-dd");
             }
         }
 
