@@ -344,9 +344,9 @@ namespace RaldeVik.Financials
 							}
 						}
 						labour += voLabour;
-						// This query does not exclude extra-job records. Paid is summed over all
-						// of them, but only the first record returned is adjusted and shown.
-						ArrayList existingPayments = Cache.RaldeVikCache.getCache().connect.retrieveAll(new Builder_Payments(), "WHERE `order` = '" + jobcard.id.ToString() + "' AND deleted = 'no' ");
+						// This query excludes extra-job records. Paid is summed over the card's
+						// records, but only the first record returned is adjusted and shown.
+						ArrayList existingPayments = Cache.RaldeVikCache.getCache().connect.retrieveAll(new Builder_Payments(), "WHERE `order` = '" + jobcard.id.ToString() + "' AND deleted = 'no' AND extra_job = 0 ");
 						bool noPayments = existingPayments.Count == 0;
 						if (noPayments)
 						{
@@ -454,12 +454,12 @@ namespace RaldeVik.Financials
 				this.jobs.Add(jobcard.id, builderJobs);
 			}
 			this.addExtraJobs();
-			// Every unallocated job's labour is added to the running total once per job and again
-			// through its payment record's owing, and addExtraJobs adds each extra job's labour
-			// and owing the same way, so the sum holds about two counts and is halved here. For
-			// example, one job with 1000 labour, no sand and nothing paid adds 1000 + 1000 = 2000,
-			// shown as 1000.
-			this.builderTotal /= 2.0;
+			// The outstanding total is the sum of what each listed payment record still owes.
+			this.builderTotal = 0.0;
+			foreach (ListViewItem listViewItem in this.listView3.Items)
+			{
+				this.builderTotal += ((Builder_Payments)listViewItem.Tag).owing;
+			}
 			this.textBox1.Text = this.builderTotal.ToString();
 		}
 		public void addExtraJobs()
@@ -708,7 +708,13 @@ namespace RaldeVik.Financials
 				// The workbook is closed and Excel quit before the PDF is opened and read back.
 				workbook.Close(false, Type.Missing, Type.Missing);
 				application.Quit();
-				global::System.Diagnostics.Process.Start(Cache.RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "BuilderInvoices\\Bulk " + this.cbBuilder.Text + " " + stamp+".pdf");
+				try
+				{
+					global::System.Diagnostics.Process.Start(Cache.RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "BuilderInvoices\\Bulk " + this.cbBuilder.Text + " " + stamp+".pdf");
+				}
+				catch
+				{
+				}
 				foreach (Jobcard jobcard in this.jobcardsPaid)
 				{
 					Efile efile = new Efile();
@@ -723,7 +729,11 @@ namespace RaldeVik.Financials
 					Cache.RaldeVikCache.getCache().connect.save(efile);
 				}
 			}
-			catch (Exception) { application.Visible = true; }
+			catch (Exception exception)
+			{
+				application.Visible = true;
+				MessageBox.Show("The invoice could not be saved: " + exception.Message);
+			}
 
 		}
 
@@ -865,7 +875,7 @@ namespace RaldeVik.Financials
 					{
 						foreach (Vo_Job vo_Job in Cache.RaldeVikCache.getCache().connect.retrieveAll(new Vo_Job(), "WHERE deleted = 'no' AND vo = " + vo.id.ToString()))
 						{
-							bool hasLabour = vo_Job.rands_labour > 0.0;
+							bool hasLabour = vo_Job.rands_labour > 0.0 && !isExtraJob;
 							if (hasLabour)
 							{
 								string code = vo_Job.stock_code;
@@ -896,6 +906,7 @@ namespace RaldeVik.Financials
 					row++;
 					// The entry format is "yyyy-MM-dd R<amount>;", and the history loop below
 					// splits on ';' and skips the empty trailing part.
+					string previousDates = builder_Payments.payment_dates;
 					builder_Payments.payment_dates = builder_Payments.payment_dates + DateTime.Now.ToString("yyyy-MM-dd") + " R" + listViewItem.SubItems[4].Text + ";";
 					try
 					{
@@ -904,10 +915,10 @@ namespace RaldeVik.Financials
 					catch 
 					{
 						MessageBox.Show("no amount set to be paid\this payment will not be saved and will apear wrong");
-						// An empty or non-numeric Paying now cell ends the whole body here. Later
-						// checked rows are neither printed nor saved, and the appended date entry
-						// is not stored.
-						return row;
+						// An empty or non-numeric Paying now cell skips this row. The appended
+						// date entry is dropped, and later checked rows are still handled.
+						builder_Payments.payment_dates = previousDates;
+						continue;
 					}
 					try
 					{
@@ -997,7 +1008,10 @@ namespace RaldeVik.Financials
 								Cache.RaldeVikCache.getCache().connect.save(paidJobcard);
 								this.jobcardsPaid.Add(paidJobcard);
 								Jobs extraJob = (Jobs)extraJobList[0];
-								extraJob.labour_paid = 1;
+								if (builder_Payments.owing == 0.0)
+								{
+									extraJob.labour_paid = 1;
+								}
 								extraJob.labour_amount = builder_Payments.total_labour;
 								Cache.RaldeVikCache.getCache().connect.save(extraJob);
 								ArrayList orderPayments = Cache.RaldeVikCache.getCache().connect.retrieveAll(new Builder_Payments(), "WHERE `order` = " + builder_Payments.order.ToString());
@@ -1052,17 +1066,17 @@ namespace RaldeVik.Financials
 							// The row is unchecked and its Paying now reset to 0, so a second Pay
 							// does not repeat this part payment.
 							listViewItem.Checked = false;
-							listViewItem.SubItems[4].Text = "0";
 							ArrayList jobcardList = Cache.RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE id = " + builder_Payments.order.ToString());
 							bool found = jobcardList.Count > 0;
 							if (found)
 							{
 								Jobcard paidJobcard = (Jobcard)jobcardList[0];
-								paidJobcard.comment = paidJobcard.comment + "\nBuilder paid: " + paidJobcard.builder_paid_date + " Amount: Paying: R" +
+								paidJobcard.comment = paidJobcard.comment + "\nBuilder paid: " + DateTime.Now.ToString("yyyy-MM-dd") + " Amount: Paying: R" +
 									listViewItem.SubItems[4].Text + " excl VAT || Owing: R" + builder_Payments.owing.ToString() + " excl VAT";
 								this.jobcardsPaid.Add(paidJobcard);
 								Cache.RaldeVikCache.getCache().connect.save(paidJobcard);
 							}
+							listViewItem.SubItems[4].Text = "0";
 						}
 						Range closingRange = oSheet.get_Range((object)oSheet.Cells[row, 1], (object)oSheet.Cells[row, 4]);
 						closingRange.Select();

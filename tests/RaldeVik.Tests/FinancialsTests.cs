@@ -542,7 +542,7 @@ namespace RaldeVik.Tests
                 Assert.Equal(new[] { "RV" + b1.id, "RV" + b2.id, "EA " + b3.id }, list(f, "listView1").Items.Cast<ListViewItem>().Select(i => i.Text));
                 Assert.Equal(new[] { "RV" + b1.id, "800", "0", "800", "" }, cells(list(f, "listView3").Items[0]));
                 Assert.Equal(3, list(f, "listView3").Items.Count);
-                Assert.Equal("1900", text(f, "textBox1"));
+                Assert.Equal("1800", text(f, "textBox1"));
                 list(f, "listView1").Items[0].Selected = true;
                 Assert.Equal(new[] { "CB60C 20 1000", "SAND 2 -200" }, list(f, "listView2").Items.Cast<ListViewItem>().Select(i => string.Join(" ", cells(i))));
                 connect.save(new Sand { deleted = "no", jobcard = b1.id, price = 100, load = 1 });
@@ -565,7 +565,7 @@ namespace RaldeVik.Tests
                 menu(f, 0, 0);
                 Assert.Equal(new[] { "RV" + b1.id, "800", "300", "500", "300" }, cells(list(f, "listView3").Items[0]));
                 Assert.True(list(f, "listView3").Items[0].Checked);
-                Assert.Equal("1200", text(f, "textBox1"));
+                Assert.Equal("1100", text(f, "textBox1"));
                 menu(f, 1, 0);
                 Assert.Equal(new[] { "RV" + b2.id, "600", "600", "0", "600" }, cells(list(f, "listView3").Items[1]));
                 menu(f, 0, 1);
