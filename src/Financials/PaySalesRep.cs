@@ -266,6 +266,11 @@ namespace RaldeVik.Financials
 
         private void btnPay_Click(object sender, EventArgs e)
         {
+            if (this.comboBox1.SelectedItem == null)
+            {
+                MessageBox.Show("No Sales rep selected");
+                return;
+            }
             // Override mode asks first, so the percentage is settled before anything is written.
             if (this.over_ride && (MessageBox.Show("*Override percentage set?\n\nCONTINUE?", "Reminder", MessageBoxButtons.YesNo) == DialogResult.No))
             {
@@ -451,7 +456,13 @@ namespace RaldeVik.Financials
                 // The workbook is closed without saving, so the PDF is the only copy kept.
                 workbook.Close(false, Missing.Value, Missing.Value);
                 app.Quit();
-                Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + @"salesRepInvoices\" + this.comboBox1.Text + "//Monthly invoice " + str + ".pdf");
+                try
+                {
+                    Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + @"salesRepInvoices\" + this.comboBox1.Text + "//Monthly invoice " + str + ".pdf");
+                }
+                catch
+                {
+                }
                 // Each paid order gets the whole invoice as an Efile of type 2, dated today.
                 foreach (Jobcard card in this.jobcardsPaid)
                 {
@@ -484,11 +495,12 @@ namespace RaldeVik.Financials
                     RaldeVikCache.getCache().connect.save(efile2);
                 }
             }
-            catch (Exception)
+            catch (Exception exception)
             {
                 // On failure the hidden Excel instance is shown, so the open workbook is not left
                 // running out of sight.
                 app.Visible = true;
+                MessageBox.Show("The invoice could not be saved: " + exception.Message);
             }
         }
 
@@ -541,10 +553,11 @@ namespace RaldeVik.Financials
                 {
                     Directory.CreateDirectory(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + @"salesRepInvoices\HISTORY\" + this.comboBox1.Text);
                 }
-                workbook.ExportAsFixedFormat(XlFixedFormatType.xlTypePDF, RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + @"salesRepInvoices\HISTORY\" + this.comboBox1.Text + "//Monthly invoice " + DateTime.Now.ToString("yyyyMMddHHmm"), Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+                string stamp = DateTime.Now.ToString("yyyyMMddHHmm");
+                workbook.ExportAsFixedFormat(XlFixedFormatType.xlTypePDF, RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + @"salesRepInvoices\HISTORY\" + this.comboBox1.Text + "//Monthly invoice " + stamp, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
                 workbook.Close(false, Missing.Value, Missing.Value);
                 app.Quit();
-                Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + @"salesRepInvoices\HISTORY\" + this.comboBox1.Text + "//Monthly invoice " + DateTime.Now.ToString("yyyyMMddHHmm") + ".pdf");
+                Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + @"salesRepInvoices\HISTORY\" + this.comboBox1.Text + "//Monthly invoice " + stamp + ".pdf");
             }
             catch (Exception)
             {
@@ -1023,11 +1036,11 @@ namespace RaldeVik.Financials
                                     // PAYING is commission less earlier advances, COMM is the
                                     // gross and column 6 is the VO total. Example: total_com 4000,
                                     // VO 500 and advanced 1000 give PAYING R3000 and a saved
-                                    // amount of 4000 + 500 - 1000 = 3500.
+                                    // amount of 4000 + 500 = 4500, with the advance saved apart.
                                     oSheet.Cells[row, 3] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.total_com - card.advanced).ToString());
                                     oSheet.Cells[row, 4] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(card.total_com.ToString());
                                     oSheet.Cells[row, 6] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(num3.ToString());
-                                    payments2.amount = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.total_com + num3 - card.advanced).ToString());
+                                    payments2.amount = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.total_com + num3).ToString());
                                 }
                                 else
                                 {
@@ -1107,7 +1120,12 @@ namespace RaldeVik.Financials
                         }
                         else if (!this.over_ride)
                         {
-                            foreach (Jobs jobs in list3)
+                            double petrolTotal = 0.0;
+                            foreach (Jobs petrolJob in list3)
+                            {
+                                petrolTotal += petrolJob.petrol_amount;
+                            }
+                            if (list3.Count > 0)
                             {
                                 if (!flag2)
                                 {
@@ -1126,10 +1144,10 @@ namespace RaldeVik.Financials
                                     // Petrol already paid is taken off the commission. Example:
                                     // total_com 4000, petrol_amount 300 and advanced 1000 give
                                     // PAYING R2700 and COMM R3700.
-                                    oSheet.Cells[row, 3] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.total_com - jobs.petrol_amount - card.advanced).ToString());
-                                    oSheet.Cells[row, 4] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.total_com - jobs.petrol_amount).ToString());
+                                    oSheet.Cells[row, 3] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.total_com - petrolTotal - card.advanced).ToString());
+                                    oSheet.Cells[row, 4] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.total_com - petrolTotal).ToString());
                                     oSheet.Cells[row, 6] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(num3.ToString());
-                                    payments3.amount = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.total_com + num3 - jobs.petrol_amount).ToString());
+                                    payments3.amount = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.total_com + num3 - petrolTotal).ToString());
                                 }
                                 payments3.advanced = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(card.advanced.ToString());
                                 payments3.date_paid = DateTime.Now.ToString("yyyy-MM-dd");
@@ -1153,7 +1171,7 @@ namespace RaldeVik.Financials
                                 oSheet.Cells[row, 5] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(card.advanced.ToString()) + " - " + card.advanced_date;
                                 if (!flag2)
                                 {
-                                    this.Total += (card.total_com + num3) - jobs.petrol_amount;
+                                    this.Total += (card.total_com + num3) - petrolTotal;
                                 }
                                 else
                                 {
@@ -1521,7 +1539,7 @@ namespace RaldeVik.Financials
 
         private void item_Click(object sender, EventArgs e)
         {
-            if (this.listView1.SelectedItems.Count > 0)
+            if ((this.listView1.SelectedItems.Count > 0) && (this.listView1.SelectedItems[0].Tag is Jobcard))
             {
                 Jobcard tag = (Jobcard)this.listView1.SelectedItems[0].Tag;
                 OrderWrapper wrapper = (OrderWrapper)RaldeVikCache.getCache().RaldeVikWrapper.Orders[tag.id];
