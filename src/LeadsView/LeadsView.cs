@@ -1281,7 +1281,8 @@ namespace RaldeVik.LeadsView
 			// Clearing the list drops any earlier suburb selection, so the town code in the
 			// address comes from a suburb picked after the area.
 			cb_town.Items.Clear();
-			cb_town.Items.AddRange(Cache.RaldeVikCache.getCache().RaldeVikWrapper.getSuburbsCB(item.id));
+			if(item != null)
+				cb_town.Items.AddRange(Cache.RaldeVikCache.getCache().RaldeVikWrapper.getSuburbsCB(item.id));
 		}
 
 		private void cb_town_TextChanged(object sender, EventArgs e)
