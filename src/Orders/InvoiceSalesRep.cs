@@ -329,11 +329,12 @@ namespace RaldeVik.Orders
 
                     // No extension is passed, so Excel adds ".pdf". The open call below has to
                     // append the same suffix to find the file.
-                    oWB.ExportAsFixedFormat(Microsoft.Office.Interop.Excel.XlFixedFormatType.xlTypePDF, Cache.RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "salesRepInvoices\\" + comboBox1.Text + "//" + "Monthly invoice "+ DateTime.Now.ToString("yyyyMMddHHmm"));
+                    string stamp = DateTime.Now.ToString("yyyyMMddHHmm");
+                    oWB.ExportAsFixedFormat(Microsoft.Office.Interop.Excel.XlFixedFormatType.xlTypePDF, Cache.RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "salesRepInvoices\\" + comboBox1.Text + "//" + "Monthly invoice "+ stamp);
                     // The workbook is closed unsaved once exported, so only the PDF is kept.
                     oWB.Close(false, System.Type.Missing, System.Type.Missing);
                     oXL.Quit();
-                    System.Diagnostics.Process.Start(Cache.RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "salesRepInvoices\\" + comboBox1.Text + "//" + "Monthly invoice " + DateTime.Now.ToString("yyyyMMddHHmm") + ".pdf");
+                    System.Diagnostics.Process.Start(Cache.RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "salesRepInvoices\\" + comboBox1.Text + "//" + "Monthly invoice " + stamp + ".pdf");
                 }
                 catch (Exception error)
                 {
@@ -520,7 +521,7 @@ namespace RaldeVik.Orders
             // Only advances not yet fully returned are listed here. totalGenAdvOut and
             // totalGenAdvPaid sum these rows only, so fully repaid advances never reach the
             // summary figures.
-            ArrayList genAdvs = Cache.RaldeVikCache.getCache().connect.retrieveAll(new Objects.General_Advance(), "WHERE employee = " + item.id + " AND advance_returned < amount");
+            ArrayList genAdvs = item == null ? new ArrayList() : Cache.RaldeVikCache.getCache().connect.retrieveAll(new Objects.General_Advance(), "WHERE employee = " + item.id + " AND advance_returned < amount");
             double totalAmountOutGR = 0;
             double totalAmountPaidOutGR = 0;
             foreach (Objects.General_Advance ga in genAdvs)
@@ -599,7 +600,7 @@ namespace RaldeVik.Orders
             row++;
             // This shows only the three newest fully repaid advances by id. They are shown for
             // reference and add nothing to the totals below.
-            ArrayList genAdvsFIN = Cache.RaldeVikCache.getCache().connect.retrieveAll(new Objects.General_Advance(), "WHERE employee = " + item.id + " AND advance_returned >= amount order by id desc limit 3");
+            ArrayList genAdvsFIN = item == null ? new ArrayList() : Cache.RaldeVikCache.getCache().connect.retrieveAll(new Objects.General_Advance(), "WHERE employee = " + item.id + " AND advance_returned >= amount order by id desc limit 3");
             foreach (Objects.General_Advance ga in genAdvsFIN)
             {
                 double amount = 0, advanceReturned = 0;
