@@ -31,10 +31,13 @@ namespace RaldeVik.Orders
 			    else
 			    {
 				    // The new variation job carries the original order's id and takes its details
-				    // from the original lead, which must return at least one row.
+				    // from the original lead when one is found.
 				    OrderWindow f = new OrderWindow(null, null, 0, null, true, order.id);
 				    ArrayList l1 = RaldeVikCache.getCache().connect.retrieveAll(new Leads(), "WHERE id = " + order.lead);
-				    f.populateFromlead((Leads) l1[0]);
+				    if (l1.Count > 0)
+				    {
+					    f.populateFromlead((Leads) l1[0]);
+				    }
 				    f.setOrderForm(orderForm);
 				    f.ShowDialog();
 			    }
