@@ -90,6 +90,7 @@ namespace RaldeVik.Orders
 
                     if (this.cb_street_type.Text == "Residential")
                     {
+                        double addedPrice = tempP;
                         try
                         {
                             //we need to get the best discount , then add it to the grid.In the job.discount property
@@ -148,11 +149,12 @@ namespace RaldeVik.Orders
                                 if (tempP <= (Math.Round((double)this.stockSelected.price_at_15 * Quantity, 2)))
                                 {
                                     discount = 15;
-                                    if (Quantity * TotalPrice < Math.Round((double)this.stockSelected.price_at_15 * Quantity, 2))
+                                    if (tempP < Math.Round((double)this.stockSelected.price_at_15 * Quantity, 2))
                                     {
                                         if (fu == 0)
                                         {
                                             MessageBox.Show("Cannot add stock less than 15%");
+                                            undoPavingTotals(TotalPrice, Quantity, fu);
                                             return;
                                         }
                                         else
@@ -233,6 +235,9 @@ namespace RaldeVik.Orders
                         }
                         catch
                         {
+                            MessageBox.Show("Cannot add stock item");
+                            undoPavingTotals(addedPrice, tempQ, fu);
+                            return;
                         }
                     }
                     else
@@ -506,6 +511,14 @@ namespace RaldeVik.Orders
             this.btn_save.Enabled = false;
         }
 
+        private void undoPavingTotals(double price, double quantity, int fu)
+        {
+            if (fu == 0) { TotalmPrice -= price; }
+            TotalmtoPave -= quantity;
+            this.TotalRtotalExl -= price;
+            this.TotalRtotalInc -= (price / 100) * RaldeVikCache.getCache().RaldeVikWrapper.returnVAT(this.order) + price;
+        }
+
         private void treeView2_AfterSelect(object sender, TreeViewEventArgs e)
         {
             if (this.treeView2.SelectedNode.Level == 1)
@@ -692,7 +705,7 @@ namespace RaldeVik.Orders
             Payments actualPayment = (Payments)RaldeVikCache.getCache().connect.save(payment);            
             
             double totalPaid = Convert.ToDouble(lblTotalPaid.Text);
-            double depositPaid = Convert.ToDouble(this.lblDepositPaid.Text);
+            double depositPaid = Convert.ToDouble(this.lblDepositPaid.Text) - (this.cbDeposit.Checked ? amount : 0);
             double contractPrice = Convert.ToDouble(lblContractPrice.Text);
 
             this.lblTotalPaid.Text = (totalPaid + amount).ToString();
