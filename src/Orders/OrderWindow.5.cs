@@ -98,10 +98,25 @@ namespace RaldeVik.Orders
                 excelWorkbook.Close(false, Type.Missing, Type.Missing);
                 excelApp.Quit();
 
-                Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "BuilderInvoices" + "\\Order Number " + order.id.ToString() + ".pdf");
+                try
+                {
+                    Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "BuilderInvoices" + "\\Order Number " + order.id.ToString() + ".pdf");
+                }
+                catch
+                {
+                }
             }
             catch (Exception exc)
             {
+                try
+                {
+                    excelWorkbook.Close(false, Type.Missing, Type.Missing);
+                    excelApp.Quit();
+                }
+                catch
+                {
+                }
+                MessageBox.Show("Could not create the PDF: " + exc.Message);
             }
         }
 
@@ -522,10 +537,17 @@ namespace RaldeVik.Orders
                 excelWorkbook.Close(false, Type.Missing, Type.Missing);
                 excelApp.Quit();
 
-                Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "OverRidePaid" + "\\Override Order Number " + order.id.ToString() + ".pdf");
+                try
+                {
+                    Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "OverRidePaid" + "\\Override Order Number " + order.id.ToString() + ".pdf");
+                }
+                catch
+                {
+                }
             }
             catch (Exception exc)
             {
+                MessageBox.Show("Could not create the PDF: " + exc.Message);
             }
         }
 
