@@ -504,7 +504,10 @@ namespace RaldeVik.Orders
                                                     block_and_paver_change = j;
                                                 }
                                                 i.deleted = "no";
-                                                RaldeVikCache.getCache().connect.save(i);
+                                                if (i.id > 0)
+                                                {
+                                                    RaldeVikCache.getCache().connect.save(i);
+                                                }
                                             }
                                         }
                                     }
@@ -710,6 +713,14 @@ namespace RaldeVik.Orders
                                         if (swCheck != null)
                                         {
                                             SupplierWrapper sw1 = (SupplierWrapper)RaldeVikCache.getCache().RaldeVikWrapper.suppliers[swCheck.stock.supplier];
+                                            if (sw1 == null)
+                                            {
+                                                ArrayList sup1 = RaldeVikCache.getCache().connect.retrieveAll(new Objects.Supplier(), "WHERE id = " + swCheck.stock.supplier);
+                                                if (sup1.Count > 0)
+                                                {
+                                                    sw1 = new SupplierWrapper((Objects.Supplier)sup1[0]);
+                                                }
+                                            }
                                             if (sw1.supplier.supplier_id != 1 && !sw1.supplier.supplier_code.StartsWith("EXT"))
                                             {
                                                 ArrayList secondsRow = new ArrayList();
