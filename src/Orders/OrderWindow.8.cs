@@ -422,7 +422,10 @@ namespace RaldeVik.Orders
                                                 // is what drives the search.
                                                 count = i;
                                             }
-                                            RaldeVikCache.getCache().connect.save(job);
+                                            if (job.id > 0)
+                                            {
+                                                RaldeVikCache.getCache().connect.save(job);
+                                            }
                                         }
                                     }
 
@@ -510,11 +513,10 @@ namespace RaldeVik.Orders
 
                                         if (cost_with_discount <= job.balanced_to_new_job_price + track && track < 0)
                                         {
-                                            // Unlike the upward pass, the difference is taken from
-                                            // actual_sold_at, and it builds up across tiers with
-                                            // +=. Every tier then takes the running total off
-                                            // track.
-                                            ob_station += ((decimal)cost_with_discount - (decimal)job.actual_sold_at);
+                                            // As in the upward pass, the difference is taken from
+                                            // the job's price at the previous tier, so each tier
+                                            // only takes its own step off track.
+                                            ob_station = ((decimal)cost_with_discount - (decimal)job.balanced_to_new_job_price);
                                             job.balanced_to_new_job_price = cost_with_discount;
 
 
