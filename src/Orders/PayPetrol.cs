@@ -108,10 +108,17 @@ namespace RaldeVik.Orders
                 oWB.Close(false, Type.Missing, Type.Missing);
                 oXL.Quit();
 
-                System.Diagnostics.Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "salesRepInvoices\\" + comboBox1.Text + "//PetrolPaid" + DateTime.Now.ToString("yyyyMMdd") + ".pdf");
+                try
+                {
+                    System.Diagnostics.Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "salesRepInvoices\\" + comboBox1.Text + "//PetrolPaid" + DateTime.Now.ToString("yyyyMMdd") + ".pdf");
+                }
+                catch
+                {
+                }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(this, "The petrol report could not be saved: " + ex.Message, "Print Petrol", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
