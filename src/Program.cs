@@ -46,7 +46,6 @@ namespace RaldeVik
                     UsingServer = true;
                 }
             }
-            UsingServer = true;
             if (UsingServer)
             {
                 Login.Login login = new Login.Login();
