@@ -215,14 +215,15 @@ namespace RaldeVik.Reports
                         break;
                     }
                 }
-                // If the builder is not in the cached Employees, it is fetched by id. "12;"
-                // becomes 12, a failed parse leaves 0, and an empty result makes the [0] index
-                // throw.
+                // If the builder is not in the cached Employees, it is fetched by the first id.
+                // "12;" becomes 12, a failed parse leaves 0, and an empty result shows the raw
+                // field.
                 if (builder == "")
                 {
                     int builderId;
-                    int.TryParse(jobCard.builders.Replace(";", ""), out builderId);
-                    builder = ((Employee)RaldeVikCache.getCache().connect.retrieveAll(new Employee(), "WHERE id = " + builderId)[0]).employee_name;
+                    int.TryParse(jobCard.builders.Split(';')[0], out builderId);
+                    ArrayList found = RaldeVikCache.getCache().connect.retrieveAll(new Employee(), "WHERE id = " + builderId);
+                    builder = found.Count > 0 ? ((Employee)found[0]).employee_name : jobCard.builders;
                 }
                 // The construction employee is null-checked below and gives an empty cell when
                 // absent.
