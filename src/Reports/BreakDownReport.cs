@@ -423,18 +423,18 @@ namespace RaldeVik.Reports
             oSheet.Cells[row, 2] = "REMAINING";
             // ORDERED covers brick plus wastage from the totals row (row-3), less supplier stock
             // paid.
-            oSheet.Cells[row, 3] = "=C" + (row - 3) + "+D" + (row - 3) + "-" + stock_supp;
-            oSheet.Cells[row, 5] = "=E" + (row - 3) + "-" + chequeFunds;
+            oSheet.Cells[row, 3] = "=C" + (row - 3) + "+D" + (row - 3) + "-" + stock_supp.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            oSheet.Cells[row, 5] = "=E" + (row - 3) + "-" + chequeFunds.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
             // Once funds are paid, remaining funds are shown as 0 rather than computed.
             oSheet.Cells[row, 6] = j.funds_paid == 0 ? "=F" + (row - 3) : "0";
 
-            oSheet.Cells[row, 7] = "=G" + (row - 3) + "-" + chequeLabour;
-            oSheet.Cells[row, 8] = "=H" + (row - 3) + "-" + chequeCart;
+            oSheet.Cells[row, 7] = "=G" + (row - 3) + "-" + chequeLabour.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            oSheet.Cells[row, 8] = "=H" + (row - 3) + "-" + chequeCart.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
             // Remaining commission also adds the card's over_quote_com on top of the totals-row
             // commission.
-            oSheet.Cells[row, 9] = "=I" + (row - 3) + "+" + j.over_quote_com + "-" + chequeComm;
+            oSheet.Cells[row, 9] = "=I" + (row - 3) + "+" + j.over_quote_com.ToString(System.Globalization.CultureInfo.InvariantCulture) + "-" + chequeComm.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
             oSheet.Cells[row, 10] = j.override_paid == 0 ? j.override_amount : 0;
             oSheet.Cells[row, 11] = "0";
