@@ -119,17 +119,17 @@ namespace RaldeVik.Reports
                 }
                 System.Diagnostics.Debug.WriteLine("createreport 10");
                 // Excel adds the .pdf extension on export, so the path opened below adds it
-                // explicitly. Both paths format DateTime.Now separately and must use the same
-                // pattern to name the same file.
+                // explicitly. Both paths use the one timestamp, so they name the same file.
+                string stamp = System.DateTime.Now.ToString("yyyy-MM-ddHHmm");
                 oWB.ExportAsFixedFormat(Microsoft.Office.Interop.Excel.XlFixedFormatType.xlTypePDF,
                     RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "BuilderSchedule\\" + "Builder Schedule "
-                    + System.DateTime.Now.ToString("yyyy-MM-ddHHMM"), Missing.Value,
+                    + stamp, Missing.Value,
                     Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
                 System.Diagnostics.Debug.WriteLine("createreport 11");
                 // Opens the PDF in the default viewer. If export or opening fails, the error is
                 // ignored and the workbook is still shown.
                 System.Diagnostics.Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "BuilderSchedule\\" + "Builder Schedule "
-                    + System.DateTime.Now.ToString("yyyy-MM-ddHHMM") + ".pdf");
+                    + stamp + ".pdf");
                 System.Diagnostics.Debug.WriteLine("createreport 12");
             }
             catch (System.Exception e1)
@@ -253,7 +253,8 @@ namespace RaldeVik.Reports
 
                     // Each schedule row reads its job card by order id. The card supplies every
                     // column except the start time.
-                    Jobcard job = (Jobcard)RaldeVikCache.getCache().connect.retrieveAll(new RaldeVik.Objects.Jobcard(), "WHERE id = " + schedule.order_id)[0];
+                    ArrayList foundJobs = RaldeVikCache.getCache().connect.retrieveAll(new RaldeVik.Objects.Jobcard(), "WHERE id = " + schedule.order_id);
+                    Jobcard job = (foundJobs != null && foundJobs.Count > 0) ? (Jobcard)foundJobs[0] : null;
                     if (job != null)
                     {
                         order = RaldeVikCache.getCache().RaldeVikWrapper.glob.region + job.id;
@@ -579,6 +580,9 @@ namespace RaldeVik.Reports
                                 jmp = jobcard.contract_price;
                                 jvat = jobcard.vat;
                                 jsp = jobcard.sale_price;
+                                job_price += jmp;
+                                sale_price += jsp;
+                                vat += jvat;
                             }
                             noOfJobs++;
                             oSheet.Cells[row, col++] = order;
@@ -692,6 +696,9 @@ namespace RaldeVik.Reports
                                 jmp = jobcard.contract_price;
                                 jvat = jobcard.vat;
                                 jsp = jobcard.sale_price;
+                                job_price += jmp;
+                                sale_price += jsp;
+                                vat += jvat;
                             }
                             noOfJobs++;
                             oSheet.Cells[row, col++] = order;
@@ -799,6 +806,9 @@ namespace RaldeVik.Reports
 
 
 
+                            job_price += jmp;
+                            sale_price += jsp;
+                            vat += jvat;
                         }
                         noOfJobs++;
                         oSheet.Cells[row, col++] = order;
