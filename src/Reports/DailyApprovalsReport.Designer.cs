@@ -69,9 +69,10 @@ namespace RaldeVik.Reports
 				Directory.CreateDirectory(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations+@"DailyApprovals");
 			}
 			
-		oWB.ExportAsFixedFormat(Microsoft.Office.Interop.Excel.XlFixedFormatType.xlTypePDF,RaldeVikCache.getCache().RaldeVikWrapper.FileLocations+@"DailyApprovals\"+"Daily approvals "+DateTime.Now.ToString("yyyy-MM-ddHHMM"), Missing.Value, Missing.Value, Missing.Value, 
+		string stamp = DateTime.Now.ToString("yyyy-MM-ddHHmm");
+		oWB.ExportAsFixedFormat(Microsoft.Office.Interop.Excel.XlFixedFormatType.xlTypePDF,RaldeVikCache.getCache().RaldeVikWrapper.FileLocations+@"DailyApprovals\"+"Daily approvals "+stamp, Missing.Value, Missing.Value, Missing.Value, 
 		                   Missing.Value, Missing.Value, Missing.Value, Missing.Value);
-		System.Diagnostics.Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations+@"DailyApprovals\"+"Daily approvals "+DateTime.Now.ToString("yyyy-MM-ddHHMM")+ @".pdf");
+		System.Diagnostics.Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations+@"DailyApprovals\"+"Daily approvals "+stamp+ @".pdf");
 		}catch(Exception exc){
 				
 				}
@@ -206,9 +207,9 @@ namespace RaldeVik.Reports
 				to = dtpTo.Value.ToString("yyyy-MM-dd 23:59:59");
 				string where = "";
 				if(from != to){
-				where = where + " WHERE allocated_to = '"+MySqlHelper.EscapeString(userL ?? "")+"' AND loaded_date >= '"+from+"%' AND loaded_date <= '"+to+"%' AND deleted = 'no' AND non_lead = 0";
+				where = where + " WHERE allocated_to = '"+MySqlHelper.EscapeString(userL ?? "")+"' AND loaded_date >= '"+from+"%' AND loaded_date <= '"+to+"%' AND deleted = 'no'";
 				}else{
-					where = where + " WHERE allocated_to = '"+MySqlHelper.EscapeString(userL ?? "")+"' AND loaded_date like '"+from+"%' AND deleted = 'no'  AND non_lead = 0";
+					where = where + " WHERE allocated_to = '"+MySqlHelper.EscapeString(userL ?? "")+"' AND loaded_date like '"+from+"%' AND deleted = 'no'";
 				}
 				ArrayList lsk = RaldeVikCache.getCache().connect.retrieveAll(new Leads(), where);
 				jscs.Add(lsk);
