@@ -159,6 +159,7 @@ namespace RaldeVik.Reports
                    
                     foreach (Order_Stock os in order_stock)
                     {
+                        offset = 1;
                         oSheet.Cells[row, offset++] = RaldeVikCache.getCache().RaldeVikWrapper.glob.region  + jobCard.id;
                         oSheet.Cells[row, offset++] = jobCard.allocated_to;
                         oSheet.Cells[row, offset++] = jobCard.title + ", " + jobCard.first_names + ", " + jobCard.surname;
