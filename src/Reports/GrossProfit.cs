@@ -824,7 +824,8 @@ namespace RaldeVik.Reports
 					followUpLabour += job.rands_labour + job.rands_commission;
 					jobFollowUp += jobcard.total_fu;
 				}
-				randsBrick += (decimal)bought_price + (decimal)extraBrick;
+				randsBrick += (decimal)bought_price;
+				randsExtra += (decimal)extraBrick;
 				randsWastage += (decimal)job.rands_wastage_amount_in_rands;
 				// Each cost counts only once its jobcard flag shows it paid or invoiced. Otherwise
 				// it adds 0.
