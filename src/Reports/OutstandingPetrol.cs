@@ -69,15 +69,14 @@ namespace RaldeVik.Reports
                 }
 
                 // The name carries a timestamp down to the minute, so a second run within the same
-                // minute targets the same file name.
+                // minute targets the same file name. Export and open use the one timestamp.
+                string stamp = DateTime.Now.ToString("yyyy-MM-ddHHmm");
                 xlWorkBook.ExportAsFixedFormat(Excel.XlFixedFormatType.xlTypePDF,
-                           RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "OutstandingPetrol\\OP" + DateTime.Now.ToString("yyyy-MM-ddHHMM"));
+                           RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "OutstandingPetrol\\OP" + stamp);
                 xlWorkBook.Close(false, Type.Missing, Type.Missing);
                 xlApp.Quit();
 
-                // The path is rebuilt from DateTime.Now, so if the minute rolls over between
-                // export and this call the name differs from the file just written.
-                Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "OutstandingPetrol\\OP" + DateTime.Now.ToString("yyyy-MM-ddHHMM") + ".pdf");
+                Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "OutstandingPetrol\\OP" + stamp + ".pdf");
             }
             catch (Exception ex) { }
         }
