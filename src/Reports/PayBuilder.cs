@@ -126,6 +126,8 @@ namespace RaldeVik.Reports
                 }
                 catch (Exception ex)
                 {
+                    try { ((_Workbook)workbook).Close((object)false, Missing.Value, Missing.Value); } catch { }
+                    try { ((_Application)application1).Quit(); } catch { }
                 }
             }
         }
@@ -182,10 +184,6 @@ namespace RaldeVik.Reports
                 ArrayList arrayList1 = RaldeVikCache.getCache().connect.retrieveAll(new RaldeVik.Objects.Jobcard(), "WHERE deleted = 'no' AND builder_invoiced = 0");
                 if (arrayList1.Count > 0)
                 {
-                    // Set once any undeleted, uninvoiced job card exists, before checking whose it
-                    // is. createReport then exports and opens a PDF instead of asking about an
-                    // empty report.
-                    this.saveReport = true;
                     foreach (RaldeVik.Objects.Jobcard current1 in arrayList1)
                     {
                         // builders holds employee ids separated by ';'. Entries that are blank,
@@ -203,6 +201,10 @@ namespace RaldeVik.Reports
                                 // the same card.
                                 if (employee != null && employee.employee.id == selectedItem.id)
                                 {
+                                    // Set once the selected builder has an uninvoiced job card.
+                                    // createReport then exports and opens a PDF instead of asking
+                                    // about an empty report.
+                                    this.saveReport = true;
                                     ArrayList arrayList2 = RaldeVikCache.getCache().connect.retrieveAll(new RaldeVik.Objects.Jobs(), "WHERE `order` = '" + current1.id.ToString() + "' AND deleted = 'no'");
                                     double num2 = 0.0;
                                     double num3 = 0.0;
