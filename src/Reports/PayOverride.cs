@@ -318,10 +318,11 @@ namespace RaldeVik.Reports
                     // The export path has no extension. Process.Start opens the same name with
                     // ".pdf" appended, so both must be built from the same folder, name and
                     // minute-resolution timestamp.
-                    workbook.ExportAsFixedFormat(XlFixedFormatType.xlTypePDF, RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "OverRidePaid\\" + this.comboBox1.Text + "//Monthly invoice override " + DateTime.Now.ToString("yyyyMMddHHmm"));
+                    string overridePath = RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "OverRidePaid\\" + this.comboBox1.Text + "//Monthly invoice override " + DateTime.Now.ToString("yyyyMMddHHmm");
+                    workbook.ExportAsFixedFormat(XlFixedFormatType.xlTypePDF, overridePath);
                     workbook.Close(false, Type.Missing, Type.Missing);
                     excel.Quit();
-                    System.Diagnostics.Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "OverRidePaid\\" + this.comboBox1.Text + "//Monthly invoice override " + DateTime.Now.ToString("yyyyMMddHHmm") + ".pdf");
+                    System.Diagnostics.Process.Start(overridePath + ".pdf");
                 
                
             }
