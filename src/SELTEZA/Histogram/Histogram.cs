@@ -329,7 +329,7 @@ namespace SELTEZA.Histogram
 
             Graphics mainGraphics = e.Graphics;
 
-            Rectangle mainBounds = Util.toRectangle(mainGraphics.VisibleClipBounds);
+            Rectangle mainBounds = this.ClientRectangle;
 
             // The chart is drawn off-screen first and then copied in one DrawImage, so the screen
             // shows no partial paints.
@@ -338,7 +338,7 @@ namespace SELTEZA.Histogram
 
             Rectangle bounds = Util.toRectangle(shadowGraphics.VisibleClipBounds);
 
-            shadowGraphics.FillRectangle(new SolidBrush(Color.White), mainBounds);
+            shadowGraphics.FillRectangle(Brushes.White, mainBounds);
 
             // lastBounds is recorded here, but the click test reads dataZone instead, which
             // paintHistogram sets.
@@ -346,6 +346,9 @@ namespace SELTEZA.Histogram
             this.paintHistogram(shadowGraphics, bounds);
 
             mainGraphics.DrawImage(mainImage, mainBounds);
+
+            shadowGraphics.Dispose();
+            mainImage.Dispose();
         }
 
         Brush shadowBrush = new SolidBrush(Color.FromArgb(30, Color.Black));
@@ -503,10 +506,10 @@ namespace SELTEZA.Histogram
                     float labelOneX2 = ticks[(int) month[2, 0], 1];
                     bool noEnd = false;
 
-                    // A null end index means an open span. It is measured to tick 19, so at least
-                    // 20 data labels must be set before this branch runs.
+                    // A null end index means an open span. It is measured to tick 19, or to the
+                    // last tick when fewer data labels are set.
                     if (month[3, 0] == null) {
-                        labelTwoX = ticks[19, 3];
+                        labelTwoX = ticks[Math.Min(19, length - 1), 3];
                         noEnd = true;
                     } else {
                         labelTwoX = ticks[(int) month[3, 0], 3];
@@ -645,9 +648,9 @@ namespace SELTEZA.Histogram
                     dataZoneRect.Height = dataHeight;
                     dataZoneRect.Y -= dataHeight;
 
-                    // The colour is looked up by category, so dataColors needs at least as many
-                    // entries as data has columns.
-                    g.FillRectangle(new SolidBrush(this.dataColors[i]), dataZoneRect);
+                    // The colour is looked up by category; categories beyond the colour list
+                    // fall back to white, as in the legend.
+                    g.FillRectangle(i < this.dataColors.Length ? new SolidBrush(this.dataColors[i]) : Brushes.White, dataZoneRect);
                     // Value text is drawn only when the segment is more than 7 px in both width
                     // and height, so the number fits.
                     if (dataZoneRect.Width > 7 && dataZoneRect.Height > 7)
