@@ -134,16 +134,10 @@ namespace SELTEZA.Histogram
 			else
 				{
 				long tik = d1.Ticks - d2.Ticks;
-				TimeSpan ts = new TimeSpan(d1.Ticks - d2.Ticks);
+				TimeSpan ts = new TimeSpan(Math.Abs(d1.Ticks - d2.Ticks));
 				diff = (tik >= 0 ? (int)ts.TotalDays : (int)-ts.TotalDays);
 				}
-			// The sign is removed here too, so despite the name this method never returns a
-			// negative value either.
-			if (diff < 0)
-				{
-				int b = (diff == 0 ? 0 : (diff < 0 ? -1 : 1));
-				diff *= b;
-				}
+			// The sign is kept, so the result is negative when d1 is earlier than d2.
 			return diff;
 			}
 		//=========================================================================================\\
@@ -287,10 +281,10 @@ namespace SELTEZA.Histogram
 			int len = 0;
 			do
 				{
-				// Each line is cut at the last blank within the first 45 characters, so the note
-				// must hold at least 45 characters and a blank in that window, or Substring
-				// throws.
-				len = remains.Substring(0, 45).LastIndexOf(" ");
+				// Each line is cut at the last blank within the first 45 characters; a shorter
+				// note stays whole and a window without a blank is cut at 45 characters.
+				len = remains.Length <= 45 ? remains.Length : remains.Substring(0, 45).LastIndexOf(" ");
+				if (len <= 0) len = Math.Min(45, remains.Length);
 				converted.Add(remains.Substring(0, len));
 				// The remainder keeps its leading blank; later lines are trimmed before they are
 				// written.
