@@ -74,20 +74,18 @@ namespace RaldeVik.Reports
                 if (!System.IO.Directory.Exists(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "OutstandingConstruction\\"))
                     System.IO.Directory.CreateDirectory(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "OutstandingConstruction");
 
-                // The file name carries the date plus "HHMM". In .NET format strings MM means
-                // month, not minutes, so two runs in the same hour and month produce the same
-                // name.
-                oBook.ExportAsFixedFormat(XlFixedFormatType.xlTypePDF, RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "OutstandingConstruction\\OC" + DateTime.Now.ToString("yyyy-MM-ddHHMM"));
+                // The file name carries the date and time to the minute. Export and open use the
+                // one timestamp.
+                string stamp = DateTime.Now.ToString("yyyy-MM-ddHHmm");
+                oBook.ExportAsFixedFormat(XlFixedFormatType.xlTypePDF, RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "OutstandingConstruction\\OC" + stamp);
 
                 // The workbook is closed without saving; the PDF is the only output kept.
                 oBook.Close(false, Type.Missing, Type.Missing);
 
                 excel.Quit();
 
-                // The path is rebuilt from DateTime.Now. If the clock moves to a new hour between
-                // the export and this call, the path no longer matches the exported file. Any
-                // failure in this block is swallowed silently.
-                Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "OutstandingConstruction\\OC" + DateTime.Now.ToString("yyyy-MM-ddHHMM") + ".pdf");
+                // Any failure in this block is swallowed silently.
+                Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + "OutstandingConstruction\\OC" + stamp + ".pdf");
             }
             catch (Exception ex) { }
         }
