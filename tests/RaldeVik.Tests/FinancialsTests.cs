@@ -207,6 +207,10 @@ namespace RaldeVik.Tests
                 call(f, "btnPrevious_Click");
                 Assert.Empty(rows(f));
                 Assert.Equal("0", text(f, "tbTotal"));
+                // Due this week with both dates in it: deposit and final count once each.
+                card(c => { c.est_start_date = c.est_completion_date = DateTime.Today.ToString("yyyy-MM-dd"); c.est_start_deposit = 100; c.est_completion_final_payment = 200; c.payment_due = 300; });
+                day(f, 9);
+                Assert.Equal("6800", text(f, "tbGeneral"));
             });
         }
 
@@ -322,6 +326,21 @@ namespace RaldeVik.Tests
             string pdf = take("*Monthly invoice *.pdf");
             Assert.Contains("(COMMISSION)Sales Rep: Sam Rep", pdf);
             Assert.Contains("TOTAL:\tR8000.00", pdf);
+        }
+
+        [Fact]
+        public void PaySalesRepTakesPaidPetrolOffOncePerOrder()
+        {
+            Jobcard p = card(c => { c.payment_due = 0; c.payment_made = 50000; c.total_com = 4000; c.sale_price = 50000; c.contract_price = 50000; c.petrol_paid = 1; });
+            connect.save(new Jobs { deleted = "no", order = p.id, stock_code = "PETROL", petrol_amount = 150 });
+            connect.save(new Jobs { deleted = "no", order = p.id, stock_code = "PETROL", petrol_amount = 50 });
+            open<PaySalesRep>("Pay sales rep", f =>
+            {
+                choose((ComboBox)field(f, "comboBox1"), "Sam Rep");
+                payChecked(f);
+            });
+            Assert.Equal("3800.00", row<Sales_Rep_Payments>("WHERE jobcard = " + p.id).amount);
+            Assert.Contains("TOTAL:\tR3800.00", take("*Monthly invoice *.pdf"));
         }
 
         [Fact]
@@ -553,6 +572,17 @@ namespace RaldeVik.Tests
             Assert.Equal(new[] { 700.0, 700.0, 300.0, 20.0, 0.0 }, new[] { one.owing, one.total_labour, one.sand, one.sqm, one.payment });
             Assert.Equal(600.0, row<Builder_Payments>("WHERE `order` = " + b2.id).owing);
             Assert.Equal(400.0, row<Builder_Payments>("WHERE extra_job = " + extra.id).owing);
+        }
+
+        [Fact]
+        public void PayBuilderKeepsAnExtraJobsRecordApartFromItsCard()
+        {
+            builderCards();
+            Jobs extra = (Jobs)connect.save(new Jobs { deleted = "no", order = b2.id, stock_code = "KERB", rands_labour = 400, quantity = 5, allocated_to = bob.id });
+            connect.save(new Builder_Payments { deleted = "no", order = b2.id, extra_job = extra.id, owing = 400, total_labour = 400 });
+            open<RaldeVik.Financials.PayBuilder>("Pay builder", chooseBob);
+            Assert.Equal(400.0, row<Builder_Payments>("WHERE extra_job = " + extra.id).owing);
+            Assert.Equal(600.0, row<Builder_Payments>("WHERE extra_job = 0 AND `order` = " + b2.id).owing);
         }
 
         [Fact]

@@ -265,6 +265,8 @@ namespace RaldeVik.Tests
             Assert.Equal(5, paving(w).discount);
             Assert.Contains("There is already a stock item added", add(w, "CB60C", 50, s.price_at_5, false, false, DialogResult.No));
             Assert.Contains("Cannot add stock less than 15%", add(w, "CB60C", 40, 1));
+            Assert.Contains("Cannot add stock less than 15%", add(w, "CB60C", 40, s.price_at_15 - 1));
+            Assert.Equal("50", text(w, "tb_ovM2toPave"));
             Assert.Single(lines(w, "stockInOrderGrid"));
             add(w, "EDGE", 10, 100);
             Assert.Equal("EDGE(Edging)", ((Jobs)lines(w, "ExtraStockInOrder_grid")[1]).stock_code);
@@ -423,6 +425,7 @@ namespace RaldeVik.Tests
             answer(() => call(w, "btn_pay_Click"));
             Assert.Equal(5000, ((Payments)Assert.Single(rows(new Payments(), "WHERE jobcard = " + adams.id))).amount);
             Assert.Equal("5000", text(w, "lblTotalPaid"));
+            Assert.Equal("5000", text(w, "lblDepositPaid"));
             Assert.Equal("R 5000.00", field<ListView>(w, "listView4").Items[0].Text);
             Efile receipt = (Efile)Assert.Single(rows(new Efile(), "WHERE type = 5 AND jobcard = " + adams.id));
             string pdf = System.Text.Encoding.UTF8.GetString(receipt.file);

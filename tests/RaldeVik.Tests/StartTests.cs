@@ -77,5 +77,17 @@ namespace RaldeVik.Tests
             Assert.Equal("127.0.0.1", Properties.Settings.Default.server);
             Assert.True(loginShown);
         }
+
+        [Fact]
+        public void UnreachableServerEndsWithTheSupportMessage()
+        {
+            Properties.Settings.Default.server = "127.0.0.2";
+            using (UiHelper ui = new UiHelper(DialogResult.OK, DialogResult.OK, DialogResult.Cancel))
+            {
+                typeof(EnterServerAddress).Assembly.GetType("RaldeVik.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+                Assert.Contains("Please contact support", ui.All);
+            }
+            Properties.Settings.Default.server = "127.0.0.1";
+        }
     }
 }
