@@ -183,16 +183,16 @@ namespace RaldeVik.Reports
             // The allocated WHERE text must stay identical to the retrieveAll filter below so that
             // the totals cover exactly the listed rows. The same applies to the unallocated
             // filter.
-            double totalMTRS = RaldeVikCache.getCache().connect.getSumOfMetres(new Jobcard(), "WHERE deleted = 'no' AND completion_date = '' AND approval_date != '' AND starting_date != '' AND builders != ''", 1);
+            double totalSalvageMTRS = RaldeVikCache.getCache().connect.getSumOfMetres(new Jobcard(), "WHERE deleted = 'no' AND completion_date = '' AND approval_date != '' AND starting_date != '' AND builders != ''", 1);
 
-            double totalSMTRS = RaldeVikCache.getCache().connect.getSumOfMetres(new Jobcard(), "WHERE deleted = 'no' AND completion_date = '' AND approval_date != '' AND starting_date != '' AND builders != ''", 1000);
+            double totalActualMTRS = RaldeVikCache.getCache().connect.getSumOfMetres(new Jobcard(), "WHERE deleted = 'no' AND completion_date = '' AND approval_date != '' AND starting_date != '' AND builders != ''", 1000);
 
             //Select unallocated section
-            double totalUNMTRS = RaldeVikCache.getCache().connect.getSumOfMetres(new Jobcard(), "WHERE deleted = 'no'  AND builders = '' AND completion_date = '' and approval_date != ''", 1);
+            double totalUNSalvageMTRS = RaldeVikCache.getCache().connect.getSumOfMetres(new Jobcard(), "WHERE deleted = 'no'  AND builders = '' AND completion_date = '' and approval_date != ''", 1);
 
-            double totalUNSMTRS = RaldeVikCache.getCache().connect.getSumOfMetres(new Jobcard(), "WHERE deleted = 'no'  AND builders = '' AND completion_date = '' and approval_date != ''", 1000);
+            double totalUNActualMTRS = RaldeVikCache.getCache().connect.getSumOfMetres(new Jobcard(), "WHERE deleted = 'no'  AND builders = '' AND completion_date = '' and approval_date != ''", 1000);
 
-            double totalAllMTRS = RaldeVikCache.getCache().connect.getSumOfMetres(new Jobcard(), "WHERE deleted = 'no'  AND builders = '' AND completion_date = '' and approval_date = ''", 1);
+            double totalAllSalvageMTRS = RaldeVikCache.getCache().connect.getSumOfMetres(new Jobcard(), "WHERE deleted = 'no'  AND builders = '' AND completion_date = '' and approval_date = ''", 1);
             
             ArrayList allocatedJobBooks = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE deleted = 'no' AND completion_date = '' AND approval_date != '' AND starting_date != '' AND builders != ''");
 
@@ -240,8 +240,8 @@ namespace RaldeVik.Reports
             // The totals row follows the last allocated job directly. With no jobs it takes the
             // first body row.
             oSheet.Cells[row, 1] = "TOTAL";
-            oSheet.Cells[row, 8] = totalSMTRS;
-            oSheet.Cells[row, 9] = totalMTRS;
+            oSheet.Cells[row, 8] = totalActualMTRS;
+            oSheet.Cells[row, 9] = totalSalvageMTRS;
 
             // Two steps leave one blank row between TOTAL and the UN ALLOCATED label.
             row++;
@@ -304,8 +304,8 @@ namespace RaldeVik.Reports
             // The unallocated totals row sits directly under the last unallocated job. Its row is
             // returned.
             oSheet.Cells[row, 1] = "TOTAL";
-            oSheet.Cells[row, 8] = totalUNSMTRS;
-            oSheet.Cells[row, 9] = totalUNMTRS;
+            oSheet.Cells[row, 8] = totalUNActualMTRS;
+            oSheet.Cells[row, 9] = totalUNSalvageMTRS;
             return row;
         }
 
