@@ -254,7 +254,7 @@ namespace RaldeVik.Reports
                     // Each schedule row reads its job card by order id. The card supplies every
                     // column except the start time.
                     ArrayList foundJobs = RaldeVikCache.getCache().connect.retrieveAll(new RaldeVik.Objects.Jobcard(), "WHERE id = " + schedule.order_id);
-                    Jobcard job = (foundJobs != null && foundJobs.Count > 0) ? (Jobcard)foundJobs[0] : null;
+                    Jobcard job = foundJobs.Count > 0 ? (Jobcard)foundJobs[0] : null;
                     if (job != null)
                     {
                         order = RaldeVikCache.getCache().RaldeVikWrapper.glob.region + job.id;
