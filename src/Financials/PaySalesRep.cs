@@ -164,23 +164,23 @@ namespace RaldeVik.Financials
         {
             if (this.listView2.SelectedItems.Count > 0)
             {
-                Jobcard tag = (Jobcard)this.listView2.SelectedItems[0].Tag;
+                Jobcard card = (Jobcard)this.listView2.SelectedItems[0].Tag;
                 ListViewItem item = this.listView2.SelectedItems[0];
                 // Offers the unadvanced remainder: listView2's amount minus what the card already
                 // had advanced, e.g. 5000 - 1500 = 3500.
-                AdvancePay pay = new AdvancePay(tag, Convert.ToDouble(item.SubItems[1].Text) - tag.advanced, this);
-                pay.ShowDialog();
+                AdvancePay advanceDialog = new AdvancePay(card, Convert.ToDouble(item.SubItems[1].Text) - card.advanced, this);
+                advanceDialog.ShowDialog();
             }
         }
 
         /// <summary>
         /// Adds an advance for a listView2 order to listView1 and records it in advancing, so
-        /// printBody2 pays it as an advance rather than as commission. obj must be a boxed double.
+        /// printBody2 pays it as an advance rather than as commission. amountObject must be a boxed double.
         /// </summary>
-        public void advancepay(object obj, object crda)
+        public void advancepay(object amountObject, object cardObject)
         {
-            Jobcard card = (Jobcard)crda;
-            double num = (double)obj;
+            Jobcard card = (Jobcard)cardObject;
+            double advanceAmount = (double)amountObject;
             foreach (ListViewItem item in this.listView1.Items)
             {
                 // One advance per order per run. General advance rows are skipped by the type
@@ -191,40 +191,40 @@ namespace RaldeVik.Financials
                     return;
                 }
             }
-            string str = "";
+            string voSuffix = "";
             if (card.vo_jobcard > 0)
             {
-                str = " VO" + card.vo_jobcard.ToString();
+                voSuffix = " VO" + card.vo_jobcard.ToString();
             }
             // UseItemStyleForSubItems must be off for the amount cell's own colours and font to
             // show.
-            ListViewItem item2 = new ListViewItem(RaldeVikCache.getCache().RaldeVikWrapper.glob.region + card.id.ToString() + str)
+            ListViewItem advanceRow = new ListViewItem(RaldeVikCache.getCache().RaldeVikWrapper.glob.region + card.id.ToString() + voSuffix)
             {
                 UseItemStyleForSubItems = false
             };
-            item2.SubItems.Add(num.ToString(), Color.White, Color.Black, this.Font);
-            item2.SubItems.Add("NA");
-            item2.SubItems.Add(card.contract_price.ToString());
-            item2.SubItems.Add("NA");
-            item2.SubItems.Add(card.actual_metres.ToString());
-            item2.SubItems.Add(card.salvage_metres.ToString());
-            item2.SubItems.Add(card.contract_date);
-            item2.SubItems.Add(card.advanced.ToString());
-            item2.SubItems.Add(card.title + ", " + card.surname);
-            item2.Tag = card;
-            this.listView1.Items.Add(item2);
+            advanceRow.SubItems.Add(advanceAmount.ToString(), Color.White, Color.Black, this.Font);
+            advanceRow.SubItems.Add("NA");
+            advanceRow.SubItems.Add(card.contract_price.ToString());
+            advanceRow.SubItems.Add("NA");
+            advanceRow.SubItems.Add(card.actual_metres.ToString());
+            advanceRow.SubItems.Add(card.salvage_metres.ToString());
+            advanceRow.SubItems.Add(card.contract_date);
+            advanceRow.SubItems.Add(card.advanced.ToString());
+            advanceRow.SubItems.Add(card.title + ", " + card.surname);
+            advanceRow.Tag = card;
+            this.listView1.Items.Add(advanceRow);
             this.advancing.Add(card);
             // Assumes the listView2 selection is still the order being advanced.
             if (this.listView2.SelectedItems.Count > 0)
             {
-                ListViewItem item3 = this.listView2.SelectedItems[0];
-                this.listView2.Items.Remove(item3);
+                ListViewItem selectedRow = this.listView2.SelectedItems[0];
+                this.listView2.Items.Remove(selectedRow);
             }
             // lblTtlpay holds the bare number written by populateListview, and the advance is
             // added to it.
-            double num2 = Convert.ToDouble(this.lblTtlpay.Text);
-            num2 += num;
-            this.lblTtlpay.Text = num2.ToString();
+            double payTotal = Convert.ToDouble(this.lblTtlpay.Text);
+            payTotal += advanceAmount;
+            this.lblTtlpay.Text = payTotal.ToString();
         }
 
         /// <summary>
@@ -251,14 +251,14 @@ namespace RaldeVik.Financials
             ComboBoxItem selectedItem = (ComboBoxItem)this.comboBox1.SelectedItem;
             if (selectedItem != null)
             {
-                Advance advance = new Advance((Employee)selectedItem.tag);
-                advance.ShowDialog();
-                if (advance.genAdv != null)
+                Advance advanceDialog = new Advance((Employee)selectedItem.tag);
+                advanceDialog.ShowDialog();
+                if (advanceDialog.genAdv != null)
                 {
                     ListViewItem item = new ListViewItem("ADVANCE");
-                    item.SubItems.Add(advance.genAdv.amount.ToString());
+                    item.SubItems.Add(advanceDialog.genAdv.amount.ToString());
                     item.Checked = true;
-                    item.Tag = advance.genAdv;
+                    item.Tag = advanceDialog.genAdv;
                     this.listView1.Items.Add(item);
                 }
             }
@@ -276,34 +276,34 @@ namespace RaldeVik.Financials
             {
                 return;
             }
-            bool flag = false;
-            bool flag2 = false;
+            bool hasCommercial = false;
+            bool hasResidential = false;
             // In override mode a hidden btnChangePercent means "Change %" was pressed and
             // nudPercent replaces each card's own percentage. While the button shows, the full
             // override_amount is paid. printBody2 tests the same flag, so the two must agree.
             if (this.over_ride && !this.btnChangePercent.Visible)
             {
-                double num = 0.0;
-                double num2 = 0.0;
-                double num3 = 0.0;
+                double adjustedTotal = 0.0;
+                double unadjustedTotal = 0.0;
+                double sharedPercent = 0.0;
                 foreach (ListViewItem item in this.listView1.Items)
                 {
                     if (!item.Checked)
                     {
                         continue;
                     }
-                    Jobcard tag = (Jobcard)item.Tag;
-                    if (tag.street_type == "Residential")
+                    Jobcard card = (Jobcard)item.Tag;
+                    if (card.street_type == "Residential")
                     {
-                        flag2 = true;
+                        hasResidential = true;
                     }
-                    if (tag.street_type == "Commercial")
+                    if (card.street_type == "Commercial")
                     {
-                        flag = true;
+                        hasCommercial = true;
                     }
                     // nudPercent is at least 1, so this also rejects any card whose
                     // override_percent is 0 before the division below.
-                    if (tag.override_percent < (double)this.nudPercent.Value)
+                    if (card.override_percent < (double)this.nudPercent.Value)
                     {
                         MessageBox.Show("% change cannot be greater that maximum allowed");
                         return;
@@ -313,28 +313,28 @@ namespace RaldeVik.Financials
                         // Scales the stored override to the chosen percentage. Example:
                         // override_amount 3000 at override_percent 3 with nudPercent 2 gives 3000
                         // / 3 * 2 = 2000.
-                        num += (tag.override_amount / tag.override_percent) * Convert.ToDouble(this.nudPercent.Value);
-                        num2 += tag.override_amount;
+                        adjustedTotal += (card.override_amount / card.override_percent) * Convert.ToDouble(this.nudPercent.Value);
+                        unadjustedTotal += card.override_amount;
                     }
                     // Every checked card must carry the same override_percent. The first card sets
-                    // num3, and any later mismatch stops the payment.
-                    if ((num3 != 0.0) && (num3 != tag.override_percent))
+                    // sharedPercent, and any later mismatch stops the payment.
+                    if ((sharedPercent != 0.0) && (sharedPercent != card.override_percent))
                     {
                         MessageBox.Show("Different % detected, cannot continue");
                         return;
                     }
-                    num3 = tag.override_percent;
+                    sharedPercent = card.override_percent;
                 }
                 // The adjusted-total prompt only appears when the checked cards are all one street
                 // type. A mix falls through to the refusal below without asking.
-                if ((flag != flag2) && (MessageBox.Show("Paying R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(num.ToString()) + "\nAdjusted from R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(num2.ToString()), "PAYING", MessageBoxButtons.OKCancel) == DialogResult.Cancel))
+                if ((hasCommercial != hasResidential) && (MessageBox.Show("Paying R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(adjustedTotal.ToString()) + "\nAdjusted from R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(unadjustedTotal.ToString()), "PAYING", MessageBoxButtons.OKCancel) == DialogResult.Cancel))
                 {
                     return;
                 }
             }
-            // flag and flag2 are only set in the custom-percentage loop above, so a
+            // hasCommercial and hasResidential are only set in the custom-percentage loop above, so a
             // residential/commercial mix is only refused on that path.
-            if (flag && flag2)
+            if (hasCommercial && hasResidential)
             {
                 MessageBox.Show("You cannot pay residential jobs with commercial jobs");
             }
@@ -446,19 +446,19 @@ namespace RaldeVik.Financials
                 }
                 // One timestamp to the second names the file, so the export, the viewer launch and
                 // the byte reads below all refer to the same PDF.
-                string str = DateTime.Now.ToString("yyyyMMddHHmmss");
+                string stamp = DateTime.Now.ToString("yyyyMMddHHmmss");
                 if (!Directory.Exists(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + @"salesRepInvoices\" + this.comboBox1.Text))
                 {
                     Directory.CreateDirectory(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + @"salesRepInvoices\" + this.comboBox1.Text);
                 }
                 // Excel adds the .pdf extension, which the paths below append.
-                workbook.ExportAsFixedFormat(XlFixedFormatType.xlTypePDF, RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + @"salesRepInvoices\" + this.comboBox1.Text + "//Monthly invoice " + str, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+                workbook.ExportAsFixedFormat(XlFixedFormatType.xlTypePDF, RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + @"salesRepInvoices\" + this.comboBox1.Text + "//Monthly invoice " + stamp, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
                 // The workbook is closed without saving, so the PDF is the only copy kept.
                 workbook.Close(false, Missing.Value, Missing.Value);
                 app.Quit();
                 try
                 {
-                    Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + @"salesRepInvoices\" + this.comboBox1.Text + "//Monthly invoice " + str + ".pdf");
+                    Process.Start(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + @"salesRepInvoices\" + this.comboBox1.Text + "//Monthly invoice " + stamp + ".pdf");
                 }
                 catch
                 {
@@ -473,7 +473,7 @@ namespace RaldeVik.Financials
                         type = 2,
                         extension = "pdf",
                         date = DateTime.Now.ToString("yyyy-MM-dd"),
-                        file = File.ReadAllBytes(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + @"salesRepInvoices\" + this.comboBox1.Text + "//Monthly invoice " + str + ".pdf")
+                        file = File.ReadAllBytes(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + @"salesRepInvoices\" + this.comboBox1.Text + "//Monthly invoice " + stamp + ".pdf")
                     };
                     RaldeVikCache.getCache().connect.save(efile);
                 }
@@ -482,7 +482,7 @@ namespace RaldeVik.Financials
                 if (this.ADVPayment)
                 {
                     ComboBoxItem selectedItem = (ComboBoxItem)this.comboBox1.SelectedItem;
-                    Efile efile2 = new Efile
+                    Efile employeeEfile = new Efile
                     {
                         jobcard = 0,
                         file_name = "GENERAL_ADVANCE_DETAIL_" + this.comboBox1.Text + " " + DateTime.Now.ToString("yyyyMMdd"),
@@ -490,9 +490,9 @@ namespace RaldeVik.Financials
                         employee = selectedItem.id,
                         extension = "pdf",
                         date = DateTime.Now.ToString("yyyy-MM-dd"),
-                        file = File.ReadAllBytes(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + @"salesRepInvoices\" + this.comboBox1.Text + "//Monthly invoice " + str + ".pdf")
+                        file = File.ReadAllBytes(RaldeVikCache.getCache().RaldeVikWrapper.FileLocations + @"salesRepInvoices\" + this.comboBox1.Text + "//Monthly invoice " + stamp + ".pdf")
                     };
-                    RaldeVikCache.getCache().connect.save(efile2);
+                    RaldeVikCache.getCache().connect.save(employeeEfile);
                 }
             }
             catch (Exception exception)
@@ -829,18 +829,18 @@ namespace RaldeVik.Financials
             this.lblPayPercent.Text = "%Pay:";
             this.lblPayPercent.Visible = false;
             this.nudPercent.Location = new Point(0x339, 0x12d);
-            int[] bits = new int[4];
-            bits[0] = 5;
-            this.nudPercent.Maximum = new decimal(bits);
-            int[] numArray2 = new int[4];
-            numArray2[0] = 1;
-            this.nudPercent.Minimum = new decimal(numArray2);
+            int[] maximumBits = new int[4];
+            maximumBits[0] = 5;
+            this.nudPercent.Maximum = new decimal(maximumBits);
+            int[] minimumBits = new int[4];
+            minimumBits[0] = 1;
+            this.nudPercent.Minimum = new decimal(minimumBits);
             this.nudPercent.Name = "nudPercent";
             this.nudPercent.Size = new Size(0x3b, 0x15);
             this.nudPercent.TabIndex = 0x12;
-            int[] numArray3 = new int[4];
-            numArray3[0] = 1;
-            this.nudPercent.Value = new decimal(numArray3);
+            int[] valueBits = new int[4];
+            valueBits[0] = 1;
+            this.nudPercent.Value = new decimal(valueBits);
             this.nudPercent.Visible = false;
             this.btnChangePercent.Location = new Point(0x318, 0x12b);
             this.btnChangePercent.Name = "btnChangePercent";
