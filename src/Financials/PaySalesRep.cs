@@ -901,8 +901,7 @@ namespace RaldeVik.Financials
         /// </summary>
         private int printBody2(_Worksheet oSheet, int row)
         {
-            bool flag = false;
-            ArrayList list = new ArrayList();
+            bool generalAdvanceActivity = false;
             oSheet.Cells[row, 1] = "ORDER#";
             oSheet.Cells[row, 2] = "CUSTOMER";
             if (!this.over_ride && !this.cbPayOnlyPetrol.Checked)
@@ -921,19 +920,19 @@ namespace RaldeVik.Financials
             {
                 oSheet.Cells[row, 3] = "PETROL";
             }
-            Microsoft.Office.Interop.Excel.Range range = oSheet.get_Range(oSheet.Cells[row, 1], oSheet.Cells[row, 6]);
-            range.Select();
-            range.HorizontalAlignment = XlHAlign.xlHAlignLeft;
-            range.Borders.Weight = XlBorderWeight.xlThin;
-            range.Borders.LineStyle = 1;
-            range.Cells.EntireColumn.AutoFit();
+            Microsoft.Office.Interop.Excel.Range headingRange = oSheet.get_Range(oSheet.Cells[row, 1], oSheet.Cells[row, 6]);
+            headingRange.Select();
+            headingRange.HorizontalAlignment = XlHAlign.xlHAlignLeft;
+            headingRange.Borders.Weight = XlBorderWeight.xlThin;
+            headingRange.Borders.LineStyle = 1;
+            headingRange.Cells.EntireColumn.AutoFit();
             row++;
-            int num2 = row;
+            int firstBodyRow = row;
             ComboBoxItem selectedItem = (ComboBoxItem)this.comboBox1.SelectedItem;
-            double num = 0.0;
-            double num3 = 0.0;
-            double num4 = 0.0;
-            ArrayList list2 = new ArrayList();
+            double deductAmount = 0.0;
+            double voTotal = 0.0;
+            double generalAdvanceTotal = 0.0;
+            ArrayList newAdvances = new ArrayList();
             if (selectedItem != null)
             {
                 // A copy of the rows: paid rows are removed inside the loop, and Mono's collection
@@ -956,36 +955,36 @@ namespace RaldeVik.Financials
                     catch
                     {
                         advance = (General_Advance)item.Tag;
-                        list2.Add(advance);
-                        num4 += advance.amount;
-                        flag = true;
+                        newAdvances.Add(advance);
+                        generalAdvanceTotal += advance.amount;
+                        generalAdvanceActivity = true;
                         continue;
                     }
                     if (card != null)
                     {
                         this.jobcardsPaid.Add(card);
                     }
-                    bool flag2 = false;
+                    bool isAdvanceRow = false;
                     try
                     {
                         // Sub-item 10 is the VO total column filled by populateListview. Rows
                         // added by advancepay have no sub-item 10, so the read fails and the error
                         // is ignored.
-                        num3 = Convert.ToDouble(item.SubItems[10].Text);
+                        voTotal = Convert.ToDouble(item.SubItems[10].Text);
                     }
                     catch
                     {
                     }
                     // A card in advancing came in through advancepay. The amount in sub-item 1 is
                     // an advance, so it is added to card.advanced and stamped with the time, and
-                    // flag2 switches the rest of the row to advance handling.
-                    foreach (Jobcard card2 in this.advancing)
+                    // isAdvanceRow switches the rest of the row to advance handling.
+                    foreach (Jobcard advancedCard in this.advancing)
                     {
-                        if (card2.id == card.id)
+                        if (advancedCard.id == card.id)
                         {
                             card.advanced += Convert.ToDouble(item.SubItems[1].Text);
                             card.advanced_date = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                            flag2 = true;
+                            isAdvanceRow = true;
                             Sales_Rep_Payments payments = new Sales_Rep_Payments
                             {
                                 jobcard = card.id
@@ -996,11 +995,11 @@ namespace RaldeVik.Financials
                             }
                             else
                             {
-                                foreach (EmployeeWrapper wrapper in RaldeVikCache.getCache().RaldeVikWrapper.Employees.Values)
+                                foreach (EmployeeWrapper employeeWrapper in RaldeVikCache.getCache().RaldeVikWrapper.Employees.Values)
                                 {
-                                    if (wrapper.employee.employee_name == this.comboBox1.Text)
+                                    if (employeeWrapper.employee.employee_name == this.comboBox1.Text)
                                     {
-                                        payments.sr_id = wrapper.employee.id;
+                                        payments.sr_id = employeeWrapper.employee.id;
                                         break;
                                     }
                                 }
@@ -1009,10 +1008,10 @@ namespace RaldeVik.Financials
                             payments.date_paid = DateTime.Now.ToString("yyyy-MM-dd");
                         }
                     }
-                    ArrayList list3 = new ArrayList();
+                    ArrayList petrolJobs = new ArrayList();
                     try
                     {
-                        list3 = RaldeVikCache.getCache().connect.retrieveAll(new Jobs(), "WHERE `order` = '" + card.id.ToString() + "' AND deleted = 'no' AND petrol_amount > 0");
+                        petrolJobs = RaldeVikCache.getCache().connect.retrieveAll(new Jobs(), "WHERE `order` = '" + card.id.ToString() + "' AND deleted = 'no' AND petrol_amount > 0");
                     }
                     catch
                     {
@@ -1026,12 +1025,12 @@ namespace RaldeVik.Financials
                         // petrol is taken off.
                         if ((card.petrol_paid == 0) || this.over_ride)
                         {
-                            Sales_Rep_Payments payments2 = new Sales_Rep_Payments();
+                            Sales_Rep_Payments commissionPayment = new Sales_Rep_Payments();
                             oSheet.Cells[row, 1] = RaldeVikCache.getCache().RaldeVikWrapper.glob.region + card.id.ToString();
                             oSheet.Cells[row, 2] = card.title + ", " + card.first_names + " " + card.surname;
                             if (!this.over_ride)
                             {
-                                if (!flag2)
+                                if (!isAdvanceRow)
                                 {
                                     // PAYING is commission less earlier advances, COMM is the
                                     // gross and column 6 is the VO total. Example: total_com 4000,
@@ -1039,15 +1038,15 @@ namespace RaldeVik.Financials
                                     // amount of 4000 + 500 = 4500, with the advance saved apart.
                                     oSheet.Cells[row, 3] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.total_com - card.advanced).ToString());
                                     oSheet.Cells[row, 4] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(card.total_com.ToString());
-                                    oSheet.Cells[row, 6] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(num3.ToString());
-                                    payments2.amount = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.total_com + num3).ToString());
+                                    oSheet.Cells[row, 6] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(voTotal.ToString());
+                                    commissionPayment.amount = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.total_com + voTotal).ToString());
                                 }
                                 else
                                 {
                                     try
                                     {
-                                        double num6 = Convert.ToDouble(item.SubItems[1].Text);
-                                        oSheet.Cells[row, 3] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(num6.ToString());
+                                        double advanceAmount = Convert.ToDouble(item.SubItems[1].Text);
+                                        oSheet.Cells[row, 3] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(advanceAmount.ToString());
                                     }
                                     catch
                                     {
@@ -1057,7 +1056,7 @@ namespace RaldeVik.Financials
                                 // Advances already taken are summed into this.advanced and
                                 // deducted once in the footer. An advance row does not add its own
                                 // payout here.
-                                if (!flag2)
+                                if (!isAdvanceRow)
                                 {
                                     this.advanced += card.advanced;
                                 }
@@ -1065,121 +1064,121 @@ namespace RaldeVik.Financials
                             else if (!this.btnChangePercent.Visible)
                             {
                                 oSheet.Cells[row, 3] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(((card.override_amount / card.override_percent) * Convert.ToDouble(this.nudPercent.Value)).ToString());
-                                oSheet.Cells[row, 4] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(num3.ToString());
+                                oSheet.Cells[row, 4] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(voTotal.ToString());
                             }
                             else
                             {
                                 oSheet.Cells[row, 3] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(card.override_amount.ToString());
-                                oSheet.Cells[row, 4] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(num3.ToString());
+                                oSheet.Cells[row, 4] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(voTotal.ToString());
                             }
                             if (!this.over_ride)
                             {
-                                if (!flag2)
+                                if (!isAdvanceRow)
                                 {
                                     // Total takes the gross commission plus VO, and the advance
                                     // comes off in printFooter2. With the figures above, Total
                                     // grows by 4500 and the footer shows 4500 - 1000 = R3500.
-                                    this.Total += (card.total_com + num3);
+                                    this.Total += (card.total_com + voTotal);
                                 }
                                 else
                                 {
                                     this.Total += Convert.ToDouble(item.SubItems[1].Text);
                                 }
-                                payments2.advanced = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(card.advanced.ToString());
-                                payments2.date_paid = DateTime.Now.ToString("yyyy-MM-dd");
-                                payments2.jobcard = card.id;
+                                commissionPayment.advanced = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(card.advanced.ToString());
+                                commissionPayment.date_paid = DateTime.Now.ToString("yyyy-MM-dd");
+                                commissionPayment.jobcard = card.id;
                                 if (card.salesrepid > 0)
                                 {
-                                    payments2.sr_id = card.salesrepid;
+                                    commissionPayment.sr_id = card.salesrepid;
                                 }
                                 else
                                 {
-                                    foreach (EmployeeWrapper wrapper2 in RaldeVikCache.getCache().RaldeVikWrapper.Employees.Values)
+                                    foreach (EmployeeWrapper employeeWrapper in RaldeVikCache.getCache().RaldeVikWrapper.Employees.Values)
                                     {
-                                        if (wrapper2.employee.employee_name == this.comboBox1.Text)
+                                        if (employeeWrapper.employee.employee_name == this.comboBox1.Text)
                                         {
-                                            payments2.sr_id = wrapper2.employee.id;
+                                            commissionPayment.sr_id = employeeWrapper.employee.id;
                                             break;
                                         }
                                     }
                                 }
                                 // Only commission payments are recorded in Sales_Rep_Payments.
                                 // Override payments are kept on the card itself further down.
-                                RaldeVikCache.getCache().connect.save(payments2);
+                                RaldeVikCache.getCache().connect.save(commissionPayment);
                             }
                             else if (!this.btnChangePercent.Visible)
                             {
                                 // Override totals add the VO column too, scaled or full to match
                                 // the cell written above.
-                                this.Total += ((card.override_amount / card.override_percent) * Convert.ToDouble(this.nudPercent.Value)) + num3;
+                                this.Total += ((card.override_amount / card.override_percent) * Convert.ToDouble(this.nudPercent.Value)) + voTotal;
                             }
                             else
                             {
-                                this.Total += card.override_amount + num3;
+                                this.Total += card.override_amount + voTotal;
                             }
                         }
                         else if (!this.over_ride)
                         {
                             double petrolTotal = 0.0;
-                            foreach (Jobs petrolJob in list3)
+                            foreach (Jobs petrolJob in petrolJobs)
                             {
                                 petrolTotal += petrolJob.petrol_amount;
                             }
-                            if (list3.Count > 0)
+                            if (petrolJobs.Count > 0)
                             {
-                                if (!flag2)
+                                if (!isAdvanceRow)
                                 {
                                     this.advanced += card.advanced;
                                 }
-                                string regionCo = "";
+                                string voSuffix = "";
                                 if (card.vo_jobcard > 0)
                                 {
-                                    regionCo = " VO" + card.vo_jobcard.ToString();
+                                    voSuffix = " VO" + card.vo_jobcard.ToString();
                                 }
-                                oSheet.Cells[row, 1] = RaldeVikCache.getCache().RaldeVikWrapper.glob.region + card.id.ToString() + regionCo;
+                                oSheet.Cells[row, 1] = RaldeVikCache.getCache().RaldeVikWrapper.glob.region + card.id.ToString() + voSuffix;
                                 oSheet.Cells[row, 2] = card.title + ", " + card.first_names + " " + card.surname;
-                                Sales_Rep_Payments payments3 = new Sales_Rep_Payments();
-                                if (!flag2)
+                                Sales_Rep_Payments lessPetrolPayment = new Sales_Rep_Payments();
+                                if (!isAdvanceRow)
                                 {
                                     // Petrol already paid is taken off the commission. Example:
                                     // total_com 4000, petrol_amount 300 and advanced 1000 give
                                     // PAYING R2700 and COMM R3700.
                                     oSheet.Cells[row, 3] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.total_com - petrolTotal - card.advanced).ToString());
                                     oSheet.Cells[row, 4] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.total_com - petrolTotal).ToString());
-                                    oSheet.Cells[row, 6] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(num3.ToString());
-                                    payments3.amount = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.total_com + num3 - petrolTotal).ToString());
+                                    oSheet.Cells[row, 6] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(voTotal.ToString());
+                                    lessPetrolPayment.amount = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.total_com + voTotal - petrolTotal).ToString());
                                 }
-                                payments3.advanced = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(card.advanced.ToString());
-                                payments3.date_paid = DateTime.Now.ToString("yyyy-MM-dd");
-                                payments3.jobcard = card.id;
+                                lessPetrolPayment.advanced = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(card.advanced.ToString());
+                                lessPetrolPayment.date_paid = DateTime.Now.ToString("yyyy-MM-dd");
+                                lessPetrolPayment.jobcard = card.id;
                                 if (card.salesrepid > 0)
                                 {
-                                    payments3.sr_id = card.salesrepid;
+                                    lessPetrolPayment.sr_id = card.salesrepid;
                                 }
                                 else
                                 {
-                                    foreach (EmployeeWrapper wrapper3 in RaldeVikCache.getCache().RaldeVikWrapper.Employees.Values)
+                                    foreach (EmployeeWrapper employeeWrapper in RaldeVikCache.getCache().RaldeVikWrapper.Employees.Values)
                                     {
-                                        if (wrapper3.employee.employee_name == this.comboBox1.Text)
+                                        if (employeeWrapper.employee.employee_name == this.comboBox1.Text)
                                         {
-                                            payments3.sr_id = wrapper3.employee.id;
+                                            lessPetrolPayment.sr_id = employeeWrapper.employee.id;
                                             break;
                                         }
                                     }
                                 }
-                                RaldeVikCache.getCache().connect.save(payments3);
+                                RaldeVikCache.getCache().connect.save(lessPetrolPayment);
                                 oSheet.Cells[row, 5] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(card.advanced.ToString()) + " - " + card.advanced_date;
-                                if (!flag2)
+                                if (!isAdvanceRow)
                                 {
-                                    this.Total += (card.total_com + num3) - petrolTotal;
+                                    this.Total += (card.total_com + voTotal) - petrolTotal;
                                 }
                                 else
                                 {
                                     this.Total += Convert.ToDouble(item.SubItems[1].Text);
                                     try
                                     {
-                                        double num7 = Convert.ToDouble(item.SubItems[1].Text);
-                                        oSheet.Cells[row, 3] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(num7.ToString());
+                                        double advanceAmount = Convert.ToDouble(item.SubItems[1].Text);
+                                        oSheet.Cells[row, 3] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(advanceAmount.ToString());
                                     }
                                     catch
                                     {
@@ -1188,49 +1187,49 @@ namespace RaldeVik.Financials
                             }
                             // With no petrol jobs the row shows the gross commission and the VO
                             // total only, and the PAYING cell is left blank.
-                            if (list3.Count == 0)
+                            if (petrolJobs.Count == 0)
                             {
-                                if (!flag2)
+                                if (!isAdvanceRow)
                                 {
                                     this.advanced += card.advanced;
                                 }
-                                string str2 = "";
+                                string voSuffix = "";
                                 if (card.vo_jobcard > 0)
                                 {
-                                    str2 = " VO" + card.vo_jobcard.ToString();
+                                    voSuffix = " VO" + card.vo_jobcard.ToString();
                                 }
-                                oSheet.Cells[row, 1] = RaldeVikCache.getCache().RaldeVikWrapper.glob.region + card.id.ToString() + str2;
+                                oSheet.Cells[row, 1] = RaldeVikCache.getCache().RaldeVikWrapper.glob.region + card.id.ToString() + voSuffix;
                                 oSheet.Cells[row, 2] = card.title + ", " + card.first_names + " " + card.surname;
-                                Sales_Rep_Payments payments4 = new Sales_Rep_Payments();
-                                if (!flag2)
+                                Sales_Rep_Payments noPetrolPayment = new Sales_Rep_Payments();
+                                if (!isAdvanceRow)
                                 {
                                     oSheet.Cells[row, 4] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(card.total_com.ToString());
-                                    oSheet.Cells[row, 6] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(num3.ToString());
-                                    payments4.amount = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.total_com + num3).ToString());
+                                    oSheet.Cells[row, 6] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(voTotal.ToString());
+                                    noPetrolPayment.amount = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.total_com + voTotal).ToString());
                                 }
-                                payments4.advanced = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(card.advanced.ToString());
-                                payments4.date_paid = DateTime.Now.ToString("yyyy-MM-dd");
-                                payments4.jobcard = card.id;
+                                noPetrolPayment.advanced = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(card.advanced.ToString());
+                                noPetrolPayment.date_paid = DateTime.Now.ToString("yyyy-MM-dd");
+                                noPetrolPayment.jobcard = card.id;
                                 if (card.salesrepid > 0)
                                 {
-                                    payments4.sr_id = card.salesrepid;
+                                    noPetrolPayment.sr_id = card.salesrepid;
                                 }
                                 else
                                 {
-                                    foreach (EmployeeWrapper wrapper4 in RaldeVikCache.getCache().RaldeVikWrapper.Employees.Values)
+                                    foreach (EmployeeWrapper employeeWrapper in RaldeVikCache.getCache().RaldeVikWrapper.Employees.Values)
                                     {
-                                        if (wrapper4.employee.employee_name == this.comboBox1.Text)
+                                        if (employeeWrapper.employee.employee_name == this.comboBox1.Text)
                                         {
-                                            payments4.sr_id = wrapper4.employee.id;
+                                            noPetrolPayment.sr_id = employeeWrapper.employee.id;
                                             break;
                                         }
                                     }
                                 }
-                                RaldeVikCache.getCache().connect.save(payments4);
+                                RaldeVikCache.getCache().connect.save(noPetrolPayment);
                                 oSheet.Cells[row, 5] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(card.advanced.ToString()) + " - " + card.advanced_date;
-                                if (!flag2)
+                                if (!isAdvanceRow)
                                 {
-                                    this.Total += card.total_com + num3;
+                                    this.Total += card.total_com + voTotal;
                                 }
                                 else
                                 {
@@ -1243,19 +1242,19 @@ namespace RaldeVik.Financials
                     {
                         // Petrol-only mode pays each job's petrol_amount and adds it straight to
                         // Total. No payment record is saved for it.
-                        foreach (Jobs jobs2 in list3)
+                        foreach (Jobs petrolJob in petrolJobs)
                         {
-                            if (jobs2.petrol_amount > 0.0)
+                            if (petrolJob.petrol_amount > 0.0)
                             {
-                                string str4 = "";
+                                string voSuffix = "";
                                 if (card.vo_jobcard > 0)
                                 {
-                                    str4 = " VO" + card.vo_jobcard.ToString();
+                                    voSuffix = " VO" + card.vo_jobcard.ToString();
                                 }
-                                oSheet.Cells[row, 1] = RaldeVikCache.getCache().RaldeVikWrapper.glob.region + card.id.ToString() + str4;
+                                oSheet.Cells[row, 1] = RaldeVikCache.getCache().RaldeVikWrapper.glob.region + card.id.ToString() + voSuffix;
                                 oSheet.Cells[row, 2] = card.title + ", " + card.first_names + " " + card.surname;
-                                oSheet.Cells[row, 4] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(jobs2.petrol_amount.ToString());
-                                this.Total += jobs2.petrol_amount;
+                                oSheet.Cells[row, 4] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(petrolJob.petrol_amount.ToString());
+                                this.Total += petrolJob.petrol_amount;
                             }
                         }
                     }
@@ -1266,7 +1265,7 @@ namespace RaldeVik.Financials
                         // sales_rep_invoiced = 1 drops it from the commission query in
                         // populateListview. An advance row only gets a comment, so the order stays
                         // open for its final payment.
-                        if (!flag2)
+                        if (!isAdvanceRow)
                         {
                             card.petrol_paid = 1;
                             card.sales_rep_invoiced = 1;
@@ -1312,122 +1311,122 @@ namespace RaldeVik.Financials
                     this.listView1.Items.Remove(item);
                 }
             }
-            double num10 = 0.0;
+            double savedAdvanceTotal = 0.0;
             // These are the outstanding general advances, oldest first. They are read before the
             // new advances below are saved, so the new ones are added to the OWE figure separately
             // rather than found in this list.
-            ArrayList list6 = RaldeVikCache.getCache().connect.retrieveAll(new General_Advance(), "WHERE employee = " + selectedItem.id.ToString() + " AND advance_returned < amount order by id asc");
-            foreach (General_Advance advance2 in list2)
+            ArrayList outstandingAdvances = RaldeVikCache.getCache().connect.retrieveAll(new General_Advance(), "WHERE employee = " + selectedItem.id.ToString() + " AND advance_returned < amount order by id asc");
+            foreach (General_Advance newAdvance in newAdvances)
             {
                 oSheet.Cells[row, 1] = "GENERAL ADVANCE";
                 // A new general advance is paid out with this invoice, so it raises Total.
-                oSheet.Cells[row, 3] = advance2.amount;
-                RaldeVikCache.getCache().connect.save(advance2);
-                this.Total += advance2.amount;
-                double num12 = 0.0;
-                double num13 = 0.0;
-                foreach (General_Advance advance3 in list6)
+                oSheet.Cells[row, 3] = newAdvance.amount;
+                RaldeVikCache.getCache().connect.save(newAdvance);
+                this.Total += newAdvance.amount;
+                double returnedTotal = 0.0;
+                double owedTotal = 0.0;
+                foreach (General_Advance outstandingAdvance in outstandingAdvances)
                 {
-                    num12 += advance3.advance_returned;
-                    num13 += advance3.amount;
+                    returnedTotal += outstandingAdvance.advance_returned;
+                    owedTotal += outstandingAdvance.amount;
                 }
-                num10 += advance2.amount;
-                num13 += advance2.amount;
-                oSheet.Cells[row, 4] = "OWE: R" + num13.ToString() + " PAID: R" + num12.ToString();
+                savedAdvanceTotal += newAdvance.amount;
+                owedTotal += newAdvance.amount;
+                oSheet.Cells[row, 4] = "OWE: R" + owedTotal.ToString() + " PAID: R" + returnedTotal.ToString();
                 row++;
             }
             // Repayments are only offered when the rep still owes something from before.
-            if (list6.Count > 0)
+            if (outstandingAdvances.Count > 0)
             {
                 if (MessageBox.Show("There are outstanding general advances made to this employee\nWould you like to set the amount to deduct?", "Advances", MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
-                    bool flag3 = false;
+                    bool deductAccepted = false;
                     // Asks again until the deduction is no more than the net payment (Total less
                     // advances), so a repayment cannot take the invoice below zero.
-                    while (!flag3)
+                    while (!deductAccepted)
                     {
-                        num = 0.0;
-                        foreach (General_Advance advance4 in list6)
+                        deductAmount = 0.0;
+                        foreach (General_Advance outstandingAdvance in outstandingAdvances)
                         {
-                            num += advance4.amount - advance4.advance_returned;
+                            deductAmount += outstandingAdvance.amount - outstandingAdvance.advance_returned;
                         }
-                        EnterPaybackAmount payback = new EnterPaybackAmount(num, this.Total - this.advanced);
+                        EnterPaybackAmount payback = new EnterPaybackAmount(deductAmount, this.Total - this.advanced);
                         payback.ShowDialog();
-                        num = payback.receieve;
-                        if (num > (this.Total - this.advanced))
+                        deductAmount = payback.receieve;
+                        if (deductAmount > (this.Total - this.advanced))
                         {
                             MessageBox.Show("Amount to deduct cannot be more than the total payment");
                         }
                         else
                         {
-                            flag3 = true;
+                            deductAccepted = true;
                         }
                     }
                 }
                 else
                 {
-                    num = 0.0;
+                    deductAmount = 0.0;
                 }
-                // num is 0 when the user declined, and then nothing is repaid.
-                if (num > 0.0)
+                // deductAmount is 0 when the user declined, and then nothing is repaid.
+                if (deductAmount > 0.0)
                 {
-                    double num15 = num;
-                    double num16 = 0.0;
+                    double leftToDeduct = deductAmount;
+                    double deducted = 0.0;
                     // Repayment is applied to the oldest advance first. Example: outstanding 1000
                     // and 2000 with 1500 to deduct clears the first (returned = amount) and puts
-                    // 500 on the second. num16 ends at 1500.
-                    foreach (General_Advance advance5 in list6)
+                    // 500 on the second. deducted ends at 1500.
+                    foreach (General_Advance outstandingAdvance in outstandingAdvances)
                     {
-                        if (num15 == 0.0)
+                        if (leftToDeduct == 0.0)
                         {
                             break;
                         }
-                        if (num15 > (advance5.amount - advance5.advance_returned))
+                        if (leftToDeduct > (outstandingAdvance.amount - outstandingAdvance.advance_returned))
                         {
-                            num15 -= advance5.amount - advance5.advance_returned;
-                            num16 += advance5.amount - advance5.advance_returned;
-                            advance5.advance_returned = advance5.amount;
-                            advance5.history = advance5.history + DateTime.Now.ToString("yyyy-MM-dd R") + num16.ToString() + ":";
+                            leftToDeduct -= outstandingAdvance.amount - outstandingAdvance.advance_returned;
+                            deducted += outstandingAdvance.amount - outstandingAdvance.advance_returned;
+                            outstandingAdvance.advance_returned = outstandingAdvance.amount;
+                            outstandingAdvance.history = outstandingAdvance.history + DateTime.Now.ToString("yyyy-MM-dd R") + deducted.ToString() + ":";
                         }
                         else
                         {
-                            advance5.advance_returned += num15;
-                            advance5.history = advance5.history + DateTime.Now.ToString("yyyy-MM-dd R") + num15.ToString() + ":";
-                            num16 += num15;
-                            num15 -= num15;
+                            outstandingAdvance.advance_returned += leftToDeduct;
+                            outstandingAdvance.history = outstandingAdvance.history + DateTime.Now.ToString("yyyy-MM-dd R") + leftToDeduct.ToString() + ":";
+                            deducted += leftToDeduct;
+                            leftToDeduct -= leftToDeduct;
                         }
-                        RaldeVikCache.getCache().connect.save(advance5);
+                        RaldeVikCache.getCache().connect.save(outstandingAdvance);
                     }
                     // A repayment also counts as general-advance activity, so the PDF is filed
                     // against the employee as well.
-                    flag = true;
+                    generalAdvanceActivity = true;
                     // The deduction comes off Total and shows as a negative line.
-                    this.Total -= num16;
+                    this.Total -= deducted;
                     oSheet.Cells[row, 1] = "GENERAL ADVANCE Payment";
-                    oSheet.Cells[row, 3] = "-R" + num16.ToString();
-                    double num17 = 0.0;
-                    double num18 = 0.0;
-                    foreach (General_Advance advance6 in list6)
+                    oSheet.Cells[row, 3] = "-R" + deducted.ToString();
+                    double returnedTotal = 0.0;
+                    double owedTotal = 0.0;
+                    foreach (General_Advance outstandingAdvance in outstandingAdvances)
                     {
-                        num17 += advance6.advance_returned;
-                        num18 += advance6.amount;
+                        returnedTotal += outstandingAdvance.advance_returned;
+                        owedTotal += outstandingAdvance.amount;
                     }
-                    num18 += num10;
-                    oSheet.Cells[row, 4] = "OWE: R" + num18.ToString() + " PAID: R" + num17.ToString();
+                    owedTotal += savedAdvanceTotal;
+                    oSheet.Cells[row, 4] = "OWE: R" + owedTotal.ToString() + " PAID: R" + returnedTotal.ToString();
                 }
             }
             // Once set here, ADVPayment stays set for the life of the form. Later invoices from
             // the same window are then also filed as general-advance detail.
-            if (flag)
+            if (generalAdvanceActivity)
             {
                 this.ADVPayment = true;
             }
             // Borders the whole body, from the first data row to the current row.
-            Microsoft.Office.Interop.Excel.Range range2 = oSheet.get_Range(oSheet.Cells[num2, 1], oSheet.Cells[row, 6]);
-            range2.Select();
-            range2.HorizontalAlignment = XlHAlign.xlHAlignLeft;
-            range2.Borders.Weight = XlBorderWeight.xlThin;
-            range2.Borders.LineStyle = 1;
+            Microsoft.Office.Interop.Excel.Range bodyRange = oSheet.get_Range(oSheet.Cells[firstBodyRow, 1], oSheet.Cells[row, 6]);
+            bodyRange.Select();
+            bodyRange.HorizontalAlignment = XlHAlign.xlHAlignLeft;
+            bodyRange.Borders.Weight = XlBorderWeight.xlThin;
+            bodyRange.Borders.LineStyle = 1;
             return row;
         }
 
