@@ -1540,11 +1540,11 @@ namespace RaldeVik.Financials
         {
             if ((this.listView1.SelectedItems.Count > 0) && (this.listView1.SelectedItems[0].Tag is Jobcard))
             {
-                Jobcard tag = (Jobcard)this.listView1.SelectedItems[0].Tag;
-                OrderWrapper wrapper = (OrderWrapper)RaldeVikCache.getCache().RaldeVikWrapper.Orders[tag.id];
-                if (wrapper != null)
+                Jobcard card = (Jobcard)this.listView1.SelectedItems[0].Tag;
+                OrderWrapper orderWrapper = (OrderWrapper)RaldeVikCache.getCache().RaldeVikWrapper.Orders[card.id];
+                if (orderWrapper != null)
                 {
-                    OrderWindow window = new OrderWindow(tag, wrapper, 0, null, false, 0);
+                    OrderWindow window = new OrderWindow(card, orderWrapper, 0, null, false, 0);
                     window.ShowDialog();
                     // The order may have been changed in the window, so the list is rebuilt from
                     // the database.
@@ -1563,16 +1563,16 @@ namespace RaldeVik.Financials
             if (!this.over_ride)
             {
                 double num = 0.0;
-                double num2 = 0.0;
+                double checkedTotal = 0.0;
                 foreach (ListViewItem item in this.listView1.Items)
                 {
                     if (!item.Checked)
                     {
                         continue;
                     }
-                    num2 += Convert.ToDouble(item.SubItems[1].Text);
+                    checkedTotal += Convert.ToDouble(item.SubItems[1].Text);
                 }
-                this.label3.Text = "Total Pay R" + (num2 - num).ToString();
+                this.label3.Text = "Total Pay R" + (checkedTotal - num).ToString();
             }
         }
 
@@ -1593,15 +1593,15 @@ namespace RaldeVik.Financials
         public void populateListview()
         {
             this.listView1.Items.Clear();
-            decimal num = 0M;
-            decimal num2 = 0M;
+            decimal payTotal = 0M;
+            decimal advancePayTotal = 0M;
             ComboBoxItem selectedItem = (ComboBoxItem)this.comboBox1.SelectedItem;
             // listView3 shows outstanding general advances in tomato red, then the five most
             // recently settled ones.
-            ArrayList list = RaldeVikCache.getCache().connect.retrieveAll(new General_Advance(), "WHERE employee = " + selectedItem.id.ToString() + " AND advance_returned < amount");
-            ArrayList list2 = RaldeVikCache.getCache().connect.retrieveAll(new General_Advance(), "WHERE employee = " + selectedItem.id.ToString() + " AND advance_returned >= amount order by id desc limit 5");
+            ArrayList outstandingAdvances = RaldeVikCache.getCache().connect.retrieveAll(new General_Advance(), "WHERE employee = " + selectedItem.id.ToString() + " AND advance_returned < amount");
+            ArrayList settledAdvances = RaldeVikCache.getCache().connect.retrieveAll(new General_Advance(), "WHERE employee = " + selectedItem.id.ToString() + " AND advance_returned >= amount order by id desc limit 5");
             this.listView3.Items.Clear();
-            foreach (General_Advance advance in list)
+            foreach (General_Advance advance in outstandingAdvances)
             {
                 ListViewItem item = new ListViewItem(advance.amount.ToString());
                 item.SubItems.Add(advance.advance_returned.ToString());
@@ -1611,184 +1611,184 @@ namespace RaldeVik.Financials
                 item.Tag = advance;
                 this.listView3.Items.Add(item);
             }
-            foreach (General_Advance advance2 in list2)
+            foreach (General_Advance settledAdvance in settledAdvances)
             {
-                ListViewItem item2 = new ListViewItem(advance2.amount.ToString());
-                item2.SubItems.Add(advance2.advance_returned.ToString());
-                item2.SubItems.Add(advance2.date_paid);
-                item2.SubItems.Add((advance2.amount - advance2.advance_returned).ToString());
-                item2.Tag = advance2;
-                this.listView3.Items.Add(item2);
+                ListViewItem settledRow = new ListViewItem(settledAdvance.amount.ToString());
+                settledRow.SubItems.Add(settledAdvance.advance_returned.ToString());
+                settledRow.SubItems.Add(settledAdvance.date_paid);
+                settledRow.SubItems.Add((settledAdvance.amount - settledAdvance.advance_returned).ToString());
+                settledRow.Tag = settledAdvance;
+                this.listView3.Items.Add(settledRow);
             }
             // Advance rows added through advancepay are lost on reload, since advancing starts
             // empty and listView1 was cleared.
             this.advancing = new ArrayList();
-            ArrayList list3 = new ArrayList();
-            ArrayList list4 = new ArrayList();
+            ArrayList payableCards = new ArrayList();
+            ArrayList owingCards = new ArrayList();
             // Which orders are payable depends on the mode. Commission wants orders not yet
             // invoiced to the rep with nothing owing (payment_due <= 0). Override matches by
             // employee id rather than name. Petrol wants unpaid petrol on orders with some payment
             // made, grouped by street type.
             if (!this.over_ride && !this.cbPayOnlyPetrol.Checked)
             {
-                list3 = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE deleted = 'no' AND sales_rep_invoiced = 0 AND allocated_to = '" + escapeSql(selectedItem.text) + "' AND payment_due <= 0");
+                payableCards = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE deleted = 'no' AND sales_rep_invoiced = 0 AND allocated_to = '" + escapeSql(selectedItem.text) + "' AND payment_due <= 0");
             }
             else if (this.over_ride)
             {
-                list3 = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE deleted = 'no' AND override_paid = 0 AND allocated_to_employee_id = " + selectedItem.id.ToString() + " AND payment_due <= 0");
+                payableCards = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE deleted = 'no' AND override_paid = 0 AND allocated_to_employee_id = " + selectedItem.id.ToString() + " AND payment_due <= 0");
             }
             else
             {
-                list3 = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE deleted = 'no' AND petrol_paid = 0 AND allocated_to = '" + escapeSql(selectedItem.text) + "' AND payment_made > 0 order by street_type");
+                payableCards = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE deleted = 'no' AND petrol_paid = 0 AND allocated_to = '" + escapeSql(selectedItem.text) + "' AND payment_made > 0 order by street_type");
             }
             // listView2 lists orders the customer still owes on. These can only be advanced, not
             // paid.
             if (!this.over_ride)
             {
                 this.listView2.Items.Clear();
-                list4 = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE deleted = 'no' AND sales_rep_invoiced = 0 AND allocated_to = '" + escapeSql(selectedItem.text) + "' AND payment_due > 0");
-                foreach (Jobcard card in list4)
+                owingCards = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE deleted = 'no' AND sales_rep_invoiced = 0 AND allocated_to = '" + escapeSql(selectedItem.text) + "' AND payment_due > 0");
+                foreach (Jobcard card in owingCards)
                 {
-                    string str = "";
+                    string voSuffix = "";
                     if (card.vo_jobcard > 0)
                     {
-                        str = " VO" + card.vo_jobcard.ToString();
+                        voSuffix = " VO" + card.vo_jobcard.ToString();
                     }
-                    ListViewItem item3 = new ListViewItem(RaldeVikCache.getCache().RaldeVikWrapper.glob.region + card.id.ToString() + str);
-                    ArrayList list5 = RaldeVikCache.getCache().connect.retrieveAll(new Jobs(), "WHERE `order` = '" + card.id.ToString() + "' AND deleted = 'no'");
-                    double num3 = 0.0;
-                    foreach (Jobs jobs in list5)
+                    ListViewItem owingRow = new ListViewItem(RaldeVikCache.getCache().RaldeVikWrapper.glob.region + card.id.ToString() + voSuffix);
+                    ArrayList orderJobs = RaldeVikCache.getCache().connect.retrieveAll(new Jobs(), "WHERE `order` = '" + card.id.ToString() + "' AND deleted = 'no'");
+                    double petrolTotal = 0.0;
+                    foreach (Jobs jobs in orderJobs)
                     {
-                        num3 += jobs.petrol_amount;
+                        petrolTotal += jobs.petrol_amount;
                     }
-                    ArrayList list7 = RaldeVikCache.getCache().connect.retrieveAll(new Vo(), "WHERE `jobcard` = " + card.id.ToString());
-                    double num5 = 0.0;
-                    foreach (Vo vo in list7)
+                    ArrayList vos = RaldeVikCache.getCache().connect.retrieveAll(new Vo(), "WHERE `jobcard` = " + card.id.ToString());
+                    double voTotal = 0.0;
+                    foreach (Vo vo in vos)
                     {
                         foreach (Vo_Job vo_job in RaldeVikCache.getCache().connect.retrieveAll(new Vo_Job(), "WHERE deleted = 'no' AND vo = " + vo.id.ToString()))
                         {
                             if (!this.over_ride)
                             {
-                                num5 += vo_job.comm;
+                                voTotal += vo_job.comm;
                             }
                             else
                             {
-                                num5 += vo_job.over;
+                                voTotal += vo_job.over;
                             }
                         }
                     }
                     // listView2's amount is commission less petrol on the order.
-                    num2 += (decimal)(card.total_com - num3);
-                    item3.SubItems.Add((card.total_com - num3).ToString());
-                    item3.SubItems.Add(card.contract_price.ToString());
-                    item3.SubItems.Add(card.contract_date);
-                    item3.SubItems.Add(card.est_start_date + " R" + card.est_start_deposit.ToString());
-                    item3.SubItems.Add(card.est_completion_date + " R" + card.est_completion_final_payment.ToString());
-                    item3.SubItems.Add(card.title + ", " + card.surname);
-                    item3.SubItems.Add(card.advanced.ToString());
-                    item3.SubItems.Add(num5.ToString());
-                    item3.Tag = card;
-                    this.listView2.Items.Add(item3);
+                    advancePayTotal += (decimal)(card.total_com - petrolTotal);
+                    owingRow.SubItems.Add((card.total_com - petrolTotal).ToString());
+                    owingRow.SubItems.Add(card.contract_price.ToString());
+                    owingRow.SubItems.Add(card.contract_date);
+                    owingRow.SubItems.Add(card.est_start_date + " R" + card.est_start_deposit.ToString());
+                    owingRow.SubItems.Add(card.est_completion_date + " R" + card.est_completion_final_payment.ToString());
+                    owingRow.SubItems.Add(card.title + ", " + card.surname);
+                    owingRow.SubItems.Add(card.advanced.ToString());
+                    owingRow.SubItems.Add(voTotal.ToString());
+                    owingRow.Tag = card;
+                    this.listView2.Items.Add(owingRow);
                 }
             }
-            foreach (Jobcard card2 in list3)
+            foreach (Jobcard card in payableCards)
             {
-                ArrayList list8 = RaldeVikCache.getCache().connect.retrieveAll(new Jobs(), "WHERE `order` = '" + card2.id.ToString() + "' AND deleted = 'no'");
-                double num6 = 0.0;
-                foreach (Jobs jobs2 in list8)
+                ArrayList orderJobs = RaldeVikCache.getCache().connect.retrieveAll(new Jobs(), "WHERE `order` = '" + card.id.ToString() + "' AND deleted = 'no'");
+                double petrolTotal = 0.0;
+                foreach (Jobs jobs in orderJobs)
                 {
-                    num6 += jobs2.petrol_amount;
+                    petrolTotal += jobs.petrol_amount;
                 }
-                string str2 = "";
-                if (card2.vo_jobcard > 0)
+                string voSuffix = "";
+                if (card.vo_jobcard > 0)
                 {
-                    str2 = " VO" + card2.vo_jobcard.ToString();
+                    voSuffix = " VO" + card.vo_jobcard.ToString();
                 }
                 // Sub-items must stay in column order, because printBody2 reads the amount from
                 // index 1 and the VO total from index 10.
-                ListViewItem item4 = new ListViewItem(RaldeVikCache.getCache().RaldeVikWrapper.glob.region + card2.id.ToString() + str2);
+                ListViewItem payableRow = new ListViewItem(RaldeVikCache.getCache().RaldeVikWrapper.glob.region + card.id.ToString() + voSuffix);
                 if (!this.over_ride)
                 {
                     // Petrol is only deducted once it has been paid out. Example: total_com 4000,
                     // petrol 300 and advanced 1000 show 3000 while petrol is unpaid and 2700
                     // after.
-                    if (card2.petrol_paid == 0)
+                    if (card.petrol_paid == 0)
                     {
-                        num += (decimal)card2.total_com;
-                        num -= (decimal)card2.advanced;
-                        item4.SubItems.Add((card2.total_com - card2.advanced).ToString());
+                        payTotal += (decimal)card.total_com;
+                        payTotal -= (decimal)card.advanced;
+                        payableRow.SubItems.Add((card.total_com - card.advanced).ToString());
                     }
                     else
                     {
-                        num += (decimal)(card2.total_com - num6);
-                        num -= (decimal)card2.advanced;
-                        item4.SubItems.Add((card2.total_com - num6 - card2.advanced).ToString());
+                        payTotal += (decimal)(card.total_com - petrolTotal);
+                        payTotal -= (decimal)card.advanced;
+                        payableRow.SubItems.Add((card.total_com - petrolTotal - card.advanced).ToString());
                     }
                 }
                 else
                 {
-                    num += (decimal)card2.override_amount;
-                    item4.SubItems.Add(card2.override_amount.ToString());
+                    payTotal += (decimal)card.override_amount;
+                    payableRow.SubItems.Add(card.override_amount.ToString());
                 }
                 if (!this.over_ride)
                 {
-                    item4.SubItems.Add(((card2.petrol_paid == 1) ? "Yes" : "No") + " (" + num6.ToString() + ")");
+                    payableRow.SubItems.Add(((card.petrol_paid == 1) ? "Yes" : "No") + " (" + petrolTotal.ToString() + ")");
                 }
                 else
                 {
-                    item4.SubItems.Add("n/a");
+                    payableRow.SubItems.Add("n/a");
                 }
                 // The VO total is the commission or override of each undeleted VO job, depending
                 // on the mode.
-                ArrayList list9 = RaldeVikCache.getCache().connect.retrieveAll(new Vo(), "WHERE `jobcard` = " + card2.id.ToString());
-                double num7 = 0.0;
-                foreach (Vo vo2 in list9)
+                ArrayList vos = RaldeVikCache.getCache().connect.retrieveAll(new Vo(), "WHERE `jobcard` = " + card.id.ToString());
+                double voTotal = 0.0;
+                foreach (Vo vo in vos)
                 {
-                    foreach (Vo_Job vo_job2 in RaldeVikCache.getCache().connect.retrieveAll(new Vo_Job(), "WHERE deleted = 'no' AND vo = " + vo2.id.ToString()))
+                    foreach (Vo_Job vo_job in RaldeVikCache.getCache().connect.retrieveAll(new Vo_Job(), "WHERE deleted = 'no' AND vo = " + vo.id.ToString()))
                     {
                         if (!this.over_ride)
                         {
-                            num7 += vo_job2.comm;
+                            voTotal += vo_job.comm;
                         }
                         else
                         {
-                            num7 += vo_job2.over;
+                            voTotal += vo_job.over;
                         }
                     }
                 }
-                item4.SubItems.Add(card2.contract_price.ToString());
+                payableRow.SubItems.Add(card.contract_price.ToString());
                 if (!this.over_ride)
                 {
                     // Commission as a percent of sale price, e.g. 4000 / 50000 * 100 = 8. A
                     // sale_price of 0 gives Infinity or NaN, since this is double division.
-                    item4.SubItems.Add(RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(((card2.total_com / card2.sale_price) * 100.0).ToString()));
+                    payableRow.SubItems.Add(RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(((card.total_com / card.sale_price) * 100.0).ToString()));
                 }
                 else
                 {
-                    item4.SubItems.Add(RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(((card2.override_amount / card2.sale_price) * 100.0).ToString()));
+                    payableRow.SubItems.Add(RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(((card.override_amount / card.sale_price) * 100.0).ToString()));
                 }
-                item4.SubItems.Add(card2.actual_metres.ToString());
-                item4.SubItems.Add(card2.salvage_metres.ToString());
-                item4.SubItems.Add(card2.contract_date);
-                item4.SubItems.Add(card2.advanced.ToString());
-                item4.SubItems.Add(card2.title + ", " + card2.surname);
-                item4.SubItems.Add(num7.ToString());
-                if ((card2.street_type == "Commercial") && this.over_ride)
+                payableRow.SubItems.Add(card.actual_metres.ToString());
+                payableRow.SubItems.Add(card.salvage_metres.ToString());
+                payableRow.SubItems.Add(card.contract_date);
+                payableRow.SubItems.Add(card.advanced.ToString());
+                payableRow.SubItems.Add(card.title + ", " + card.surname);
+                payableRow.SubItems.Add(voTotal.ToString());
+                if ((card.street_type == "Commercial") && this.over_ride)
                 {
-                    item4.BackColor = Color.LightBlue;
+                    payableRow.BackColor = Color.LightBlue;
                 }
                 // The override % goes in the twelfth column, added by the constructor in override
                 // mode.
                 if (this.over_ride)
                 {
-                    item4.SubItems.Add(card2.override_percent.ToString());
+                    payableRow.SubItems.Add(card.override_percent.ToString());
                 }
-                item4.Tag = card2;
-                this.listView1.Items.Add(item4);
+                payableRow.Tag = card;
+                this.listView1.Items.Add(payableRow);
             }
             // advancepay parses lblTtlpay back as a number, so it holds the bare total.
-            this.lblTtlpay.Text = num.ToString();
-            this.lblTtlAdPay.Text = num2.ToString();
+            this.lblTtlpay.Text = payTotal.ToString();
+            this.lblTtlAdPay.Text = advancePayTotal.ToString();
         }
 
         private void printFooter3(_Worksheet oSheet, int row)
