@@ -1819,7 +1819,6 @@ namespace RaldeVik.Financials
 
         private int printBody3(_Worksheet oSheet, int row)
         {
-            new ArrayList();
             oSheet.Cells[row, 1] = "ORDER#";
             oSheet.Cells[row, 2] = "CUSTOMER";
             if (!this.over_ride && !this.cbPayOnlyPetrol.Checked)
@@ -1835,33 +1834,33 @@ namespace RaldeVik.Financials
             {
                 oSheet.Cells[row, 3] = "PETROL";
             }
-            Microsoft.Office.Interop.Excel.Range range = oSheet.get_Range(oSheet.Cells[row, 1], oSheet.Cells[row, 4]);
-            range.Select();
-            range.HorizontalAlignment = XlHAlign.xlHAlignLeft;
-            range.Borders.Weight = XlBorderWeight.xlThin;
-            range.Borders.LineStyle = 1;
-            range.Cells.EntireColumn.AutoFit();
+            Microsoft.Office.Interop.Excel.Range headingRange = oSheet.get_Range(oSheet.Cells[row, 1], oSheet.Cells[row, 4]);
+            headingRange.Select();
+            headingRange.HorizontalAlignment = XlHAlign.xlHAlignLeft;
+            headingRange.Borders.Weight = XlBorderWeight.xlThin;
+            headingRange.Borders.LineStyle = 1;
+            headingRange.Cells.EntireColumn.AutoFit();
             row++;
-            int num = row;
+            int firstBodyRow = row;
             if (this.comboBox1.SelectedItem != null)
             {
                 ComboBoxItem selectedItem = (ComboBoxItem)this.comboBox1.SelectedItem;
                 if (selectedItem != null)
                 {
                     // Matches on the yyyy-MM-dd string that printBody2 stores in date_paid.
-                    ArrayList list = RaldeVikCache.getCache().connect.retrieveAll(new Sales_Rep_Payments(), "WHERE sr_id = " + selectedItem.id.ToString() + " AND date_paid = '" + this.dtpDatePaid.Value.ToString("yyyy-MM-dd") + "'");
-                    foreach (Sales_Rep_Payments payments in list)
+                    ArrayList paymentRecords = RaldeVikCache.getCache().connect.retrieveAll(new Sales_Rep_Payments(), "WHERE sr_id = " + selectedItem.id.ToString() + " AND date_paid = '" + this.dtpDatePaid.Value.ToString("yyyy-MM-dd") + "'");
+                    foreach (Sales_Rep_Payments payments in paymentRecords)
                     {
-                        Jobcard tag = (Jobcard)RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE id = " + payments.jobcard.ToString())[0];
-                        string str = "";
-                        if (tag.vo_jobcard > 0)
+                        Jobcard card = (Jobcard)RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE id = " + payments.jobcard.ToString())[0];
+                        string voSuffix = "";
+                        if (card.vo_jobcard > 0)
                         {
-                            str = " VO" + tag.vo_jobcard.ToString();
+                            voSuffix = " VO" + card.vo_jobcard.ToString();
                         }
-                        oSheet.Cells[row, 1] = RaldeVikCache.getCache().RaldeVikWrapper.glob.region + tag.id.ToString() + str;
-                        oSheet.Cells[row, 2] = tag.title + ", " + tag.first_names + " " + tag.surname;
+                        oSheet.Cells[row, 1] = RaldeVikCache.getCache().RaldeVikWrapper.glob.region + card.id.ToString() + voSuffix;
+                        oSheet.Cells[row, 2] = card.title + ", " + card.first_names + " " + card.surname;
                         oSheet.Cells[row, 3] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(payments.amount.ToString());
-                        oSheet.Cells[row, 4] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(payments.advanced.ToString()) + " - " + tag.advanced_date;
+                        oSheet.Cells[row, 4] = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(payments.advanced.ToString()) + " - " + card.advanced_date;
                         // An empty amount marks a record that only carries an advance. Its
                         // advanced figure then counts toward the total instead of being
                         // subtracted.
@@ -1884,11 +1883,11 @@ namespace RaldeVik.Financials
                     }
                 }
             }
-            Microsoft.Office.Interop.Excel.Range range2 = oSheet.get_Range(oSheet.Cells[num, 1], oSheet.Cells[row, 4]);
-            range2.Select();
-            range2.HorizontalAlignment = XlHAlign.xlHAlignLeft;
-            range2.Borders.Weight = XlBorderWeight.xlThin;
-            range2.Borders.LineStyle = 1;
+            Microsoft.Office.Interop.Excel.Range bodyRange = oSheet.get_Range(oSheet.Cells[firstBodyRow, 1], oSheet.Cells[row, 4]);
+            bodyRange.Select();
+            bodyRange.HorizontalAlignment = XlHAlign.xlHAlignLeft;
+            bodyRange.Borders.Weight = XlBorderWeight.xlThin;
+            bodyRange.Borders.LineStyle = 1;
             return row;
         }
     }
