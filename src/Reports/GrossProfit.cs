@@ -137,8 +137,8 @@ namespace RaldeVik.Reports
 			ArrayList jobcards = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), condition);
 			foreach (Jobcard jcard in jobcards)
 			{
-				ArrayList list = RaldeVikCache.getCache().connect.retrieveAll(new Jobs(), "WHERE deleted ='no' AND `order` = " + jcard.id);
-				row = printBody(excelSheet, row, list, jcard);
+				ArrayList jobs = RaldeVikCache.getCache().connect.retrieveAll(new Jobs(), "WHERE deleted ='no' AND `order` = " + jcard.id);
+				row = printBody(excelSheet, row, jobs, jcard);
 			}
 			row++;
 			row++;
@@ -238,7 +238,7 @@ namespace RaldeVik.Reports
 		/// Writes one jobcard's heading band, one row per job, a totals row, a percent row and a
 		/// five-row check block. It returns the row of the last check line.
 		/// </summary>
-		private int printBody(Excel._Worksheet oSheet, int row, ArrayList list, object card)
+		private int printBody(Excel._Worksheet oSheet, int row, ArrayList jobs, object card)
 		{
 			decimal randsBrick = default(decimal);
 			decimal randsWastage = default(decimal);
@@ -274,13 +274,12 @@ namespace RaldeVik.Reports
 			double total = 0.0;
 			double followUpTotal = 0.0;
 			double rubbleFollowUp = 0.0;
-			foreach (Jobs job in list)
+			foreach (Jobs job in jobs)
 			{
-				int order = job.order;
 				// Jobs were selected by `order` equal to the jobcard id, so this reads that same
 				// jobcard back. It is used only for its VAT rate. Indexing [0] throws if no row
 				// comes back, and this line is outside the try.
-				Jobcard orderCard = (Jobcard)RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE id = " + order)[0];
+				Jobcard orderCard = (Jobcard)RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE id = " + job.order)[0];
 				ArrayList rubbleStock = RaldeVikCache.getCache().connect.retrieveAll(new Order_Stock(), "WHERE job_id = " + job.id + " AND is_rubble = 1");
 				if (rubbleStock.Count > 0)
 				{
@@ -315,15 +314,15 @@ namespace RaldeVik.Reports
 						Order_Stock order_Stock = (Order_Stock)stock[0];
 						if (order_Stock.remove_from_stock_to_order == 0)
 						{
-							bool flag = true;
+							bool countsBrick = true;
 							// Stock is selected by job_id, so the second test always holds.
 							// Follow-up jobs therefore add no brick, but their cartage is still
 							// taken below.
 							if (job.fu == 1 && order_Stock.job_id == job.id)
 							{
-								flag = false;
+								countsBrick = false;
 							}
-							if (flag)
+							if (countsBrick)
 							{
 								if (order_Stock.is_rubble == 0)
 								{
@@ -519,16 +518,16 @@ namespace RaldeVik.Reports
 			excelSheet.Cells[row, 18] = "ACTUAL MTRS";
 			excelSheet.Cells[row, 19] = "REP SAL";
 			excelSheet.Cells[row, 20] = "COMP SAL";
-			foreach (Jobcard item in jobcards)
+			foreach (Jobcard jobcard in jobcards)
 			{
-				ArrayList list = RaldeVikCache.getCache().connect.retrieveAll(new Jobs(), "WHERE deleted ='no' AND `order` = " + item.id);
-				row = printBody2(excelSheet, row, list, item);
+				ArrayList jobs = RaldeVikCache.getCache().connect.retrieveAll(new Jobs(), "WHERE deleted ='no' AND `order` = " + jobcard.id);
+				row = printBody2(excelSheet, row, jobs, jobcard);
 				// printBody2 returns two rows past the client row it filled, so row - 2 is that
 				// client's amounts row. The metre headings were put in columns 18 to 20 of the
 				// heading row above.
-				excelSheet.Cells[row - 2, 18] = item.actual_metres;
-				excelSheet.Cells[row - 2, 19] = item.salvage_metres;
-				excelSheet.Cells[row - 2, 20] = item.company_metres;
+				excelSheet.Cells[row - 2, 18] = jobcard.actual_metres;
+				excelSheet.Cells[row - 2, 19] = jobcard.salvage_metres;
+				excelSheet.Cells[row - 2, 20] = jobcard.company_metres;
 			}
 			row++;
 			row++;
@@ -699,7 +698,7 @@ namespace RaldeVik.Reports
 		/// Writes one line per order with costs gated by the jobcard's paid flags, then a percent
 		/// row. It returns two rows past the client row.
 		/// </summary>
-		private int printBody2(Excel._Worksheet oSheet, int row, ArrayList list, object card)
+		private int printBody2(Excel._Worksheet oSheet, int row, ArrayList jobs, object card)
 		{
 			decimal randsBrick = default(decimal);
 			decimal randsWastage = default(decimal);
@@ -727,7 +726,7 @@ namespace RaldeVik.Reports
 			double followUpLabour = 0.0;
 			double rubbleFollowUp = 0.0;
 			double petrolTotal = 0.0;
-			foreach (Jobs job in list)
+			foreach (Jobs job in jobs)
 			{
 				double petrol = 0.0;
 				if (job.petrol_amount > 0.0)
@@ -753,7 +752,7 @@ namespace RaldeVik.Reports
 				double jobCommission = 0.0;
 				double jobProfit = 0.0;
 				double jobFollowUp = 0.0;
-				double bought_price = 0.0;
+				double brick = 0.0;
 				double jobCartage = 0.0;
 				double extraBrick = 0.0;
 				try
@@ -762,57 +761,57 @@ namespace RaldeVik.Reports
 					if (stock.Count > 0)
 					{
 						jobCartage = 0.0;
-						foreach (Order_Stock item2 in stock)
+						foreach (Order_Stock stockItem in stock)
 						{
 							// Stock taken out of the order is skipped. Skipped rows add neither
 							// brick nor cartage.
-							if (item2.remove_from_stock_to_order != 0)
+							if (stockItem.remove_from_stock_to_order != 0)
 							{
 								continue;
 							}
-							if (item2.is_rubble == 0)
+							if (stockItem.is_rubble == 0)
 							{
-								if (item2.ordered == 0)
+								if (stockItem.ordered == 0)
 								{
 									continue;
 								}
-								if (item2.price != job.rands_profit)
+								if (stockItem.price != job.rands_profit)
 								{
 									if (job.stock_type == 1)
 									{
-										bought_price += item2.bought_price;
+										brick += stockItem.bought_price;
 									}
 									else
 									{
-										extraBrick += item2.bought_price;
+										extraBrick += stockItem.bought_price;
 									}
 								}
 							}
 							else
 							{
-								double rubble_order = item2.rubble_order;
-								if (item2.quantity - rubble_order > 0.0)
+								double rubble_order = stockItem.rubble_order;
+								if (stockItem.quantity - rubble_order > 0.0)
 								{
 									if (job.stock_type == 1)
 									{
-										bought_price += item2.price;
+										brick += stockItem.price;
 									}
 									else
 									{
-										extraBrick += item2.price - item2.price / item2.quantity;
+										extraBrick += stockItem.price - stockItem.price / stockItem.quantity;
 									}
 								}
 								else if (job.stock_type == 1)
 								{
-									bought_price += item2.bought_price;
+									brick += stockItem.bought_price;
 								}
 								else
 								{
-									extraBrick += item2.bought_price;
+									extraBrick += stockItem.bought_price;
 								}
 							}
 							// Cartage comes only from rows marked ordered.
-							jobCartage += ((item2.ordered == 0) ? 0.0 : item2.cartage);
+							jobCartage += ((stockItem.ordered == 0) ? 0.0 : stockItem.cartage);
 						}
 					}
 				}
@@ -824,7 +823,7 @@ namespace RaldeVik.Reports
 					followUpLabour += job.rands_labour + job.rands_commission;
 					jobFollowUp += jobcard.total_fu;
 				}
-				randsBrick += (decimal)bought_price;
+				randsBrick += (decimal)brick;
 				randsExtra += (decimal)extraBrick;
 				randsWastage += (decimal)job.rands_wastage_amount_in_rands;
 				// Each cost counts only once its jobcard flag shows it paid or invoiced. Otherwise
@@ -892,7 +891,7 @@ namespace RaldeVik.Reports
 					overrideAmount = (decimal)jobcard.override_amount;
 				}
 				profitCheck += job.actual_profit;
-				total += extraBrick + bought_price + ((jobcard.construction_paid == 0) ? 0.0 : job.rands_construction) + ((jobcard.funds_paid == 0) ? 0.0 : job.rands_funds) + ((jobcard.builder_invoiced == 0) ? 0.0 : job.rands_labour) + job.rands_cartage + ((jobcard.sales_rep_invoiced == 0) ? petrolPaid : jobCommission) + ((jobcard.override_paid == 0) ? 0.0 : job.rands_override) + jobProfit;
+				total += extraBrick + brick + ((jobcard.construction_paid == 0) ? 0.0 : job.rands_construction) + ((jobcard.funds_paid == 0) ? 0.0 : job.rands_funds) + ((jobcard.builder_invoiced == 0) ? 0.0 : job.rands_labour) + job.rands_cartage + ((jobcard.sales_rep_invoiced == 0) ? petrolPaid : jobCommission) + ((jobcard.override_paid == 0) ? 0.0 : job.rands_override) + jobProfit;
 			}
 			oSheet.Cells[row, 2] = RaldeVikCache.getCache().RaldeVikWrapper.glob.region + jobcard.id;
 			oSheet.Cells[row, 3] = randsBrick;
@@ -903,8 +902,8 @@ namespace RaldeVik.Reports
 			oSheet.Cells[row, 8] = labour;
 			oSheet.Cells[row, 9] = cartage;
 			oSheet.Cells[row, 10] = ((jobcard.sales_rep_invoiced == 0) ? petrolTotal : jobcard.total_com);
-			string text = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(overrideAmount.ToString());
-			oSheet.Cells[row, 11] = ((jobcard.override_paid == 0) ? 0m : Convert.ToDecimal(Convert.ToDouble(text)));
+			string overrideInRands = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(overrideAmount.ToString());
+			oSheet.Cells[row, 11] = ((jobcard.override_paid == 0) ? 0m : Convert.ToDecimal(Convert.ToDouble(overrideInRands)));
 			oSheet.Cells[row, 12] = jobcard.profit;
 			FinaltotalRandsBrick += randsBrick;
 			FinalTotalRandsExtra += randsExtra;
