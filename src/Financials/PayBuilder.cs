@@ -285,13 +285,13 @@ namespace RaldeVik.Financials
 				ArrayList builderJobs = new ArrayList();
 				// builders is a ';'-separated id list. Empty or non-numeric parts parse to 0 and
 				// are skipped.
-				IEnumerator enumerator = jobcard.builders.Split(new char[]
+				IEnumerator builderIdParts = jobcard.builders.Split(new char[]
 				{
 					';'
 				}).GetEnumerator();
-				while (enumerator.MoveNext())
+				while (builderIdParts.MoveNext())
 				{
-					string builderId = (string)enumerator.Current;
+					string builderId = (string)builderIdParts.Current;
 					int parsedId = 0;
 					int.TryParse(builderId, out parsedId);
 					// Hashtable.Add throws on a repeated key, so a builder id listed twice on one
@@ -610,13 +610,13 @@ namespace RaldeVik.Financials
 					// only when the selected builder is that last one, while VO labour lines are
 					// listed for any builder.
 					string lastBuilder = "";
-					IEnumerator enumerator = jobcard.builders.Split(new char[]
+					IEnumerator builderIdParts = jobcard.builders.Split(new char[]
 					{
 						';'
 					}).GetEnumerator();
-					while (enumerator.MoveNext())
+					while (builderIdParts.MoveNext())
 					{
-						string part = (string)enumerator.Current;
+						string part = (string)builderIdParts.Current;
 						int builderId = 0;
 						int.TryParse(part, out builderId);
 						bool isBuilder = builderId > 0;
@@ -785,22 +785,22 @@ namespace RaldeVik.Financials
 					row++;
 					Builder_Payments builder_Payments = (Builder_Payments)listViewItem.Tag;
 					MYSQL_connect connect = Cache.RaldeVikCache.getCache().connect;
-					Jobs jobs = new Jobs();
+					Jobs jobTemplate = new Jobs();
 					string sqlquery = "WHERE `order` = '" + builder_Payments.order.ToString() + "' AND deleted = 'no'";
-					ArrayList orderJobs = connect.retrieveAll(jobs, sqlquery);
+					ArrayList orderJobs = connect.retrieveAll(jobTemplate, sqlquery);
 					// For an extra-job record, the listing is replaced by that single job.
 					bool isExtraJob = builder_Payments.extra_job > 0;
 					if (isExtraJob)
 					{
-						MYSQL_connect connect2 = Cache.RaldeVikCache.getCache().connect;
-						Jobs jobs2 = new Jobs();
-						string sqlquery2 = "WHERE `id` = '" + builder_Payments.extra_job.ToString() + "' AND deleted = 'no'";
-						orderJobs = connect2.retrieveAll(jobs2, sqlquery2);
+						MYSQL_connect extraJobConnect = Cache.RaldeVikCache.getCache().connect;
+						Jobs extraJobTemplate = new Jobs();
+						string extraJobQuery = "WHERE `id` = '" + builder_Payments.extra_job.ToString() + "' AND deleted = 'no'";
+						orderJobs = extraJobConnect.retrieveAll(extraJobTemplate, extraJobQuery);
 					}
-					MYSQL_connect connect3 = Cache.RaldeVikCache.getCache().connect;
+					MYSQL_connect jobcardConnect = Cache.RaldeVikCache.getCache().connect;
 					Jobcard jobcardTemplate = new Jobcard();
 					string sqlstmt = "WHERE id = " + builder_Payments.order.ToString();
-					ArrayList jobcards = connect3.retrieveAll(jobcardTemplate, sqlstmt);
+					ArrayList jobcards = jobcardConnect.retrieveAll(jobcardTemplate, sqlstmt);
 					string customer = "";
 					foreach (Jobcard jobcard in jobcards)
 					{
@@ -929,13 +929,13 @@ namespace RaldeVik.Financials
 					// The record returned by save supplies the id appended to Bpayments.
 					Builder_Payments savedPayment = (Builder_Payments)Cache.RaldeVikCache.getCache().connect.save(builder_Payments);
 					this.Bpayments += ";" + savedPayment.id.ToString();
-					IEnumerator enumerator3 = builder_Payments.payment_dates.Split(new char[]
+					IEnumerator paymentEntries = builder_Payments.payment_dates.Split(new char[]
 					{
 						';'
 					}).GetEnumerator();
-					while (enumerator3.MoveNext())
+					while (paymentEntries.MoveNext())
 					{
-						string paymentEntry = (string)enumerator3.Current;
+						string paymentEntry = (string)paymentEntries.Current;
 						// The payment history is printed only for job-card records, not for extra
 						// jobs.
 						bool showEntry = paymentEntry != "" && builder_Payments.extra_job == 0;
@@ -1120,17 +1120,17 @@ namespace RaldeVik.Financials
 			{
 				// The divide by 100 treats returnVAT as a percentage. For example, a value of 15
 				// on a total of 10000 gives 1500 and a grand total of 11500.
-				double exclPrice = this.builderTotal / 100.0 * Cache.RaldeVikCache.getCache().RaldeVikWrapper.returnVAT(null);
-				Convert.ToDouble(Cache.RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(exclPrice.ToString()));
+				double vatAmount = this.builderTotal / 100.0 * Cache.RaldeVikCache.getCache().RaldeVikWrapper.returnVAT(null);
+				Convert.ToDouble(Cache.RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(vatAmount.ToString()));
 				oSheet.Cells[row, 3] = "VAT";
-				oSheet.Cells[row, 4] = "R" + Cache.RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(exclPrice.ToString());
+				oSheet.Cells[row, 4] = "R" + Cache.RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(vatAmount.ToString());
 				((Range)oSheet.Cells[row, 3]).Borders[XlBordersIndex.xlEdgeBottom].LineStyle = XlLineStyle.xlDouble;
 				((Range)oSheet.Cells[row, 3]).Borders[XlBordersIndex.xlEdgeBottom].Weight = XlBorderWeight.xlThin;
 				((Range)oSheet.Cells[row, 2]).Font.Bold = true;
 				((Range)oSheet.Cells[row, 3]).Font.Bold = true;
 				row++;
 				oSheet.Cells[row, 3] = "TOTAL: ";
-				oSheet.Cells[row, 4] = "R" + Cache.RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((this.builderTotal + exclPrice).ToString());
+				oSheet.Cells[row, 4] = "R" + Cache.RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((this.builderTotal + vatAmount).ToString());
 			}
 			// The total is cleared so a later report starts from zero.
 			this.builderTotal = 0.0;
@@ -1143,18 +1143,18 @@ namespace RaldeVik.Financials
 
 		private void button1_Click(object sender, EventArgs e)
 		{
-			foreach (object obj in this.listView3.Items)
+			foreach (object paymentRow in this.listView3.Items)
 			{
-				ListViewItem listViewItem = (ListViewItem)obj;
+				ListViewItem listViewItem = (ListViewItem)paymentRow;
 				listViewItem.Checked = true;
 			}
 		}
 
 		private void button2_Click(object sender, EventArgs e)
 		{
-			foreach (object obj in this.listView3.Items)
+			foreach (object paymentRow in this.listView3.Items)
 			{
-				ListViewItem listViewItem = (ListViewItem)obj;
+				ListViewItem listViewItem = (ListViewItem)paymentRow;
 				listViewItem.Checked = false;
 			}
 		}
