@@ -78,7 +78,7 @@ namespace RaldeVik.Orders
         /// currentJobcards without clearing them and returns only the current orders. Unlike
         /// refreshGrid, it does not check the complete flag.
         /// </summary>
-        public ArrayList filterMainGrid(ArrayList list)
+        public ArrayList filterMainGrid(ArrayList orders)
         {
             // Marks the current view as active so that a later refreshGrid keeps showing the
             // current list.
@@ -86,7 +86,7 @@ namespace RaldeVik.Orders
             btnQc.BackColor = Color.LightGray;
 
             ArrayList currentOrders = new ArrayList();
-            foreach (OrderWrapper ow in list)
+            foreach (OrderWrapper ow in orders)
             {
                 if (ow.order.repair_jobcard == 0)
                 {
@@ -118,10 +118,10 @@ namespace RaldeVik.Orders
             repairsGrid.setObjects(jobcards);
         }
 
-        public ArrayList filterRepairGrid(Hashtable list)
+        public ArrayList filterRepairGrid(Hashtable repairJobcards)
         {
             ArrayList ordersList = new ArrayList();
-            foreach (RepairJobcardWrapper ow in list)
+            foreach (RepairJobcardWrapper ow in repairJobcards)
             {
                 ordersList.Add(ow);
             }
@@ -429,10 +429,9 @@ namespace RaldeVik.Orders
                     if (voJc != null)
                     {
                         currentStatus = 1;
-                        Jobcard j = voJc;
                         // This path prints contract_price as it stands and does not pass it
                         // through returnPriceInRands.
-                        voText = "VO " + j.id.ToString() + " - R" + j.contract_price.ToString();
+                        voText = "VO " + voJc.id.ToString() + " - R" + voJc.contract_price.ToString();
                     }
                 }
 
@@ -862,9 +861,9 @@ namespace RaldeVik.Orders
             {
                 // The hover popup is hidden before the modal dialog opens.
                 ordersGrid.pop.Hide();
-                var o = new OrderWindow(orderWrap.order, orderWrap, 0, null, false, 0);
-                o.setOrderForm(this);
-                o.ShowDialog();
+                var orderWindow = new OrderWindow(orderWrap.order, orderWrap, 0, null, false, 0);
+                orderWindow.setOrderForm(this);
+                orderWindow.ShowDialog();
                 refreshGrid();
             }
             else
@@ -1021,8 +1020,8 @@ namespace RaldeVik.Orders
 
         private void tsbSearchCompleted_Click(object sender, EventArgs e)
         {
-            selectCompletedorders soc = new selectCompletedorders(this);
-            soc.ShowDialog();
+            selectCompletedorders selectCompleted = new selectCompletedorders(this);
+            selectCompleted.ShowDialog();
         }
 
         /// <summary>
@@ -1031,8 +1030,8 @@ namespace RaldeVik.Orders
         /// </summary>
         private void tsbPayPetrol_Click(object sender, EventArgs e)
         {
-            var pt = new PayPetrol();
-            pt.ShowDialog();
+            var payPetrol = new PayPetrol();
+            payPetrol.ShowDialog();
             RaldeVikCache.getCache().RaldeVikWrapper.refresh();
             searchId = false;
             txSearch.Text = "Order #";
@@ -1041,8 +1040,8 @@ namespace RaldeVik.Orders
 
         private void tsbInvoiceSalesRep_Click(object sender, EventArgs e)
         {
-            var rt = new InvoiceSalesRep();
-            rt.ShowDialog();
+            var invoiceSalesRep = new InvoiceSalesRep();
+            invoiceSalesRep.ShowDialog();
             RaldeVikCache.getCache().RaldeVikWrapper.refresh();
             searchId = false;
             txSearch.Text = "Order #";
@@ -1051,14 +1050,14 @@ namespace RaldeVik.Orders
 
         private void grossProfitToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var rt = new GrossProfit();
-            rt.ShowDialog();
+            var grossProfit = new GrossProfit();
+            grossProfit.ShowDialog();
         }
 
         private void paySalesRepToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var rt = new InvoiceSalesRep();
-            rt.ShowDialog();
+            var invoiceSalesRep = new InvoiceSalesRep();
+            invoiceSalesRep.ShowDialog();
             RaldeVikCache.getCache().RaldeVikWrapper.refresh();
             searchId = false;
             txSearch.Text = "Order #";
@@ -1067,8 +1066,8 @@ namespace RaldeVik.Orders
 
         private void payPetrolToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var pt = new PayPetrol();
-            pt.ShowDialog();
+            var payPetrol = new PayPetrol();
+            payPetrol.ShowDialog();
             RaldeVikCache.getCache().RaldeVikWrapper.refresh();
             searchId = false;
             txSearch.Text = "Order #";
@@ -1077,8 +1076,8 @@ namespace RaldeVik.Orders
 
         private void payOverrideToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var rt = new PayOverride();
-            rt.ShowDialog();
+            var payOverride = new PayOverride();
+            payOverride.ShowDialog();
             RaldeVikCache.getCache().RaldeVikWrapper.refresh();
             searchId = false;
             txSearch.Text = "Order #";
@@ -1087,8 +1086,8 @@ namespace RaldeVik.Orders
 
         private void payBuilderToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var rt = new PayBuilder();
-            rt.ShowDialog();
+            var payBuilder = new PayBuilder();
+            payBuilder.ShowDialog();
             RaldeVikCache.getCache().RaldeVikWrapper.refresh();
             searchId = false;
             txSearch.Text = "Order #";
@@ -1097,8 +1096,8 @@ namespace RaldeVik.Orders
 
         private void outstandingPetrolToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var rt = new OutstandingPetrol();
-            rt.createReport();
+            var outstandingPetrol = new OutstandingPetrol();
+            outstandingPetrol.createReport();
         }
 
         private void tsbExcel_Click(object sender, EventArgs e)
@@ -1118,8 +1117,8 @@ namespace RaldeVik.Orders
 
         private void sORTBYDATEToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            SortOrdersByDate s = new SortOrdersByDate(this);
-            s.ShowDialog();
+            SortOrdersByDate sortByDate = new SortOrdersByDate(this);
+            sortByDate.ShowDialog();
         }
 
         public void searchByDate(string from, string to, int completed)
@@ -1370,8 +1369,8 @@ namespace RaldeVik.Orders
         /// </summary>
         private void toolStripButton1_Click(object sender, EventArgs e)
         {
-            var cnr = new CreateNewRepair();
-            cnr.ShowDialog();
+            var createNewRepair = new CreateNewRepair();
+            createNewRepair.ShowDialog();
 
             ArrayList jobcards = new ArrayList(RaldeVikCache.getCache().RaldeVikWrapper.repairJobcards.Values);
             repairsGrid.setObjects(jobcards);
@@ -1405,8 +1404,8 @@ namespace RaldeVik.Orders
             {
                 var jcs = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE id = " + orderWrap.repairorder.jobcard_id);
                 ordersGrid.pop.Hide();
-                var o = new OrderWindow((Jobcard)jcs[0], orderWrap, 1, orderWrap.repairorder, false, 0);
-                o.setOrderForm(this);
+                var orderWindow = new OrderWindow((Jobcard)jcs[0], orderWrap, 1, orderWrap.repairorder, false, 0);
+                orderWindow.setOrderForm(this);
 
                 if (orderWrap != null)
                 {
@@ -1418,7 +1417,7 @@ namespace RaldeVik.Orders
                     }
                 }
 
-                o.ShowDialog();
+                orderWindow.ShowDialog();
                 RefreshRepairsGrid();
             }
             // The orders lists are rebuilt after every double-click, whether or not a repair was
@@ -1501,8 +1500,8 @@ namespace RaldeVik.Orders
         private void toolStripButton6_Click(object sender, EventArgs e)
         {
             // Shown modeless, so the grid stays usable while it is open.
-            var a = new AdvancedSearch(this);
-            a.Show();
+            var advancedSearch = new AdvancedSearch(this);
+            advancedSearch.Show();
         }
 
         /// <summary>
@@ -1541,9 +1540,9 @@ namespace RaldeVik.Orders
                     foreach (OrderWrapper order in qcJobcard)
                     {
                         ordersGrid.pop.Hide();
-                        var o = new OrderWindow(order.order, order, 0, null, false, 0);
-                        o.setOrderForm(this);
-                        o.autoComplete();
+                        var orderWindow = new OrderWindow(order.order, order, 0, null, false, 0);
+                        orderWindow.setOrderForm(this);
+                        orderWindow.autoComplete();
                         refreshGrid();
                     }
                     Cursor.Current = Cursors.Default;
