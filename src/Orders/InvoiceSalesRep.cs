@@ -395,7 +395,7 @@ namespace RaldeVik.Orders
             range.Cells.EntireColumn.AutoFit();
             row++;
             // This marks the first data row, so the border grid below starts under the headings.
-            int jobCount = row;
+            int firstDataRow = row;
 
             ComboBoxItem item = (ComboBoxItem)comboBox1.SelectedItem;
             if (item != null)
@@ -459,7 +459,7 @@ namespace RaldeVik.Orders
             rangeTotal.Font.Bold = true;
             row++;
             // The grid runs from the first data row through one blank row after the totals.
-            Microsoft.Office.Interop.Excel.Range rangeJobs = oSheet.get_Range(oSheet.Cells[jobCount, 1], oSheet.Cells[row, 4]);
+            Microsoft.Office.Interop.Excel.Range rangeJobs = oSheet.get_Range(oSheet.Cells[firstDataRow, 1], oSheet.Cells[row, 4]);
             rangeJobs.Select();
             rangeJobs.HorizontalAlignment = Microsoft.Office.Interop.Excel.Constants.xlLeft;
             rangeJobs.Borders.Weight = 2;
@@ -474,7 +474,7 @@ namespace RaldeVik.Orders
             // This is net commission after card advances, and it is fixed before any general
             // advance is read. For example, Total 1200 and TotalAdv 300 give 900. TotalDeductions
             // is only ever reset to zero in the shown code, so it subtracts nothing here.
-            double totalCom = Total - TotalDeductions - TotalAdv;
+            double netCom = Total - TotalDeductions - TotalAdv;
             double totalGenAdvPaid = 0;
             double totalGenAdvOut = 0;
             row++;
@@ -500,12 +500,12 @@ namespace RaldeVik.Orders
             }
             row++;
             // Print General Advance
-            Microsoft.Office.Interop.Excel.Range rangeComm = oSheet.get_Range(oSheet.Cells[row, 1], oSheet.Cells[row, 4]);
-            rangeComm.Select();
-            rangeComm.HorizontalAlignment = Microsoft.Office.Interop.Excel.Constants.xlLeft;
-            rangeComm.Borders.Weight = 2;
-            rangeComm.Borders.LineStyle = Microsoft.Office.Interop.Excel.Constants.xlContinuous;
-            rangeComm.Interior.Color = Color.LightGray;
+            Microsoft.Office.Interop.Excel.Range rangeGenAdvOutTitle = oSheet.get_Range(oSheet.Cells[row, 1], oSheet.Cells[row, 4]);
+            rangeGenAdvOutTitle.Select();
+            rangeGenAdvOutTitle.HorizontalAlignment = Microsoft.Office.Interop.Excel.Constants.xlLeft;
+            rangeGenAdvOutTitle.Borders.Weight = 2;
+            rangeGenAdvOutTitle.Borders.LineStyle = Microsoft.Office.Interop.Excel.Constants.xlContinuous;
+            rangeGenAdvOutTitle.Interior.Color = Color.LightGray;
             oSheet.Cells[row, 1] = "GENERAL ADVANCE OUTSTANDING";
             row++;
             Microsoft.Office.Interop.Excel.Range rangeGenAdvOut = oSheet.get_Range(oSheet.Cells[row, 1], oSheet.Cells[row, 4]);
@@ -545,9 +545,9 @@ namespace RaldeVik.Orders
                 String[] history = ga.history.Split(new Char[] { ':' });
                 if (history.Length > 1)
                 {
-                    foreach (String his in history)
+                    foreach (String historyEntry in history)
                     {
-                        if (his.Length > 0)
+                        if (historyEntry.Length > 0)
                         {
                             Microsoft.Office.Interop.Excel.Range range = oSheet.get_Range(oSheet.Cells[row, 1], oSheet.Cells[row, 4]);
                             range.Select();
@@ -555,7 +555,7 @@ namespace RaldeVik.Orders
                             range.Borders.Weight = 2;
                             range.Borders.LineStyle = Microsoft.Office.Interop.Excel.Constants.xlContinuous;
                             oSheet.Cells[row, 2] = "PAYMENT RECIEVED";
-                            oSheet.Cells[row, 4] = his;
+                            oSheet.Cells[row, 4] = historyEntry;
                             row++;
                         }
                     }
@@ -619,9 +619,9 @@ namespace RaldeVik.Orders
                 String[] history = ga.history.Split(new Char[] { ':' });
                 if (history.Length > 1)
                 {
-                    foreach (String his in history)
+                    foreach (String historyEntry in history)
                     {
-                        if (his.Length > 0)
+                        if (historyEntry.Length > 0)
                         {
                             Microsoft.Office.Interop.Excel.Range range = oSheet.get_Range(oSheet.Cells[row, 1], oSheet.Cells[row, 4]);
                             range.Select();
@@ -629,7 +629,7 @@ namespace RaldeVik.Orders
                             range.Borders.Weight = 2;
                             range.Borders.LineStyle = Microsoft.Office.Interop.Excel.Constants.xlContinuous;
                             oSheet.Cells[row, 2] = "PAYMENT RECIEVED";
-                            oSheet.Cells[row, 4] = his;
+                            oSheet.Cells[row, 4] = historyEntry;
                             row++;
                         }
                     }
@@ -651,7 +651,7 @@ namespace RaldeVik.Orders
             rangeComm2.Borders.LineStyle = Microsoft.Office.Interop.Excel.Constants.xlContinuous;
 
             oSheet.Cells[row, 1] = "TOTAL COM";
-            oSheet.Cells[row, 2] = ("R" + Cache.RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((totalCom).ToString()));
+            oSheet.Cells[row, 2] = ("R" + Cache.RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((netCom).ToString()));
             row++;
             oSheet.Cells[row, 1] = "TOTAL GEN ADV";
             oSheet.Cells[row, 2] = ("R" + Cache.RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((totalGenAdvOut).ToString()));
@@ -666,7 +666,7 @@ namespace RaldeVik.Orders
             // Gross commission is net commission minus what is still owed on general advances. For
             // example, 900 minus (1500 minus 500) gives R-100, so a negative result means the rep
             // owes more than was earned.
-            oSheet.Cells[row, 2] = ("R" + Cache.RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((totalCom - (totalGenAdvOut - totalGenAdvPaid)).ToString()));
+            oSheet.Cells[row, 2] = ("R" + Cache.RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((netCom - (totalGenAdvOut - totalGenAdvPaid)).ToString()));
             row++;
         }
 
