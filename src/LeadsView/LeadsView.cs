@@ -99,7 +99,7 @@ namespace RaldeVik.LeadsView
         private TextBox tb_vat_number;
 
         private RaldeVik.Orders.OrdersMain orderForm;
-		public LeadsView(object obj, bool newLead)
+		public LeadsView(object lead, bool newLead)
 		{
 			InitializeComponent();
 			// The lists are filled before loadLead so that setting Text can match an existing item
@@ -107,14 +107,14 @@ namespace RaldeVik.LeadsView
 			cb_allocated_to.Items.AddRange(Cache.RaldeVikCache.getCache().RaldeVikWrapper.getSalesRepEmployeesCB());
 			cb_lead_source.Items.AddRange(Cache.RaldeVikCache.getCache().RaldeVikWrapper.getHearAboutUsCB());
 			cb_suburb.Items.AddRange(Cache.RaldeVikCache.getCache().RaldeVikWrapper.getAreasCB());
-			if(obj == null)
+			if(lead == null)
 			{
 				leadSet = new RaldeVik.Objects.Leads();
 				lbl_loaded_by.Text = "Loaded by: " + Cache.RaldeVikCache.getCache().employee.employee_name;
 			}
 			else
 			{
-				leadSet = (Leads)obj;
+				leadSet = (Leads)lead;
 				lbl_loaded_by.Text = "Loaded by: " + leadSet.loaded_by;
 				lbl_lead_number.Text = "Lead #: " + leadSet.id.ToString();
 				loadLead();
@@ -1223,8 +1223,8 @@ namespace RaldeVik.LeadsView
             if (leadSet.client > 0)
             {
             
-                ArrayList returnList = Cache.RaldeVikCache.getCache().connect.retrieveAll(new Client(), "WHERE id = " + leadSet.client.ToString());
-                client = (Client)returnList[0];
+                ArrayList clients = Cache.RaldeVikCache.getCache().connect.retrieveAll(new Client(), "WHERE id = " + leadSet.client.ToString());
+                client = (Client)clients[0];
                 if (client != null)
                 {
                     setclient(client);
@@ -1257,20 +1257,20 @@ namespace RaldeVik.LeadsView
 			if(cb_suburb.Text.Length > 3)
 			{
 				int 
-					count = 0;
-				foreach(object o in cb_suburb.Items)
+					index = 0;
+				foreach(object listItem in cb_suburb.Items)
 				{
 					ComboBoxItem item = (ComboBoxItem)cb_suburb.SelectedItem;
-					if(o.ToString().IndexOf(cb_suburb.Text) == 0)
+					if(listItem.ToString().IndexOf(cb_suburb.Text) == 0)
 					{
 						// Setting SelectedIndex replaces the text with the full item, which
 						// re-enters this handler. It also fires SelectedIndexChanged, which
 						// reloads the town list.
-						cb_suburb.SelectedIndex = count;
-						cb_suburb.Select((int)cb_suburb.Text.Length - 1, 0);
+						cb_suburb.SelectedIndex = index;
+						cb_suburb.Select(cb_suburb.Text.Length - 1, 0);
 						break; 
 					}
-					count ++;
+					index ++;
 				}
 			}
 		}
@@ -1290,17 +1290,17 @@ namespace RaldeVik.LeadsView
 			if(cb_town.Text.Length > 3)
 			{
 				int
-					count = 0;
-				foreach(object o in cb_town.Items)
+					index = 0;
+				foreach(object listItem in cb_town.Items)
 				{
 					ComboBoxItem item = (ComboBoxItem)cb_town.SelectedItem;
-					if(o.ToString().IndexOf(cb_town.Text) == 0)
+					if(listItem.ToString().IndexOf(cb_town.Text) == 0)
 					{
-						cb_town.SelectedIndex = count;
-						cb_town.Select((int)cb_town.Text.Length - 1, 0);
+						cb_town.SelectedIndex = index;
+						cb_town.Select(cb_town.Text.Length - 1, 0);
 						break; 
 					}
-					count ++;
+					index ++;
 				}
 			}
 		}
@@ -1748,20 +1748,20 @@ namespace RaldeVik.LeadsView
 			{
 				// This is a prefix search. "SMI" matches every surname starting with SMI. An empty
 				// surname does nothing.
-				ArrayList returnList = Cache.RaldeVikCache.getCache().connect.retrieveAll(new Client(), "WHERE surname like '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(tb_surname.Text) + "%'");
-				if(returnList.Count == 0)
+				ArrayList matchingClients = Cache.RaldeVikCache.getCache().connect.retrieveAll(new Client(), "WHERE surname like '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(tb_surname.Text) + "%'");
+				if(matchingClients.Count == 0)
 				{
 					MessageBox.Show("Not found");
 					return;
 				}
 				RaldeVik.LeadsFolder.Client clientForm = new RaldeVik.LeadsFolder.Client(this);
-				clientForm.setclients(returnList);
+				clientForm.setclients(matchingClients);
 				clientForm.ShowDialog();
 			}
 		}
-		public void setclient(object cla)
+		public void setclient(object clientObject)
 		{
-			Client clientselected = (Client)cla;
+			Client clientselected = (Client)clientObject;
 			cb_title.Text = clientselected.title;
 			tb_name.Text = clientselected.name;
 			tb_number.Text = clientselected.number;
@@ -1804,10 +1804,10 @@ namespace RaldeVik.LeadsView
         {
             // Only the first job card linked to this lead is opened. If there is none, nothing
             // happens.
-            ArrayList returnList = Cache.RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE lead = " + leadSet.id.ToString());
-            if (returnList.Count > 0)
+            ArrayList jobcards = Cache.RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE lead = " + leadSet.id.ToString());
+            if (jobcards.Count > 0)
             {
-                OrderWindow order_window = new OrderWindow((Jobcard)returnList[0], null, 0, null, false, 0);
+                OrderWindow order_window = new OrderWindow((Jobcard)jobcards[0], null, 0, null, false, 0);
                 order_window.ShowDialog();
             }
         }
