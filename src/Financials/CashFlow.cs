@@ -146,99 +146,99 @@ namespace RaldeVik.Financials
         private void showallNotAllocated()
         {
             this.notallocated = true;
-            // DayOfWeek counts Sunday as 0 and Monday as 1, so num is the step back to Monday. On
-            // a Wednesday num is 2: t is two days back (Monday) and dateTime is four days ahead
-            // (Sunday). On a Sunday num is -1, so t is the next day and the window is the
-            // following Monday to Sunday.
-            int num = (int)DateTime.Today.DayOfWeek - 1;
-            DateTime t = DateTime.Today.AddDays((double)(-(double)num));
-            DateTime dateTime = DateTime.Today.AddDays((double)(6 - num));
+            // DayOfWeek counts Sunday as 0 and Monday as 1, so daysBackToMonday is the step back to
+            // Monday. On a Wednesday daysBackToMonday is 2: monday is two days back and sunday is
+            // four days ahead. On a Sunday daysBackToMonday is -1, so monday is the next day and the
+            // window is the following Monday to Sunday.
+            int daysBackToMonday = (int)DateTime.Today.DayOfWeek - 1;
+            DateTime monday = DateTime.Today.AddDays(-(double)daysBackToMonday);
+            DateTime sunday = DateTime.Today.AddDays((double)(6 - daysBackToMonday));
             // In MySQL, AND binds tighter than OR. Each "or" therefore starts a complete
             // alternative, and each alternative repeats the deleted, payment_due and approval_date
             // conditions itself. An order qualifies in any of these cases: either estimated date
             // is empty, either date lies after the window's Sunday, or either date lies before the
             // day before its Monday. Dates are stored and compared as yyyy-MM-dd strings, which
             // sort in date order.
-            string text = "WHERE est_start_date = '' AND deleted = 'no' and payment_due > 0 AND approval_date != '' or est_completion_date = '' AND deleted = 'no' and payment_due > 0 AND approval_date != ''";
-            text = text + " or payment_due > 0 AND est_completion_date > '" + dateTime.ToString("yyyy-MM-dd") + "' and payment_due > 0 AND deleted = 'no' AND approval_date != ''";
-            text = text + " or payment_due > 0 AND est_start_date > '" + dateTime.ToString("yyyy-MM-dd") + "' and payment_due > 0 AND deleted = 'no' AND approval_date != ''";
-            text = string.Concat(new string[]
+            string whereClause = "WHERE est_start_date = '' AND deleted = 'no' and payment_due > 0 AND approval_date != '' or est_completion_date = '' AND deleted = 'no' and payment_due > 0 AND approval_date != ''";
+            whereClause = whereClause + " or payment_due > 0 AND est_completion_date > '" + sunday.ToString("yyyy-MM-dd") + "' and payment_due > 0 AND deleted = 'no' AND approval_date != ''";
+            whereClause = whereClause + " or payment_due > 0 AND est_start_date > '" + sunday.ToString("yyyy-MM-dd") + "' and payment_due > 0 AND deleted = 'no' AND approval_date != ''";
+            whereClause = string.Concat(new string[]
             {
-                text,
+                whereClause,
                 " or payment_due > 0 AND est_completion_date < '",
-                t.AddDays(-1.0).ToString("yyyy-MM-dd"),
+                monday.AddDays(-1.0).ToString("yyyy-MM-dd"),
                 "' and payment_due > 0 AND deleted = 'no' AND approval_date != ''"
             });
-            text = string.Concat(new string[]
+            whereClause = string.Concat(new string[]
             {
-                text,
+                whereClause,
                 " or payment_due > 0 AND est_start_date < '",
-                t.AddDays(-1.0).ToString("yyyy-MM-dd"),
+                monday.AddDays(-1.0).ToString("yyyy-MM-dd"),
                 "' and payment_due > 0 AND deleted = 'no' AND approval_date != ''"
             });
-            ArrayList arrayList = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), text);
-            double num2 = 0.0;
-            Hashtable hashtable = new Hashtable();
-            ArrayList arrayList2 = new ArrayList();
+            ArrayList jobcards = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), whereClause);
+            double generalTotal = 0.0;
+            Hashtable listedById = new Hashtable();
+            ArrayList generalJobcards = new ArrayList();
             // The Hashtable keyed on id gives each order one row and one contribution to the
             // total, even if it appears more than once in the result.
-            foreach (Jobcard jobcard in arrayList)
+            foreach (Jobcard jobcard in jobcards)
             {
-                if (hashtable[jobcard.id] == null && jobcard.approval_date.Length > 0)
+                if (listedById[jobcard.id] == null && jobcard.approval_date.Length > 0)
                 {
-                    DateTime dateTime2;
+                    DateTime startDate;
                     // An empty date becomes DateTime.MinValue, which lies before every window. An
                     // order with neither date in this week therefore falls through to counting its
                     // full payment_due.
                     if (jobcard.est_start_date == "")
                     {
-                        dateTime2 = default(DateTime);
+                        startDate = default(DateTime);
                     }
                     else
                     {
                         // Convert.ToDateTime uses the current culture and throws on text it cannot
                         // read. Each stored date must be empty or parseable for this list to load.
-                        dateTime2 = Convert.ToDateTime(jobcard.est_start_date);
+                        startDate = Convert.ToDateTime(jobcard.est_start_date);
                     }
-                    DateTime dateTime3;
+                    DateTime completionDate;
                     if (jobcard.est_completion_date == "")
                     {
-                        dateTime3 = default(DateTime);
+                        completionDate = default(DateTime);
                     }
                     else
                     {
-                        dateTime3 = Convert.ToDateTime(jobcard.est_completion_date);
+                        completionDate = Convert.ToDateTime(jobcard.est_completion_date);
                     }
-                    int num3 = 0;
+                    int dueThisWeek = 0;
                     // Amount rule for the general list: the deposit if the estimated start falls
                     // in this week, otherwise the final payment if completion does, and the whole
                     // payment_due if neither does. When generalClicked is set, the grid's
                     // Outstanding column applies the same rule.
-                    if (dateTime2 >= t && dateTime2 <= dateTime)
+                    if (startDate >= monday && startDate <= sunday)
                     {
-                        num2 += jobcard.est_start_deposit;
-                        num3 = 1;
+                        generalTotal += jobcard.est_start_deposit;
+                        dueThisWeek = 1;
                     }
-                    else if (dateTime3 >= t && dateTime3 <= dateTime)
+                    else if (completionDate >= monday && completionDate <= sunday)
                     {
-                        num2 += jobcard.est_completion_final_payment;
-                        num3 = 1;
+                        generalTotal += jobcard.est_completion_final_payment;
+                        dueThisWeek = 1;
                     }
-                    if (dateTime2 >= t && dateTime2 <= dateTime && dateTime3 >= t && dateTime3 <= dateTime)
+                    if (startDate >= monday && startDate <= sunday && completionDate >= monday && completionDate <= sunday)
                     {
-                        num2 += jobcard.est_completion_final_payment;
-                        num3 = 1;
+                        generalTotal += jobcard.est_completion_final_payment;
+                        dueThisWeek = 1;
                     }
-                    if (num3 == 0)
+                    if (dueThisWeek == 0)
                     {
-                        num2 += jobcard.payment_due;
+                        generalTotal += jobcard.payment_due;
                     }
-                    hashtable.Add(jobcard.id, jobcard);
-                    arrayList2.Add(jobcard);
+                    listedById.Add(jobcard.id, jobcard);
+                    generalJobcards.Add(jobcard);
                 }
             }
-            this.tbTotal.Text = num2.ToString();
-            this.seltezaGrid1.setObjects(arrayList2);
+            this.tbTotal.Text = generalTotal.ToString();
+            this.seltezaGrid1.setObjects(generalJobcards);
         }
 
         private void btnClose_Click(object sender, EventArgs e)
@@ -281,14 +281,14 @@ namespace RaldeVik.Financials
         {
             if (this.card != null)
             {
-                double num = 0.0;
-                double num2 = 0.0;
-                double.TryParse(this.tbFinalPayment.Text, out num);
-                double.TryParse(this.tbStartDeposit.Text, out num2);
-                if (num > -1.0 && num2 > -1.0)
+                double finalPayment = 0.0;
+                double startDeposit = 0.0;
+                double.TryParse(this.tbFinalPayment.Text, out finalPayment);
+                double.TryParse(this.tbStartDeposit.Text, out startDeposit);
+                if (finalPayment > -1.0 && startDeposit > -1.0)
                 {
-                    this.card.est_completion_final_payment = num;
-                    this.card.est_start_deposit = num2;
+                    this.card.est_completion_final_payment = finalPayment;
+                    this.card.est_start_deposit = startDeposit;
                 }
                 else
                 {
