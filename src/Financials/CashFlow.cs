@@ -377,16 +377,16 @@ namespace RaldeVik.Financials
         private void initializeGrid()
         {
             this.seltezaGrid1.initialize("CASHFLOW");
-            SELTEZAColumnStyle seltezaColumnStyle = this.seltezaGrid1.addColumn("Order #", 60);
-            seltezaColumnStyle.fixedWidth = true;
-            seltezaColumnStyle.DelegateToSortingString = delegate(ObjectWrapper wrap)
+            SELTEZAColumnStyle orderColumn = this.seltezaGrid1.addColumn("Order #", 60);
+            orderColumn.fixedWidth = true;
+            orderColumn.DelegateToSortingString = delegate(ObjectWrapper wrap)
             {
                 int id = ((Jobcard)wrap.getObject()).id;
                 // Pads the id to four digits (42 becomes "0042") so the text sort follows numeric
                 // order for ids up to 9999.
                 return String.Format("{0:0000}", id);
             };
-            seltezaColumnStyle.DelegateToDisplayString = delegate(ObjectWrapper wrap)
+            orderColumn.DelegateToDisplayString = delegate(ObjectWrapper wrap)
             {
                 String dts = "";
                 Jobcard card = (Jobcard)wrap.getObject();
@@ -396,9 +396,9 @@ namespace RaldeVik.Financials
                 }
                 return dts;
             };
-            SELTEZAColumnStyle seltezaColumnStyle2 = this.seltezaGrid1.addColumn("Client", 150);
-            seltezaColumnStyle2.fixedWidth = true;
-            seltezaColumnStyle2.DelegateToDisplayString = delegate(ObjectWrapper wrap)
+            SELTEZAColumnStyle clientColumn = this.seltezaGrid1.addColumn("Client", 150);
+            clientColumn.fixedWidth = true;
+            clientColumn.DelegateToDisplayString = delegate(ObjectWrapper wrap)
             {
                 String dts = "";
                 Jobcard card = (Jobcard)wrap.getObject();
@@ -408,9 +408,9 @@ namespace RaldeVik.Financials
                 }
                 return dts;
             };
-            SELTEZAColumnStyle seltezaColumnStyle3 = this.seltezaGrid1.addColumn("RES/COMM", 150);
-            seltezaColumnStyle3.fixedWidth = true;
-            seltezaColumnStyle3.DelegateToDisplayString = delegate(ObjectWrapper wrap)
+            SELTEZAColumnStyle resCommColumn = this.seltezaGrid1.addColumn("RES/COMM", 150);
+            resCommColumn.fixedWidth = true;
+            resCommColumn.DelegateToDisplayString = delegate(ObjectWrapper wrap)
             {
                 String dts = "";
                 Jobcard card = (Jobcard)wrap.getObject();
@@ -420,16 +420,16 @@ namespace RaldeVik.Financials
                 }
                 return dts;
             };
-            SELTEZAColumnStyle seltezaColumnStyle4 = this.seltezaGrid1.addColumn("Outstanding R", 140);
-            seltezaColumnStyle4.fixedWidth = true;
-            seltezaColumnStyle4.DelegateToSortingString = delegate(ObjectWrapper wrap)
+            SELTEZAColumnStyle outstandingColumn = this.seltezaGrid1.addColumn("Outstanding R", 140);
+            outstandingColumn.fixedWidth = true;
+            outstandingColumn.DelegateToSortingString = delegate(ObjectWrapper wrap)
             {
                 double payment_due = ((Jobcard)wrap.getObject()).payment_due;
                 // The format rounds to whole units and pads to four digits, so 1234.56 sorts as
                 // "1235".
                 return String.Format("{0:0000}", payment_due);
             };
-            seltezaColumnStyle4.DelegateToDisplayString = delegate(ObjectWrapper wrap)
+            outstandingColumn.DelegateToDisplayString = delegate(ObjectWrapper wrap)
             {
                 String dts = "";
                 Jobcard card = (Jobcard)wrap.getObject();
@@ -457,44 +457,44 @@ namespace RaldeVik.Financials
                     }
                     else
                     {
-                        int num = (int)DateTime.Today.DayOfWeek - 1;
-                        DateTime dateTime = DateTime.Today.AddDays((double)(-num));
-                        DateTime dateTime2 = DateTime.Today.AddDays((double)(6 - num));
-                        DateTime dateTime3;
+                        int daysBackToMonday = (int)DateTime.Today.DayOfWeek - 1;
+                        DateTime monday = DateTime.Today.AddDays((double)(-daysBackToMonday));
+                        DateTime sunday = DateTime.Today.AddDays((double)(6 - daysBackToMonday));
+                        DateTime startDate;
                         if (card.est_start_date == "")
                         {
-                            dateTime3 = default(DateTime);
+                            startDate = default(DateTime);
                         }
                         else
                         {
-                            dateTime3 = Convert.ToDateTime(card.est_start_date);
+                            startDate = Convert.ToDateTime(card.est_start_date);
                         }
-                        DateTime dateTime4;
+                        DateTime completionDate;
                         if (card.est_completion_date == "")
                         {
-                            dateTime4 = default(DateTime);
+                            completionDate = default(DateTime);
                         }
                         else
                         {
-                            dateTime4 = Convert.ToDateTime(card.est_completion_date);
+                            completionDate = Convert.ToDateTime(card.est_completion_date);
                         }
-                        int num2 = 0;
-                        if (dateTime3 >= dateTime && dateTime3 <= dateTime2)
+                        int dueThisWeek = 0;
+                        if (startDate >= monday && startDate <= sunday)
                         {
                             dts = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(card.est_start_deposit.ToString());
-                            num2 = 1;
+                            dueThisWeek = 1;
                         }
-                        else if (dateTime4 >= dateTime && dateTime4 <= dateTime2)
+                        else if (completionDate >= monday && completionDate <= sunday)
                         {
                             dts = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(card.est_completion_final_payment.ToString());
-                            num2 = 1;
+                            dueThisWeek = 1;
                         }
-                        if (dateTime3 >= dateTime && dateTime3 <= dateTime2 && dateTime4 >= dateTime && dateTime4 <= dateTime2)
+                        if (startDate >= monday && startDate <= sunday && completionDate >= monday && completionDate <= sunday)
                         {
                             dts = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands((card.est_completion_final_payment + card.est_start_deposit).ToString());
-                            num2 = 1;
+                            dueThisWeek = 1;
                         }
-                        if (num2 == 0)
+                        if (dueThisWeek == 0)
                         {
                             dts = "R" + RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(card.payment_due.ToString());
                         }
@@ -502,9 +502,9 @@ namespace RaldeVik.Financials
                 }
                 return dts;
             };
-            SELTEZAColumnStyle seltezaColumnStyle5 = this.seltezaGrid1.addColumn("Date appr", 80);
-            seltezaColumnStyle5.fixedWidth = true;
-            seltezaColumnStyle5.DelegateToDisplayString = delegate(ObjectWrapper wrap)
+            SELTEZAColumnStyle approvalDateColumn = this.seltezaGrid1.addColumn("Date appr", 80);
+            approvalDateColumn.fixedWidth = true;
+            approvalDateColumn.DelegateToDisplayString = delegate(ObjectWrapper wrap)
             {
                 String dts = "";
                 Jobcard jobcard = (Jobcard)wrap.getObject();
@@ -514,9 +514,9 @@ namespace RaldeVik.Financials
                 }
                 return dts;
             };
-            SELTEZAColumnStyle seltezaColumnStyle6 = this.seltezaGrid1.addColumn("Date Start", 80);
-            seltezaColumnStyle6.fixedWidth = true;
-            seltezaColumnStyle6.DelegateToDisplayString = delegate(ObjectWrapper wrap)
+            SELTEZAColumnStyle startDateColumn = this.seltezaGrid1.addColumn("Date Start", 80);
+            startDateColumn.fixedWidth = true;
+            startDateColumn.DelegateToDisplayString = delegate(ObjectWrapper wrap)
             {
                 String dts = "";
                 Jobcard jobcard = (Jobcard)wrap.getObject();
@@ -526,9 +526,9 @@ namespace RaldeVik.Financials
                 }
                 return dts;
             };
-            SELTEZAColumnStyle seltezaColumnStyle7 = this.seltezaGrid1.addColumn("", 0);
-            seltezaColumnStyle7.fixedWidth = true;
-            seltezaColumnStyle7.DelegateToDisplayString = delegate(ObjectWrapper wrap)
+            SELTEZAColumnStyle emptyColumn = this.seltezaGrid1.addColumn("", 0);
+            emptyColumn.fixedWidth = true;
+            emptyColumn.DelegateToDisplayString = delegate(ObjectWrapper wrap)
             {
                 String dts = "";
                 return dts;
