@@ -571,34 +571,34 @@ namespace RaldeVik.Financials
                 }
                 else
                 {
-                    double num = this.card.est_actual_deposit;
-                    double num2 = this.card.est_actual_final_payment;
-                    double num3 = num;
+                    double plannedDeposit = this.card.est_actual_deposit;
+                    double finalDue = this.card.est_actual_final_payment;
+                    double depositDue = plannedDeposit;
                     // Floor at zero. If more has been received than planned (planned 1000,
                     // received 1500), no further deposit is expected and the final payment becomes
                     // the full payment_due.
-                    num3 = num - this.card.deposit;
-                    if (num3 < 0.0)
+                    depositDue = plannedDeposit - this.card.deposit;
+                    if (depositDue < 0.0)
                     {
-                        num3 = 0.0;
+                        depositDue = 0.0;
                     }
-                    num2 = this.card.payment_due - num3;
-                    this.tbFinalPayment.Text = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(num2.ToString());
-                    this.tbStartDeposit.Text = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(num3.ToString());
+                    finalDue = this.card.payment_due - depositDue;
+                    this.tbFinalPayment.Text = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(finalDue.ToString());
+                    this.tbStartDeposit.Text = RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(depositDue.ToString());
                 }
-                double num4 = 0.0;
-                double num5 = 0.0;
+                double finalPayment = 0.0;
+                double startDeposit = 0.0;
                 // The amounts are read back from text that returnPriceInRands formatted, so that
                 // text has to stay parseable by double.TryParse. A failed parse leaves 0, and that
                 // 0 is what gets stored on the card.
-                double.TryParse(this.tbFinalPayment.Text, out num4);
-                double.TryParse(this.tbStartDeposit.Text, out num5);
+                double.TryParse(this.tbFinalPayment.Text, out finalPayment);
+                double.TryParse(this.tbStartDeposit.Text, out startDeposit);
                 // A failed TryParse yields 0, which passes this test. The message therefore
                 // appears only for amounts of -1 or lower.
-                if (num4 > -1.0 && num5 > -1.0)
+                if (finalPayment > -1.0 && startDeposit > -1.0)
                 {
-                    this.card.est_completion_final_payment = num4;
-                    this.card.est_start_deposit = num5;
+                    this.card.est_completion_final_payment = finalPayment;
+                    this.card.est_start_deposit = startDeposit;
                 }
                 else
                 {
@@ -628,50 +628,50 @@ namespace RaldeVik.Financials
         /// </summary>
         private void setSelectedDate()
         {
-            string text = this.dtpDate.Value.ToString("yyyy-MM-dd");
-            ArrayList arrayList = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), string.Concat(new string[]
+            string selectedDay = this.dtpDate.Value.ToString("yyyy-MM-dd");
+            ArrayList jobcards = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), string.Concat(new string[]
             {
                 "WHERE est_completion_date = '",
-                text,
+                selectedDay,
                 "' AND deleted = 'no' and payment_due > 0 or est_start_date = '",
-                text,
+                selectedDay,
                 "' AND deleted = 'no' and payment_due > 0"
             }));
-            double num = 0.0;
-            ArrayList arrayList2 = new ArrayList();
-            foreach (Jobcard jobcard in arrayList)
+            double dayTotal = 0.0;
+            ArrayList dayJobcards = new ArrayList();
+            foreach (Jobcard jobcard in jobcards)
             {
                 if (jobcard.est_completion_date == jobcard.est_start_date)
                 {
-                    num += jobcard.est_completion_final_payment;
-                    num += jobcard.est_start_deposit;
-                    arrayList2.Add(jobcard);
+                    dayTotal += jobcard.est_completion_final_payment;
+                    dayTotal += jobcard.est_start_deposit;
+                    dayJobcards.Add(jobcard);
                 }
                 else
                 {
-                    if (jobcard.est_completion_date == text)
+                    if (jobcard.est_completion_date == selectedDay)
                     {
-                        num += jobcard.est_completion_final_payment;
+                        dayTotal += jobcard.est_completion_final_payment;
                         if (jobcard.est_completion_final_payment > 0.0)
                         {
-                            arrayList2.Add(jobcard);
+                            dayJobcards.Add(jobcard);
                         }
                     }
-                    if (jobcard.est_start_date == text)
+                    if (jobcard.est_start_date == selectedDay)
                     {
-                        num += jobcard.est_start_deposit;
+                        dayTotal += jobcard.est_start_deposit;
                         if (jobcard.est_start_deposit > 0.0)
                         {
-                            arrayList2.Add(jobcard);
+                            dayJobcards.Add(jobcard);
                         }
                     }
                 }
             }
             // tbTotal shows the day total. tbDaily gets it too, but getalldataforweek replaces it
             // when it runs afterwards.
-            this.tbTotal.Text = num.ToString();
-            this.tbDaily.Text = num.ToString();
-            this.seltezaGrid1.setObjects(arrayList2);
+            this.tbTotal.Text = dayTotal.ToString();
+            this.tbDaily.Text = dayTotal.ToString();
+            this.seltezaGrid1.setObjects(dayJobcards);
         }
 
         /// <summary>
@@ -719,25 +719,25 @@ namespace RaldeVik.Financials
             if (e.KeyCode == Keys.Return)
             {
                 this.reset();
-                int num = 0;
-                int.TryParse(this.textBox1.Text, out num);
-                if (num > 0)
+                int orderId = 0;
+                int.TryParse(this.textBox1.Text, out orderId);
+                if (orderId > 0)
                 {
                     this.notallocated = false;
-                    ArrayList arrayList = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE id = " + num.ToString() + " AND deleted = 'no'");
-                    Jobcard jobcard = null;
-                    foreach (object obj in arrayList)
+                    ArrayList matches = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE id = " + orderId.ToString() + " AND deleted = 'no'");
+                    Jobcard found = null;
+                    foreach (object obj in matches)
                     {
-                        Jobcard jobcard2 = (Jobcard)obj;
+                        Jobcard match = (Jobcard)obj;
                         try
                         {
-                            this.dtpDate.Value = Convert.ToDateTime(jobcard2.est_completion_date);
+                            this.dtpDate.Value = Convert.ToDateTime(match.est_completion_date);
                         }
                         catch
                         {
                             this.showallNotAllocated();
                         }
-                        jobcard = jobcard2;
+                        found = match;
                     }
                     DataView dataView = this.seltezaGrid1.getDataView();
                     // All rows are unselected first so only the searched order ends up selected.
@@ -747,16 +747,16 @@ namespace RaldeVik.Financials
                     {
                         this.seltezaGrid1.UnSelect(i);
                     }
-                    if (jobcard != null)
+                    if (found != null)
                     {
                         for (int j = 0; j < dataView.Count; j++)
                         {
-                            Jobcard jobcard3 = (Jobcard)this.seltezaGrid1.getObjectFromRow(j);
-                            if (jobcard3.id.Equals(jobcard.id))
+                            Jobcard rowJobcard = (Jobcard)this.seltezaGrid1.getObjectFromRow(j);
+                            if (rowJobcard.id.Equals(found.id))
                             {
                                 this.seltezaGrid1.Select(j);
-                                this.lblOrderSelected.Text = RaldeVikCache.getCache().RaldeVikWrapper.glob.region + jobcard3.id.ToString();
-                                this.card = jobcard3;
+                                this.lblOrderSelected.Text = RaldeVikCache.getCache().RaldeVikWrapper.glob.region + rowJobcard.id.ToString();
+                                this.card = rowJobcard;
                                 this.setJobcard();
                                 return;
                             }
