@@ -774,69 +774,68 @@ namespace RaldeVik.Financials
         {
             // The week runs Monday to Sunday around the selected date, using the same offset as
             // the general list. firstdayOfWeek keeps that Monday for the report heading.
-            int num = (int)this.dtpDate.Value.DayOfWeek - 1;
-            DateTime dateTime = this.dtpDate.Value.AddDays((double)(-(double)num));
-            DateTime dateTime2 = this.dtpDate.Value.AddDays((double)(6 - num));
-            this.firstdayOfWeek = dateTime;
-            double num2 = 0.0;
-            DateTime dateTime3 = dateTime.AddDays(-1.0);
+            int daysBackToMonday = (int)this.dtpDate.Value.DayOfWeek - 1;
+            DateTime monday = this.dtpDate.Value.AddDays(-(double)daysBackToMonday);
+            DateTime sunday = this.dtpDate.Value.AddDays((double)(6 - daysBackToMonday));
+            this.firstdayOfWeek = monday;
+            double weekTotal = 0.0;
+            DateTime currentDay = monday.AddDays(-1.0);
             // One query per day for the seven days from Monday. A card contributes its final
             // payment on its completion day and its deposit on its start day, and both if they
-            // fall on the same day. num2 ends up as the selected week's scheduled total.
+            // fall on the same day. weekTotal ends up as the selected week's scheduled total.
             for (int i = 0; i < 7; i++)
             {
-                dateTime3 = dateTime3.AddDays(1.0);
-                string day = dateTime3.ToString("yyyy-MM-dd");
+                currentDay = currentDay.AddDays(1.0);
+                string day = currentDay.ToString("yyyy-MM-dd");
                 foreach (Jobcard jobcard in RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), "WHERE est_completion_date = '" + day + "' AND deleted = 'no' and payment_due > 0 AND approval_date != '' or est_start_date = '" + day + "' AND deleted = 'no' and payment_due > 0 AND approval_date != ''"))
                 {
                     if (jobcard.est_completion_date == day)
                     {
-                        num2 += jobcard.est_completion_final_payment;
+                        weekTotal += jobcard.est_completion_final_payment;
                     }
                     
                     if (jobcard.est_start_date == day)
                     {
-                        num2 += jobcard.est_start_deposit;
+                        weekTotal += jobcard.est_start_deposit;
                     }
                 }
             }
-            string text = "WHERE est_start_date = '' AND deleted = 'no' and payment_due > 0 AND approval_date != '' or est_completion_date = '' AND deleted = 'no' and payment_due > 0 AND approval_date != ''";
-            text = text + " or payment_due > 0 AND est_completion_date > '" + dateTime2.ToString("yyyy-MM-dd") + "' and payment_due > 0 AND deleted = 'no' AND approval_date != ''";
-            text = text + " or payment_due > 0 AND est_start_date > '" + dateTime2.ToString("yyyy-MM-dd") + "' and payment_due > 0 AND deleted = 'no' AND approval_date != ''";
-            text = string.Concat(new string[]
+            string whereClause = "WHERE est_start_date = '' AND deleted = 'no' and payment_due > 0 AND approval_date != '' or est_completion_date = '' AND deleted = 'no' and payment_due > 0 AND approval_date != ''";
+            whereClause = whereClause + " or payment_due > 0 AND est_completion_date > '" + sunday.ToString("yyyy-MM-dd") + "' and payment_due > 0 AND deleted = 'no' AND approval_date != ''";
+            whereClause = whereClause + " or payment_due > 0 AND est_start_date > '" + sunday.ToString("yyyy-MM-dd") + "' and payment_due > 0 AND deleted = 'no' AND approval_date != ''";
+            whereClause = string.Concat(new string[]
             {
-                text,
+                whereClause,
                 " or payment_due > 0 AND est_completion_date < '",
-                dateTime.AddDays(-1.0).ToString("yyyy-MM-dd"),
+                monday.AddDays(-1.0).ToString("yyyy-MM-dd"),
                 "' and payment_due > 0 AND deleted = 'no' AND approval_date != ''"
             });
-            text = string.Concat(new string[]
+            whereClause = string.Concat(new string[]
             {
-                text,
+                whereClause,
                 " or payment_due > 0 AND est_start_date < '",
-                dateTime.AddDays(-1.0).ToString("yyyy-MM-dd"),
+                monday.AddDays(-1.0).ToString("yyyy-MM-dd"),
                 "' and payment_due > 0 AND deleted = 'no' AND approval_date != ''"
             });
-            ArrayList arrayList = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), text);
+            ArrayList generalJobcards = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), whereClause);
             double num3 = 0.0;
-            double num4 = 0.0;
-            this.weekJobcards = arrayList;
-            ArrayList arrayList2 = new ArrayList();
-            foreach (Jobcard jobcard2 in arrayList)
+            double generalTotal = 0.0;
+            this.weekJobcards = generalJobcards;
+            ArrayList countedIds = new ArrayList();
+            foreach (Jobcard jobcard in generalJobcards)
             {
-                bool flag = true;
-                foreach (object obj in arrayList2)
+                bool notYetCounted = true;
+                foreach (object obj in countedIds)
                 {
-                    // Ids already counted are kept in arrayList2 and checked with a linear scan,
+                    // Ids already counted are kept in countedIds and checked with a linear scan,
                     // so each order is counted once.
-                    int num5 = (int)obj;
-                    if (num5 == jobcard2.id)
+                    if ((int)obj == jobcard.id)
                     {
-                        flag = false;
+                        notYetCounted = false;
                         break;
                     }
                 }
-                if (flag)
+                if (notYetCounted)
                 {
                     // If a date fails to parse it throws inside this try. That card then adds
                     // nothing to the general amount, and its id is still recorded below.
@@ -845,50 +844,50 @@ namespace RaldeVik.Financials
                         // From here on, the window is the week containing today, not the selected
                         // week used for the query bounds above. Whether an order counts as due
                         // this week is judged by today's calendar.
-                        num = (int)DateTime.Today.DayOfWeek - 1;
-                        dateTime = DateTime.Today.AddDays((double)(-(double)num));
-                        dateTime2 = DateTime.Today.AddDays((double)(6 - num));
-                        DateTime dateTime4;
-                        if (jobcard2.est_start_date == "")
+                        daysBackToMonday = (int)DateTime.Today.DayOfWeek - 1;
+                        monday = DateTime.Today.AddDays(-(double)daysBackToMonday);
+                        sunday = DateTime.Today.AddDays((double)(6 - daysBackToMonday));
+                        DateTime startDate;
+                        if (jobcard.est_start_date == "")
                         {
-                            dateTime4 = default(DateTime);
+                            startDate = default(DateTime);
                         }
                         else
                         {
-                            dateTime4 = Convert.ToDateTime(jobcard2.est_start_date);
+                            startDate = Convert.ToDateTime(jobcard.est_start_date);
                         }
-                        DateTime dateTime5;
-                        if (jobcard2.est_completion_date == "")
+                        DateTime completionDate;
+                        if (jobcard.est_completion_date == "")
                         {
-                            dateTime5 = default(DateTime);
+                            completionDate = default(DateTime);
                         }
                         else
                         {
-                            dateTime5 = Convert.ToDateTime(jobcard2.est_completion_date);
+                            completionDate = Convert.ToDateTime(jobcard.est_completion_date);
                         }
                         try
                         {
-                            int num6 = 0;
-                            if (dateTime4 >= dateTime && dateTime4 <= dateTime2)
+                            int dueThisWeek = 0;
+                            if (startDate >= monday && startDate <= sunday)
                             {
                                 // Amounts pass through float, which keeps about seven significant
                                 // digits. For example, 12345678.9 is added as 12345679.
-                                num4 += float.Parse(jobcard2.est_start_deposit.ToString());
-                                num6 = 1;
+                                generalTotal += float.Parse(jobcard.est_start_deposit.ToString());
+                                dueThisWeek = 1;
                             }
-                            else if (dateTime5 >= dateTime && dateTime5 <= dateTime2)
+                            else if (completionDate >= monday && completionDate <= sunday)
                             {
-                                num4 += float.Parse(jobcard2.est_completion_final_payment.ToString());
-                                num6 = 1;
+                                generalTotal += float.Parse(jobcard.est_completion_final_payment.ToString());
+                                dueThisWeek = 1;
                             }
-                            if (dateTime4 >= dateTime && dateTime4 <= dateTime2 && dateTime5 >= dateTime && dateTime5 <= dateTime2)
+                            if (startDate >= monday && startDate <= sunday && completionDate >= monday && completionDate <= sunday)
                             {
-                                num4 += float.Parse(jobcard2.est_completion_final_payment.ToString());
-                                num6 = 1;
+                                generalTotal += float.Parse(jobcard.est_completion_final_payment.ToString());
+                                dueThisWeek = 1;
                             }
-                            if (num6 == 0)
+                            if (dueThisWeek == 0)
                             {
-                                num4 += float.Parse(jobcard2.payment_due.ToString());
+                                generalTotal += float.Parse(jobcard.payment_due.ToString());
                             }
                         }
                         catch
@@ -898,23 +897,23 @@ namespace RaldeVik.Financials
                     catch
                     {
                     }
-                    arrayList2.Add(jobcard2.id);
+                    countedIds.Add(jobcard.id);
                 }
             }
-            // tbGeneral ("Total Collectable") is the general amounts plus num2, the selected
+            // tbGeneral ("Total Collectable") is the general amounts plus weekTotal, the selected
             // week's scheduled total.
-            this.tbGeneral.Text = (num3 + num4 + num2).ToString();
-            double num8 = 0.0;
+            this.tbGeneral.Text = (num3 + generalTotal + weekTotal).ToString();
+            double allOrdersDue = 0.0;
             // Sums payment_due over every order in the shared cache, not only approved or
             // scheduled ones. The designer hides tbGrandTotal.
             foreach (OrderWrapper orderWrapper in RaldeVikCache.getCache().RaldeVikWrapper.Orders.Values)
             {
-                num8 += orderWrapper.order.payment_due;
+                allOrdersDue += orderWrapper.order.payment_due;
             }
-            this.tbGrandTotal.Text = num8.ToString();
+            this.tbGrandTotal.Text = allOrdersDue.ToString();
             // tbDaily ends up holding the week total because this method runs after
             // setSelectedDate, which writes the day's total there first.
-            this.tbDaily.Text = num2.ToString();
+            this.tbDaily.Text = weekTotal.ToString();
         }
 
         private void btnPrint_Click(object sender, EventArgs e)
