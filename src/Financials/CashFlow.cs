@@ -1087,15 +1087,15 @@ namespace RaldeVik.Financials
 
             int mycol = 1;
 
-            DateTime beforeDT = dtpDate.Value;
-            int diff = (int)beforeDT.DayOfWeek - 1;
-            DateTime first = beforeDT.AddDays(-diff);
-            DateTime end = beforeDT.AddDays(6 - diff);
+            DateTime selectedDate = dtpDate.Value;
+            int daysBackToMonday = (int)selectedDate.DayOfWeek - 1;
+            DateTime first = selectedDate.AddDays(-daysBackToMonday);
+            DateTime end = selectedDate.AddDays(6 - daysBackToMonday);
 
             mycol = 1;
             firstdayOfWeek = first;
             Excel.Range g = oSheet.get_Range(oSheet.Cells[row, 1], oSheet.Cells[row, 8]);
-            double grandtotal = 0.0;
+            double reportTotal = 0.0;
             for (int i = 0; i < 7;i++ )
             {
                 // Uses the same day query as getalldataforweek. Every returned card has its start
@@ -1108,7 +1108,7 @@ namespace RaldeVik.Financials
                 double total = 0;
 
                 //Merge cells
-                int r1 = row;
+                int dayFirstRow = row;
 
                 Excel.Range wholerow1 = oSheet.get_Range(oSheet.Cells[row, 1], oSheet.Cells[row, 8]);
                 wholerow1.Font.Bold = true;
@@ -1161,17 +1161,17 @@ namespace RaldeVik.Financials
                 }
                 // The box runs from the banner row to the row the total goes on, so the total sits
                 // inside it.
-                Excel.Range r1range = oSheet.get_Range(oSheet.Cells[r1, 1], oSheet.Cells[row, 8]);
+                Excel.Range dayRange = oSheet.get_Range(oSheet.Cells[dayFirstRow, 1], oSheet.Cells[row, 8]);
 
-                r1range.HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
-                r1range.Borders.Weight = Excel.XlBorderWeight.xlThick;
-                r1range.Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                dayRange.HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
+                dayRange.Borders.Weight = Excel.XlBorderWeight.xlThick;
+                dayRange.Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
 
                 oSheet.Cells[row, 1] = "TOTAL FOR " + first.DayOfWeek.ToString() + " R" + total.ToString();
 
                
 
-                grandtotal += total;
+                reportTotal += total;
 
                 Excel.Range totalrow = oSheet.get_Range(oSheet.Cells[row, 1], oSheet.Cells[row, 8]);
                 totalrow.Font.Bold = true;
@@ -1236,47 +1236,47 @@ namespace RaldeVik.Financials
 
             // The general section works from the week containing today, not the selected week
             // printed above.
-            DateTime dt = DateTime.Today;
-            int diff2 = (int)dt.DayOfWeek - 1;
-            DateTime first1 = dt.AddDays(-diff2);
-            DateTime end1 = dt.AddDays(6 - diff2);
+            DateTime today = DateTime.Today;
+            int daysBackToThisMonday = (int)today.DayOfWeek - 1;
+            DateTime thisMonday = today.AddDays(-daysBackToThisMonday);
+            DateTime thisSunday = today.AddDays(6 - daysBackToThisMonday);
 
             string searchString2 = "WHERE  est_start_date = '' AND deleted = 'no' and payment_due > 0 AND approval_date != '' or est_completion_date = '' AND deleted = 'no' and payment_due > 0 AND approval_date != ''";
 
             // These bounds are inclusive. An order dated on the Sunday that ends the current week,
             // or on the Sunday just before its Monday, also matches here.
-            searchString2 += " or payment_due > 0 AND est_completion_date >= '" + end1.ToString("yyyy-MM-dd") + "' AND deleted = 'no' AND approval_date != ''";
-            searchString2 += " or payment_due > 0 AND est_start_date >= '" + end1.ToString("yyyy-MM-dd") + "' AND deleted = 'no' AND approval_date != ''";
-            searchString2 += " or payment_due > 0 AND est_completion_date <= '" + first1.AddDays(-1).ToString("yyyy-MM-dd") + "' AND deleted = 'no' AND approval_date != ''";
-            searchString2 += " or payment_due > 0 AND est_start_date <= '" + first1.AddDays(-1).ToString("yyyy-MM-dd") + "' AND deleted = 'no' AND approval_date != ''";
+            searchString2 += " or payment_due > 0 AND est_completion_date >= '" + thisSunday.ToString("yyyy-MM-dd") + "' AND deleted = 'no' AND approval_date != ''";
+            searchString2 += " or payment_due > 0 AND est_start_date >= '" + thisSunday.ToString("yyyy-MM-dd") + "' AND deleted = 'no' AND approval_date != ''";
+            searchString2 += " or payment_due > 0 AND est_completion_date <= '" + thisMonday.AddDays(-1).ToString("yyyy-MM-dd") + "' AND deleted = 'no' AND approval_date != ''";
+            searchString2 += " or payment_due > 0 AND est_start_date <= '" + thisMonday.AddDays(-1).ToString("yyyy-MM-dd") + "' AND deleted = 'no' AND approval_date != ''";
 
-            ArrayList j2 = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), searchString2);
+            ArrayList generalJobcards = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), searchString2);
 
             float total2 = 0;
 
-            foreach (Jobcard j in j2)
+            foreach (Jobcard j in generalJobcards)
             {
                 if (j.payment_due <= 0.0)
                 {
                 }
                 else
                 {
-                    double genraltotal=0;
+                    double generalAmount=0;
                     mycol = 1;
 
-                    int r2 = row;
+                    int cardRow = row;
 
                     oSheet.Cells[row, mycol++] = RaldeVikCache.getCache().RaldeVikWrapper.glob.region + j.id;
                     oSheet.Cells[row, mycol++] = j.title + ", " + j.first_names + " " + j.surname;
                     oSheet.Cells[row, mycol++] = j.contract_price;
 
 
-                    DateTime beforeDT2 = DateTime.Today;
-                    diff = (int)beforeDT2.DayOfWeek - 1;
-                    first = beforeDT2.AddDays(-diff);
-                    end = beforeDT2.AddDays(6 - diff);
+                    DateTime rowToday = DateTime.Today;
+                    daysBackToMonday = (int)rowToday.DayOfWeek - 1;
+                    first = rowToday.AddDays(-daysBackToMonday);
+                    end = rowToday.AddDays(6 - daysBackToMonday);
                     
-                    int pass = 0;
+                    int dueThisWeek = 0;
 
                     DateTime starts;
                     // An empty date becomes DateTime.MinValue, which lies before any week. A date
@@ -1310,16 +1310,16 @@ namespace RaldeVik.Financials
                             total2 += float.Parse(j.est_start_deposit.ToString());
                             general += float.Parse(j.est_start_deposit.ToString());
                             oSheet.Cells[row, mycol++] = j.est_start_deposit.ToString();
-                            genraltotal = j.est_start_deposit;
-                            pass = 1;
+                            generalAmount = j.est_start_deposit;
+                            dueThisWeek = 1;
                         }
                         else if (ends >= first && ends <= end)
                         {
                             total2 += float.Parse(j.est_completion_final_payment.ToString());
                             general += float.Parse(j.est_completion_final_payment.ToString());
                             oSheet.Cells[row, mycol++] = j.est_completion_final_payment.ToString();
-                            genraltotal = j.est_completion_final_payment;
-                            pass = 1;
+                            generalAmount = j.est_completion_final_payment;
+                            dueThisWeek = 1;
                         }
 
                         if (starts >= first && starts <= end && ends >= first && ends <= end)
@@ -1327,17 +1327,17 @@ namespace RaldeVik.Financials
                             total2 += float.Parse((j.est_completion_final_payment + j.est_start_deposit).ToString());
                             general += float.Parse((j.est_completion_final_payment + j.est_start_deposit).ToString());
                             oSheet.Cells[row, mycol - 1] = (j.est_completion_final_payment + j.est_start_deposit).ToString();
-                            genraltotal = j.est_completion_final_payment + j.est_start_deposit;
-                            pass = 1;
+                            generalAmount = j.est_completion_final_payment + j.est_start_deposit;
+                            dueThisWeek = 1;
                         }
 
 
                         
-                        if (pass == 0)
+                        if (dueThisWeek == 0)
                         {
                             total2 += float.Parse(j.payment_due.ToString());
                             general += float.Parse(j.payment_due.ToString());
-                            genraltotal = j.payment_due;
+                            generalAmount = j.payment_due;
                             oSheet.Cells[row, mycol++] = j.payment_due.ToString();
                         }
                     }
@@ -1345,9 +1345,9 @@ namespace RaldeVik.Financials
                     {
                         oSheet.Cells[row, mycol++] = "ERROR";
                     }
-                    // grandtotal already holds the seven day totals and now gains each general
+                    // reportTotal already holds the seven day totals and now gains each general
                     // amount. It is the value the last line prints.
-                    grandtotal += genraltotal;
+                    reportTotal += generalAmount;
                     oSheet.Cells[row, mycol++] = j.est_start_date;
                     oSheet.Cells[row, mycol++] = j.est_completion_date;
 
@@ -1360,11 +1360,11 @@ namespace RaldeVik.Financials
                     // Wraps the builder column, the last one written in the row.
                     oSheet.get_Range(oSheet.Cells[row, mycol - 1], oSheet.Cells[row, mycol - 1]).EntireColumn.WrapText = true;
                     
-                    Excel.Range general1range = oSheet.get_Range(oSheet.Cells[r2, 1], oSheet.Cells[row, mycol - 1]);
+                    Excel.Range cardRange = oSheet.get_Range(oSheet.Cells[cardRow, 1], oSheet.Cells[row, mycol - 1]);
 
-                    general1range.HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
-                    general1range.Borders.Weight = Excel.XlBorderWeight.xlThick;
-                    general1range.Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                    cardRange.HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
+                    cardRange.Borders.Weight = Excel.XlBorderWeight.xlThick;
+                    cardRange.Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
 
                     row++;
                 }
@@ -1372,16 +1372,16 @@ namespace RaldeVik.Financials
             
             row++;
 
-            // grandTotal (capital T) is the sum over all cached orders and only updates the hidden
-            // tbGrandTotal. The printed line uses grandtotal.
-            double grandTotal = 0.0;
+            // allOrdersDue is the sum over all cached orders and only updates the hidden
+            // tbGrandTotal. The printed line uses reportTotal.
+            double allOrdersDue = 0.0;
             foreach (OrderWrapper w in RaldeVikCache.getCache().RaldeVikWrapper.Orders.Values)
             {
-                grandTotal += w.order.payment_due;
+                allOrdersDue += w.order.payment_due;
             }
-            this.tbGrandTotal.Text = grandTotal.ToString();
+            this.tbGrandTotal.Text = allOrdersDue.ToString();
 
-            oSheet.Cells[row, 1] = "TOTAL PAYMENT DUE: R" + grandtotal.ToString();
+            oSheet.Cells[row, 1] = "TOTAL PAYMENT DUE: R" + reportTotal.ToString();
             return row;
         }
         
@@ -1533,15 +1533,15 @@ namespace RaldeVik.Financials
             
             int mycol = 1;
 
-            DateTime beforeDT = dtpDate.Value;
-            int diff = (int)beforeDT.DayOfWeek - 1;
-            DateTime first = beforeDT.AddDays(-diff);
-            DateTime end = beforeDT.AddDays(6 - diff);
+            DateTime selectedDate = dtpDate.Value;
+            int daysBackToMonday = (int)selectedDate.DayOfWeek - 1;
+            DateTime first = selectedDate.AddDays(-daysBackToMonday);
+            DateTime end = selectedDate.AddDays(6 - daysBackToMonday);
 
             mycol = 1;
             firstdayOfWeek = first;
             Excel.Range g = oSheet.get_Range(oSheet.Cells[row, 1], oSheet.Cells[row, 8]);
-            double grandtotal = 0.0;
+            double reportTotal = 0.0;
             for (int i = 0; i < 7; i++)
             {
                 // Same day query as printBody. Each card matches one of the three branches below,
@@ -1552,7 +1552,7 @@ namespace RaldeVik.Financials
                 double total = 0;
              
                 //Merge cells
-                int r1 = row;
+                int dayFirstRow = row;
 
                 Excel.Range wholerow1 = oSheet.get_Range(oSheet.Cells[row, 1], oSheet.Cells[row, 8]);
                 wholerow1.Font.Bold = true;
@@ -1605,17 +1605,17 @@ namespace RaldeVik.Financials
 
                     row++;
                 }
-                Excel.Range r1range = oSheet.get_Range(oSheet.Cells[r1, 1], oSheet.Cells[row, 8]);
+                Excel.Range dayRange = oSheet.get_Range(oSheet.Cells[dayFirstRow, 1], oSheet.Cells[row, 8]);
 
-                r1range.HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
-                r1range.Borders.Weight = Excel.XlBorderWeight.xlThick;
-                r1range.Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                dayRange.HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
+                dayRange.Borders.Weight = Excel.XlBorderWeight.xlThick;
+                dayRange.Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
 
                 oSheet.Cells[row, 1] = "TOTAL FOR " + first.DayOfWeek.ToString() + " R" + total.ToString();
 
                
 
-                grandtotal += total;
+                reportTotal += total;
 
                 Excel.Range totalrow = oSheet.get_Range(oSheet.Cells[row, 1], oSheet.Cells[row, 8]);
                 totalrow.Font.Bold = true;
@@ -1681,23 +1681,23 @@ namespace RaldeVik.Financials
 
             // As in printBody, the general section uses the week containing today, not the
             // selected week.
-            DateTime dt = DateTime.Today;
-            int diff2 = (int)dt.DayOfWeek - 1;
-            DateTime first1 = dt.AddDays(-diff2);
-            DateTime end1 = dt.AddDays(6 - diff2);
+            DateTime today = DateTime.Today;
+            int daysBackToThisMonday = (int)today.DayOfWeek - 1;
+            DateTime thisMonday = today.AddDays(-daysBackToThisMonday);
+            DateTime thisSunday = today.AddDays(6 - daysBackToThisMonday);
 
             string searchString2 = "WHERE  est_start_date = '' AND deleted = 'no' and payment_due > 0 AND approval_date != '' or est_completion_date = '' AND deleted = 'no' and payment_due > 0 AND approval_date != ''";
 
-            searchString2 += " or payment_due > 0 AND est_completion_date >= '" + end1.ToString("yyyy-MM-dd") + "' AND deleted = 'no' AND approval_date != ''";
-            searchString2 += " or payment_due > 0 AND est_start_date >= '" + end1.ToString("yyyy-MM-dd") + "' AND deleted = 'no' AND approval_date != ''";
-            searchString2 += " or payment_due > 0 AND est_completion_date <= '" + first1.AddDays(-1).ToString("yyyy-MM-dd") + "' AND deleted = 'no' AND approval_date != ''";
-            searchString2 += " or payment_due > 0 AND est_start_date <= '" + first1.AddDays(-1).ToString("yyyy-MM-dd") + "' AND deleted = 'no' AND approval_date != ''";
+            searchString2 += " or payment_due > 0 AND est_completion_date >= '" + thisSunday.ToString("yyyy-MM-dd") + "' AND deleted = 'no' AND approval_date != ''";
+            searchString2 += " or payment_due > 0 AND est_start_date >= '" + thisSunday.ToString("yyyy-MM-dd") + "' AND deleted = 'no' AND approval_date != ''";
+            searchString2 += " or payment_due > 0 AND est_completion_date <= '" + thisMonday.AddDays(-1).ToString("yyyy-MM-dd") + "' AND deleted = 'no' AND approval_date != ''";
+            searchString2 += " or payment_due > 0 AND est_start_date <= '" + thisMonday.AddDays(-1).ToString("yyyy-MM-dd") + "' AND deleted = 'no' AND approval_date != ''";
 
-            ArrayList j2 = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), searchString2);
+            ArrayList generalJobcards = RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(), searchString2);
 
             float total2 = 0;
 
-            foreach (Jobcard j in j2)
+            foreach (Jobcard j in generalJobcards)
             {
                 if (j.payment_due <= 0.0)
                 {
@@ -1707,19 +1707,19 @@ namespace RaldeVik.Financials
                 {
                     mycol = 1;
 
-                    int r2 = row;
+                    int cardRow = row;
 
                     oSheet.Cells[row, mycol++] = RaldeVikCache.getCache().RaldeVikWrapper.glob.region+ j.id;
                     oSheet.Cells[row, mycol++] = j.title + ", " + j.first_names + " " + j.surname;
                     oSheet.Cells[row, mycol++] = j.contract_price;
 
 
-                    DateTime beforeDT2 = DateTime.Today;
-                    diff = (int)beforeDT2.DayOfWeek - 1;
-                    first = beforeDT2.AddDays(-diff);
-                    end = beforeDT2.AddDays(6 - diff);
+                    DateTime rowToday = DateTime.Today;
+                    daysBackToMonday = (int)rowToday.DayOfWeek - 1;
+                    first = rowToday.AddDays(-daysBackToMonday);
+                    end = rowToday.AddDays(6 - daysBackToMonday);
 
-                    double gt = 0.0;
+                    double generalAmount = 0.0;
 
                     DateTime starts;
                     if (j.est_start_date != "")
@@ -1741,9 +1741,9 @@ namespace RaldeVik.Financials
                         ends = default(DateTime);
                     }
 
-                    int pass = 0;
-                    // If an amount fails to parse, "ERROR" is written and gt stays 0, so the card
-                    // adds nothing to the printed total.
+                    int dueThisWeek = 0;
+                    // If an amount fails to parse, "ERROR" is written and generalAmount stays 0, so
+                    // the card adds nothing to the printed total.
                     try
                     {
                         if (starts >= first && starts <= end)
@@ -1751,16 +1751,16 @@ namespace RaldeVik.Financials
                             total2 += float.Parse(j.est_start_deposit.ToString());
                             general += float.Parse(j.est_start_deposit.ToString());
                             oSheet.Cells[row, mycol++] = j.est_start_deposit.ToString();
-                            gt = j.est_start_deposit;
-                            pass = 1;
+                            generalAmount = j.est_start_deposit;
+                            dueThisWeek = 1;
                         }
                         else if (ends >= first && ends <= end)
                         {
                             total2 += float.Parse(j.est_completion_final_payment.ToString());
                             general += float.Parse(j.est_completion_final_payment.ToString());
                             oSheet.Cells[row, mycol++] = j.est_completion_final_payment.ToString();
-                            gt = j.est_completion_final_payment;
-                            pass = 1;
+                            generalAmount = j.est_completion_final_payment;
+                            dueThisWeek = 1;
                         }
 
                         if (starts >= first && starts <= end && ends >= first && ends <= end)
@@ -1768,14 +1768,14 @@ namespace RaldeVik.Financials
                             total2 += float.Parse((j.est_completion_final_payment + j.est_start_deposit).ToString());
                             general += float.Parse((j.est_completion_final_payment + j.est_start_deposit).ToString());
                             oSheet.Cells[row, mycol - 1] = (j.est_completion_final_payment + j.est_start_deposit).ToString();
-                            gt = j.est_completion_final_payment + j.est_start_deposit;
-                            pass = 1;
+                            generalAmount = j.est_completion_final_payment + j.est_start_deposit;
+                            dueThisWeek = 1;
                         }
-                        if (pass == 0)
+                        if (dueThisWeek == 0)
                         {
                             total2 += float.Parse(j.payment_due.ToString());
                             general += float.Parse(j.payment_due.ToString());
-                            gt = j.payment_due;
+                            generalAmount = j.payment_due;
                             oSheet.Cells[row, mycol++] = j.payment_due.ToString();
                         }
                     }
@@ -1783,7 +1783,7 @@ namespace RaldeVik.Financials
                     {
                         oSheet.Cells[row, mycol++] = "ERROR";
                     }
-                    grandtotal += gt;
+                    reportTotal += generalAmount;
                     oSheet.Cells[row, mycol++] = j.est_start_date;
                     oSheet.Cells[row, mycol++] = j.est_completion_date;
 
@@ -1795,11 +1795,11 @@ namespace RaldeVik.Financials
                     
                     oSheet.get_Range(oSheet.Cells[row, mycol - 1], oSheet.Cells[row, mycol - 1]).EntireColumn.WrapText = true;
                     
-                    Excel.Range general1range = oSheet.get_Range(oSheet.Cells[r2, 1], oSheet.Cells[row, mycol - 1]);
+                    Excel.Range cardRange = oSheet.get_Range(oSheet.Cells[cardRow, 1], oSheet.Cells[row, mycol - 1]);
 
-                    general1range.HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
-                    general1range.Borders.Weight = Excel.XlBorderWeight.xlThick;
-                    general1range.Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                    cardRange.HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
+                    cardRange.Borders.Weight = Excel.XlBorderWeight.xlThick;
+                    cardRange.Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
 
                     row++;
                 }
@@ -1807,14 +1807,14 @@ namespace RaldeVik.Financials
             
             row++;
 
-            double grandTotal = 0.0;
+            double allOrdersDue = 0.0;
             foreach (OrderWrapper w in RaldeVikCache.getCache().RaldeVikWrapper.Orders.Values)
             {
-                grandTotal += w.order.payment_due;
+                allOrdersDue += w.order.payment_due;
             }
-            this.tbGrandTotal.Text = grandTotal.ToString();
+            this.tbGrandTotal.Text = allOrdersDue.ToString();
 
-            oSheet.Cells[row, 1] = "TOTAL PAYMENT DUE: R" + grandtotal.ToString();
+            oSheet.Cells[row, 1] = "TOTAL PAYMENT DUE: R" + reportTotal.ToString();
             return row;
         }
 
@@ -1913,7 +1913,7 @@ namespace RaldeVik.Financials
         /// </summary>
         private string getBuilder(Jobcard card)
         {
-            string text = "";
+            string builderNames = "";
             if (card != null)
             {
                 foreach (object obj in card.builders.Split(new char[]
@@ -1921,20 +1921,20 @@ namespace RaldeVik.Financials
                     ';'
                 }))
                 {
-                    string text2 = (string)obj;
-                    int num = 0;
-                    int.TryParse(text2, out num);
-                    if (num > 0)
+                    string builderId = (string)obj;
+                    int employeeId = 0;
+                    int.TryParse(builderId, out employeeId);
+                    if (employeeId > 0)
                     {
-                        EmployeeWrapper employeeWrapper = (EmployeeWrapper)RaldeVikCache.getCache().RaldeVikWrapper.Employees[num];
+                        EmployeeWrapper employeeWrapper = (EmployeeWrapper)RaldeVikCache.getCache().RaldeVikWrapper.Employees[employeeId];
                         if (employeeWrapper != null)
                         {
-                            text += employeeWrapper.employee.employee_name;
+                            builderNames += employeeWrapper.employee.employee_name;
                         }
                     }
                 }
             }
-            return text;
+            return builderNames;
         }
 
         protected override void Dispose(bool disposing)
