@@ -148,8 +148,8 @@ namespace RaldeVik.Financials
             this.notallocated = true;
             // DayOfWeek counts Sunday as 0 and Monday as 1, so daysBackToMonday is the step back to
             // Monday. On a Wednesday daysBackToMonday is 2: monday is two days back and sunday is
-            // four days ahead. On a Sunday daysBackToMonday is -1, so monday is the next day and the
-            // window is the following Monday to Sunday.
+            // four days ahead. On a Sunday daysBackToMonday is -1, so monday is the next day and
+            // the window is the following Monday to Sunday.
             int daysBackToMonday = (int)DateTime.Today.DayOfWeek - 1;
             DateTime monday = DateTime.Today.AddDays(-(double)daysBackToMonday);
             DateTime sunday = DateTime.Today.AddDays((double)(6 - daysBackToMonday));
