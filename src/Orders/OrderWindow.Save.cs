@@ -41,10 +41,10 @@ namespace RaldeVik.Orders
             {
                 order.lead = this.leadSet.id;
             }
-            var ci = (ComboBoxItem) this.cbOverRideAllocated.SelectedItem;
-            if (ci != null)
+            var overRideItem = (ComboBoxItem) this.cbOverRideAllocated.SelectedItem;
+            if (overRideItem != null)
             {
-                order.allocated_to_employee_id = ci.id;
+                order.allocated_to_employee_id = overRideItem.id;
             }
             // For a new order this loop runs after the combo box read above, so the first cached
             // employee flagged is_over_ride "1" replaces whatever was picked in
@@ -74,19 +74,16 @@ namespace RaldeVik.Orders
                     }
                 }
             }
-            var comboBoxItem1 = (ComboBoxItem) this.cbConstructionAllocated.SelectedItem;
-            if (comboBoxItem1 != null)
+            var constructionItem = (ComboBoxItem) this.cbConstructionAllocated.SelectedItem;
+            if (constructionItem != null)
             {
-                order.construction_allocated_to = comboBoxItem1.id;
+                order.construction_allocated_to = constructionItem.id;
             }
             // date_created is filled in only once, the first time it is empty, so later saves keep
             // the original creation day.
             if (order.date_created == "")
             {
-                Jobcard jobcard = order;
-                DateTime dateTime = DateTime.Today;
-                string str1 = dateTime.ToString("yyyy-MM-dd");
-                jobcard.date_created = str1;
+                order.date_created = DateTime.Today.ToString("yyyy-MM-dd");
             }
             order.total_construction = construction;
             order.total_funds = funds;
@@ -95,21 +92,16 @@ namespace RaldeVik.Orders
             // it back, and other values are left alone.
             if (order.seal == 1)
             {
-                Jobcard jobcard = order;
-                int num1;
+                int newSeal;
                 if (!this.cbSeal.Checked)
                 {
-                    int num2;
-                    order.seal = num2 = order.seal;
-                    num1 = num2;
+                    order.seal = newSeal = order.seal;
                 }
                 else
                 {
-                    int num2;
-                    order.seal = num2 = 2;
-                    num1 = num2;
+                    order.seal = newSeal = 2;
                 }
-                jobcard.seal = num1;
+                order.seal = newSeal;
             }
             order.actual_comments = rtbActualComments.Text;
             order.extra_approved = (cbApproveExtraPercent.Checked ? 1 : 0);
@@ -121,39 +113,39 @@ namespace RaldeVik.Orders
             order.funds_paid = (cbFundsPaid.Checked ? 1 : 0);
 
             order.residential_or_commercial = cb_residential_or_commercial.Text;
-            order.paving_com = (double) Convert.ToDouble(this.lblPavingComm.Text);
-            order.extra_com = (double) Convert.ToDouble(this.lblExtraComm.Text);
-            order.over_quote_com = (double) Convert.ToDouble(this.lblOverQuote.Text);
-            order.total_com = (double) Convert.ToDouble(this.lblTotalComm.Text);
-            order.salvage_metres = (double) Convert.ToDouble(this.lblRepSMetres.Text);
-            order.actual_metres = (double) Convert.ToDouble(this.lblActualMetres.Text);
-            order.difference_metres = (double) Convert.ToDouble(this.lblDifference.Text);
+            order.paving_com = Convert.ToDouble(this.lblPavingComm.Text);
+            order.extra_com = Convert.ToDouble(this.lblExtraComm.Text);
+            order.over_quote_com = Convert.ToDouble(this.lblOverQuote.Text);
+            order.total_com = Convert.ToDouble(this.lblTotalComm.Text);
+            order.salvage_metres = Convert.ToDouble(this.lblRepSMetres.Text);
+            order.actual_metres = Convert.ToDouble(this.lblActualMetres.Text);
+            order.difference_metres = Convert.ToDouble(this.lblDifference.Text);
             // The discount label can hold "NaN", most likely from a zero-by-zero division, which
             // is stored as 0. Any other text that will not parse throws.
             if (this.lblDiscountGiven.Text != "NaN")
-                order.discount = (double) Convert.ToDouble(this.lblDiscountGiven.Text);
+                order.discount = Convert.ToDouble(this.lblDiscountGiven.Text);
             else
                 order.discount = 0.0;
             // Amount still owed. For example, contract 10000 + VO 2000 - paid 3000 - credit 500 =
             // 8500. For an existing order the stored-row check further down may lower this again.
-            order.total_fu = (double) Convert.ToDouble(this.lblFu.Text);
-            order.payment_due = (double) (Convert.ToDouble(this.lblContractPrice.Text) + Convert.ToDouble(this.lblVOPrc.Text) - Convert.ToDouble(this.lblTotalPaid.Text) -
-                                          order.credit_amount);
-            order.payment_made = (double) Convert.ToDouble(this.lblTotalPaid.Text);
-            order.deposit = (double) Convert.ToDouble(this.lblDepositPaid.Text);
+            order.total_fu = Convert.ToDouble(this.lblFu.Text);
+            order.payment_due = Convert.ToDouble(this.lblContractPrice.Text) + Convert.ToDouble(this.lblVOPrc.Text) - Convert.ToDouble(this.lblTotalPaid.Text) -
+                                          order.credit_amount;
+            order.payment_made = Convert.ToDouble(this.lblTotalPaid.Text);
+            order.deposit = Convert.ToDouble(this.lblDepositPaid.Text);
             // A paving total that will not parse is stored as 0 instead of stopping the save. The
             // other labels get no such fallback.
             try
             {
-                order.paving_total = (double) Convert.ToDouble(this.lblPavingTotal.Text);
+                order.paving_total = Convert.ToDouble(this.lblPavingTotal.Text);
             }
             catch
             {
                 order.paving_total = 0.0;
             }
-            order.extra_total = (double) Convert.ToDouble(this.lblExtraTotal.Text);
-            order.sale_price = (double) Convert.ToDouble(this.lblDSalePrice.Text);
-            order.vat = (double) Convert.ToDouble(this.lblVAT.Text);
+            order.extra_total = Convert.ToDouble(this.lblExtraTotal.Text);
+            order.sale_price = Convert.ToDouble(this.lblDSalePrice.Text);
+            order.vat = Convert.ToDouble(this.lblVAT.Text);
             // The contract price is rebuilt from its parts rather than read from a label. For
             // example, 8000 sale + 1200 VAT = 9200.
             order.contract_price = order.sale_price + order.vat;
@@ -191,11 +183,11 @@ namespace RaldeVik.Orders
                 var lead = (Leads) RaldeVikCache.getCache().connect.retrieveAll(new Leads(), "WHERE id = " + order.lead)[0];
                 if (lead != null && lead.email_address != order.email_address)
                 {
-                    ArrayList arrayList = RaldeVikCache.getCache().connect.retrieveAll(new Client(),
+                    ArrayList clients = RaldeVikCache.getCache().connect.retrieveAll(new Client(),
                         "WHERE id = " + lead.client);
-                    if (arrayList.Count > 0)
+                    if (clients.Count > 0)
                     {
-                        var client = (Client) arrayList[0];
+                        var client = (Client) clients[0];
                         if (client != null)
                         {
                             client.email = order.email_address;
@@ -237,19 +229,16 @@ namespace RaldeVik.Orders
 
             // Builders are stored as employee ids, each followed by ';', for example "12;7;".
             // Parsing code must allow for the trailing separator.
-            string str4 = "";
-            foreach (ListViewItem listViewItem in (IEnumerable) this.listView1.Items)
+            string builderIds = "";
+            foreach (ListViewItem listViewItem in this.listView1.Items)
             {
                 var employee = (Employee) listViewItem.Tag;
-                string str5 = str4;
-                int id = employee.id;
-                string str6 = id.ToString();
-                str4 = str5 + str6 + ";";
+                builderIds = builderIds + employee.id.ToString() + ";";
             }
             order.is_company = (this.cbIsCompany.Checked ? 1 : 0);
             order.company_name = this.tbCompanyname.Text;
             order.petrol_paid = (this.cbPetrolPaid.Checked ? 1 : 0);
-            order.builders = str4;
+            order.builders = builderIds;
             order.contract_date = this.tbContractDate.Text;
             order.approval_date = this.tbApprovalDate.Text;
             order.bricks_on_site_date = this.tbBricksOnSite.Text;
@@ -290,7 +279,7 @@ namespace RaldeVik.Orders
             #region xoretro
 
             order.allocated_to = this.cbAllocatedToSalesRep.Text;
-            order.profit = (double) Convert.ToDouble(this.lblTotalProfit.Text);
+            order.profit = Convert.ToDouble(this.lblTotalProfit.Text);
             if (newVo)
             {
                 order.is_vo = 1;
@@ -359,126 +348,123 @@ namespace RaldeVik.Orders
                 if (order.override_paid == 0 || order.sales_rep_invoiced == 0 || order.builder_invoiced == 0 ||
                     order.petrol_paid == 0)
                 {
-                    foreach (Jobcard jobcard1 in RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(),
+                    foreach (Jobcard storedJobcard in RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(),
                         "WHERE builder_invoiced = 1 AND id = " + order.id + " OR sales_rep_invoiced = 1 AND id = " + order.id +
                         " OR petrol_paid = 1 AND id = " + order.id + " OR override_paid =1 AND id = " + order.id))
                     {
-                        if (order.petrol_paid == 0 && jobcard1.petrol_paid == 1)
+                        if (order.petrol_paid == 0 && storedJobcard.petrol_paid == 1)
                         {
-                            order.petrol_paid = jobcard1.petrol_paid;
-                            order.petrol_paid_date = jobcard1.petrol_paid_date;
+                            order.petrol_paid = storedJobcard.petrol_paid;
+                            order.petrol_paid_date = storedJobcard.petrol_paid_date;
                         }
-                        if (order.override_paid == 0 && jobcard1.override_paid == 1)
+                        if (order.override_paid == 0 && storedJobcard.override_paid == 1)
                         {
-                            order.override_paid = jobcard1.override_paid;
-                            order.override_paid_date = jobcard1.override_paid_date;
+                            order.override_paid = storedJobcard.override_paid;
+                            order.override_paid_date = storedJobcard.override_paid_date;
                         }
-                        if (order.sales_rep_invoiced == 0 && jobcard1.sales_rep_invoiced == 1)
+                        if (order.sales_rep_invoiced == 0 && storedJobcard.sales_rep_invoiced == 1)
                         {
-                            order.sales_rep_invoiced = jobcard1.sales_rep_invoiced;
-                            order.sales_rep_paid_date = jobcard1.sales_rep_paid_date;
+                            order.sales_rep_invoiced = storedJobcard.sales_rep_invoiced;
+                            order.sales_rep_paid_date = storedJobcard.sales_rep_paid_date;
                         }
-                        if (order.builder_invoiced == 0 && jobcard1.builder_invoiced == 1)
+                        if (order.builder_invoiced == 0 && storedJobcard.builder_invoiced == 1)
                         {
-                            order.builder_invoiced = jobcard1.builder_invoiced;
-                            order.builder_paid_date = jobcard1.builder_paid_date;
+                            order.builder_invoiced = storedJobcard.builder_invoiced;
+                            order.builder_paid_date = storedJobcard.builder_paid_date;
                         }
                     }
                 }
                 // Unless adminPayement is set, a save can only lower payment_due and raise
                 // payment_made compared with the stored row. Only an admin payment can move them
                 // the other way.
-                foreach (Jobcard jobcard1 in RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(),
+                foreach (Jobcard storedJobcard in RaldeVikCache.getCache().connect.retrieveAll(new Jobcard(),
                     "WHERE payment_made != " + order.payment_made + " AND id = " + order.id + " OR  payment_due != " +
                     order.payment_due + " AND id = " + order.id))
                 {
                     if (!adminPayement)
                     {
-                        if (order.payment_due > jobcard1.payment_due)
+                        if (order.payment_due > storedJobcard.payment_due)
                         {
-                            order.payment_due = jobcard1.payment_due;
+                            order.payment_due = storedJobcard.payment_due;
                         }
-                        if (order.payment_made < jobcard1.payment_made)
+                        if (order.payment_made < storedJobcard.payment_made)
                         {
-                            order.payment_made = jobcard1.payment_made;
+                            order.payment_made = storedJobcard.payment_made;
                         }
                     }
                 }
             }
             // The returned record supplies the id that the jobs and the cache entries below are
             // keyed on. For a new order this is the first point where that id exists.
-            Jobcard jobcard2 = (Jobcard) RaldeVikCache.getCache().connect.save(order);
+            Jobcard savedOrder = (Jobcard) RaldeVikCache.getCache().connect.save(order);
 
             // Removed jobs are soft-deleted with a timestamp, not dropped. Their live stock rows
             // are marked the same way, and the jobs are then taken out of both the global and the
             // per-order job caches.
-            foreach (Jobs jobs in this.jobsToRemove)
+            foreach (Jobs removedJob in this.jobsToRemove)
             {
-                Jobs jobs1 = jobs;
-                jobs1.deleted = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                RaldeVikCache.getCache().connect.save(jobs);
-                foreach (Order_Stock os in RaldeVikCache.getCache().connect.retrieveAll(new Order_Stock(), "WHERE job_id = " + jobs.id + " AND deleted = 'no'"))
+                removedJob.deleted = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                RaldeVikCache.getCache().connect.save(removedJob);
+                foreach (Order_Stock orderStock in RaldeVikCache.getCache().connect.retrieveAll(new Order_Stock(), "WHERE job_id = " + removedJob.id + " AND deleted = 'no'"))
                 {
-                    Order_Stock os1 = os;
-                    os1.deleted = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                    RaldeVikCache.getCache().connect.save(os);
+                    orderStock.deleted = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                    RaldeVikCache.getCache().connect.save(orderStock);
                 }
-                RaldeVikCache.getCache().RaldeVikWrapper.Jobs.Remove(jobs.id);
-                var orderWrapper = (OrderWrapper) RaldeVikCache.getCache().RaldeVikWrapper.Orders[jobcard2.id];
+                RaldeVikCache.getCache().RaldeVikWrapper.Jobs.Remove(removedJob.id);
+                var orderWrapper = (OrderWrapper) RaldeVikCache.getCache().RaldeVikWrapper.Orders[savedOrder.id];
                 if (orderWrapper != null)
-                    orderWrapper.Jobs.Remove(jobs.id);
+                    orderWrapper.Jobs.Remove(removedJob.id);
             }
-            foreach (object job in this.jobs)
+            foreach (object jobObject in this.jobs)
             {
-                var jobs = (Jobs) job;
-                jobs.order = jobcard2.id;
-                jobs.deleted = "no";
+                var job = (Jobs) jobObject;
+                job.order = savedOrder.id;
+                job.deleted = "no";
                 // Only jobs without an id are inserted here. Existing jobs get the new order id
                 // and "no" set in memory, but they are not saved in this loop.
-                if (jobs.id == 0)
-                    jobs = (Jobs) RaldeVikCache.getCache().connect.save(job);
-                var jobs1 = jobs;
-                var stockWrapper = (StockWrapper) RaldeVikCache.getCache().RaldeVikWrapper.Stock[jobs.stock];
+                if (job.id == 0)
+                    job = (Jobs) RaldeVikCache.getCache().connect.save(jobObject);
+                var stockWrapper = (StockWrapper) RaldeVikCache.getCache().RaldeVikWrapper.Stock[job.stock];
                 // A stock_as_is snapshot is written at most once per job: only when the stock is
                 // known in the cache and no snapshot row exists yet.
-                if (stockWrapper != null && RaldeVikCache.getCache().connect.retrieveAll(new stock_as_is(), "WHERE job_id = " + jobs.id).Count == 0)
+                if (stockWrapper != null && RaldeVikCache.getCache().connect.retrieveAll(new stock_as_is(), "WHERE job_id = " + job.id).Count == 0)
                 {
-                    stock_as_is stock_as_is = RaldeVikCache.getCache().RaldeVikWrapper.returnstockasis(stockWrapper.stock);
-                    stock_as_is.job_id = jobs.id;
-                    RaldeVikCache.getCache().connect.save(stock_as_is);
+                    stock_as_is stockSnapshot = RaldeVikCache.getCache().RaldeVikWrapper.returnstockasis(stockWrapper.stock);
+                    stockSnapshot.job_id = job.id;
+                    RaldeVikCache.getCache().connect.save(stockSnapshot);
                 }
-                if ((JobsWrapper) RaldeVikCache.getCache().RaldeVikWrapper.Jobs[jobs1.id] == null)
+                if ((JobsWrapper) RaldeVikCache.getCache().RaldeVikWrapper.Jobs[job.id] == null)
                 {
-                    var jobsWrapper = new JobsWrapper(jobs1);
-                    RaldeVikCache.getCache().RaldeVikWrapper.Jobs.Add(jobs1.id, jobsWrapper);
+                    var jobsWrapper = new JobsWrapper(job);
+                    RaldeVikCache.getCache().RaldeVikWrapper.Jobs.Add(job.id, jobsWrapper);
                 }
             }
             // Looking up a missing key yields null, so a new order is simply added. An existing
             // entry is removed before it is added again, because adding a key that is already
             // present throws.
-            if ((OrderWrapper) RaldeVikCache.getCache().RaldeVikWrapper.Orders[jobcard2.id] == null)
+            if ((OrderWrapper) RaldeVikCache.getCache().RaldeVikWrapper.Orders[savedOrder.id] == null)
             {
-                var orderWrapper = new OrderWrapper(jobcard2, null);
-                RaldeVikCache.getCache().RaldeVikWrapper.Orders.Add(jobcard2.id, orderWrapper);
+                var orderWrapper = new OrderWrapper(savedOrder, null);
+                RaldeVikCache.getCache().RaldeVikWrapper.Orders.Add(savedOrder.id, orderWrapper);
             }
             else
             {
                 // The wrapper is rebuilt from the saved record, and any removed jobs it still
                 // holds are dropped from it before it goes back into the cache.
-                var orderWrapper = new OrderWrapper(jobcard2, null);
+                var orderWrapper = new OrderWrapper(savedOrder, null);
 
-                RaldeVikCache.getCache().RaldeVikWrapper.Orders.Remove(jobcard2.id);
-                foreach (Jobs j in jobsToRemove)
+                RaldeVikCache.getCache().RaldeVikWrapper.Orders.Remove(savedOrder.id);
+                foreach (Jobs removedJob in jobsToRemove)
                 {
-                    foreach (JobsWrapper w in orderWrapper.Jobs.Values)
+                    foreach (JobsWrapper jobsWrapper in orderWrapper.Jobs.Values)
                     {
-                        if (w.job.id == j.id)
+                        if (jobsWrapper.job.id == removedJob.id)
                         {
-                            orderWrapper.Jobs.Remove(j.id);
+                            orderWrapper.Jobs.Remove(removedJob.id);
                         }
                     }
                 }
-                RaldeVikCache.getCache().RaldeVikWrapper.Orders.Add(jobcard2.id, orderWrapper);
+                RaldeVikCache.getCache().RaldeVikWrapper.Orders.Add(savedOrder.id, orderWrapper);
             }
 
             // The parent grid is refreshed only when an existing order is being edited.
@@ -531,23 +517,20 @@ namespace RaldeVik.Orders
             {
                 this.order.lead = this.leadSet.id;
             }
-            ComboBoxItem comboBoxItem1 = (ComboBoxItem) this.cbOverRideAllocated.SelectedItem;
-            if (comboBoxItem1 != null)
+            ComboBoxItem overRideItem = (ComboBoxItem) this.cbOverRideAllocated.SelectedItem;
+            if (overRideItem != null)
             {
-                this.order.allocated_to_employee_id = comboBoxItem1.id;
+                this.order.allocated_to_employee_id = overRideItem.id;
             }
-            ComboBoxItem comboBoxItem2 = (ComboBoxItem) this.cbConstructionAllocated.SelectedItem;
-            if (comboBoxItem2 != null)
+            ComboBoxItem constructionItem = (ComboBoxItem) this.cbConstructionAllocated.SelectedItem;
+            if (constructionItem != null)
             {
-                this.order.construction_allocated_to = comboBoxItem2.id;
+                this.order.construction_allocated_to = constructionItem.id;
             }
             // As in saveOrder, the creation date is filled in only while it is empty.
             if (this.order.date_created == "")
             {
-                Jobcard jobcard = this.order;
-                DateTime dateTime = DateTime.Today;
-                string str1 = dateTime.ToString("yyyy-MM-dd");
-                jobcard.date_created = str1;
+                this.order.date_created = DateTime.Today.ToString("yyyy-MM-dd");
             }
             this.order.total_construction = construction;
             this.order.total_funds = funds;
@@ -560,34 +543,34 @@ namespace RaldeVik.Orders
             this.order.company_metres = Convert.ToDouble(lblSalvageMetres.Text);
             this.order.sign_off_apporved = (cbSignOffRecieved.Checked ? 1 : 0);
             this.order.override_paid = (cbOverridePaid.Checked ? 1 : 0);
-            this.order.total_fu = (double) Convert.ToDouble(this.lblFu.Text);
-            this.order.paving_com = (double) Convert.ToDouble(this.lblPavingComm.Text);
-            this.order.extra_com = (double) Convert.ToDouble(this.lblExtraComm.Text);
-            this.order.over_quote_com = (double) Convert.ToDouble(this.lblOverQuote.Text);
-            this.order.total_com = (double) Convert.ToDouble(this.lblTotalComm.Text);
-            this.order.salvage_metres = (double) Convert.ToDouble(this.lblRepSMetres.Text);
-            this.order.actual_metres = (double) Convert.ToDouble(this.lblActualMetres.Text);
-            this.order.difference_metres = (double) Convert.ToDouble(this.lblDifference.Text);
+            this.order.total_fu = Convert.ToDouble(this.lblFu.Text);
+            this.order.paving_com = Convert.ToDouble(this.lblPavingComm.Text);
+            this.order.extra_com = Convert.ToDouble(this.lblExtraComm.Text);
+            this.order.over_quote_com = Convert.ToDouble(this.lblOverQuote.Text);
+            this.order.total_com = Convert.ToDouble(this.lblTotalComm.Text);
+            this.order.salvage_metres = Convert.ToDouble(this.lblRepSMetres.Text);
+            this.order.actual_metres = Convert.ToDouble(this.lblActualMetres.Text);
+            this.order.difference_metres = Convert.ToDouble(this.lblDifference.Text);
             // A "NaN" discount label is stored as 0.
             if (this.lblDiscountGiven.Text != "NaN")
-                this.order.discount = (double) Convert.ToDouble(this.lblDiscountGiven.Text);
+                this.order.discount = Convert.ToDouble(this.lblDiscountGiven.Text);
             else
                 this.order.discount = 0.0;
             // Same formula as in saveOrder: contract + VO - paid - credit. For example, 10000 +
             // 2000 - 3000 - 500 = 8500.
-            this.order.payment_due = (double) (Convert.ToDouble(this.lblContractPrice.Text) + Convert.ToDouble(this.lblVOPrc.Text) - Convert.ToDouble(this.lblTotalPaid.Text) -
-                                               this.order.credit_amount);
-            this.order.payment_made = (double) Convert.ToDouble(this.lblTotalPaid.Text);
-            this.order.deposit = (double) Convert.ToDouble(this.lblDepositPaid.Text);
+            this.order.payment_due = Convert.ToDouble(this.lblContractPrice.Text) + Convert.ToDouble(this.lblVOPrc.Text) - Convert.ToDouble(this.lblTotalPaid.Text) -
+                                               this.order.credit_amount;
+            this.order.payment_made = Convert.ToDouble(this.lblTotalPaid.Text);
+            this.order.deposit = Convert.ToDouble(this.lblDepositPaid.Text);
             // Unlike saveOrder, an unparsable paving total throws here.
-            this.order.paving_total = (double) Convert.ToDouble(this.lblPavingTotal.Text);
-            this.order.extra_total = (double) Convert.ToDouble(this.lblExtraTotal.Text);
-            this.order.sale_price = (double) Convert.ToDouble(this.lblDSalePrice.Text);
-            this.order.vat = (double) Convert.ToDouble(this.lblVAT.Text);
+            this.order.paving_total = Convert.ToDouble(this.lblPavingTotal.Text);
+            this.order.extra_total = Convert.ToDouble(this.lblExtraTotal.Text);
+            this.order.sale_price = Convert.ToDouble(this.lblDSalePrice.Text);
+            this.order.vat = Convert.ToDouble(this.lblVAT.Text);
             // The contract price is sale plus VAT. For example, 8000 + 1200 = 9200.
             this.order.contract_price = this.order.sale_price + this.order.vat;
-            this.order.tbo_prof = (double) Convert.ToDouble(this.lblActProf.Text);
-            this.order.tbo = (double) Convert.ToDouble(this.lblTbo.Text);
+            this.order.tbo_prof = Convert.ToDouble(this.lblActProf.Text);
+            this.order.tbo = Convert.ToDouble(this.lblTbo.Text);
 
             #region Host Information
 
@@ -623,17 +606,14 @@ namespace RaldeVik.Orders
             #region Company
 
             // Builder ids are joined with a trailing ';' after each one.
-            string str4 = "";
-            foreach (ListViewItem listViewItem in (IEnumerable) this.listView1.Items)
+            string builderIds = "";
+            foreach (ListViewItem listViewItem in this.listView1.Items)
             {
                 var employee = (Employee) listViewItem.Tag;
-                string str5 = str4;
-                int id = employee.id;
-                string str6 = id.ToString();
-                str4 = str5 + str6 + ";";
+                builderIds = builderIds + employee.id.ToString() + ";";
             }
             this.order.petrol_paid = (this.cbPetrolPaid.Checked ? 1 : 0);
-            this.order.builders = str4;
+            this.order.builders = builderIds;
             this.order.contract_date = this.tbContractDate.Text;
             this.order.approval_date = this.tbApprovalDate.Text;
             this.order.bricks_on_site_date = this.tbBricksOnSite.Text;
@@ -651,7 +631,7 @@ namespace RaldeVik.Orders
             #region xoretro
 
             this.order.allocated_to = this.cbAllocatedToSalesRep.Text;
-            this.order.profit = (double) Convert.ToDouble(this.lblTotalProfit.Text);
+            this.order.profit = Convert.ToDouble(this.lblTotalProfit.Text);
             if (this.cbBuilderInvoiced.Checked)
                 this.order.builder_invoiced = 1;
             else
@@ -664,57 +644,56 @@ namespace RaldeVik.Orders
             this.order.deleted = "no";
             // complete is forced back to 0 on every quiet save, whatever cbJobCompleted shows.
             this.order.complete = 0;
-            Jobcard jobcard2 = (Jobcard) RaldeVikCache.getCache().connect.save(this.order);
+            Jobcard savedOrder = (Jobcard) RaldeVikCache.getCache().connect.save(this.order);
 
-            foreach (object job in this.jobs)
+            foreach (object jobObject in this.jobs)
             {
-                var jobs1 = (Jobs) job;
-                bool flag = false;
+                var job = (Jobs) jobObject;
+                bool wasUnlinked = false;
                 // A job not yet linked to any order is saved again even if it already has an id,
                 // and it keeps the id the save returns.
-                if (jobs1.order == 0)
-                    flag = true;
-                jobs1.order = jobcard2.id;
-                jobs1.deleted = "no";
+                if (job.order == 0)
+                    wasUnlinked = true;
+                job.order = savedOrder.id;
+                job.deleted = "no";
 
-                if (flag || jobs1.id == 0)
+                if (wasUnlinked || job.id == 0)
                 {
-                    var jobs2 = (Jobs) RaldeVikCache.getCache().connect.save(job);
-                    jobs1.id = jobs2.id;
+                    var savedJob = (Jobs) RaldeVikCache.getCache().connect.save(jobObject);
+                    job.id = savedJob.id;
                 }
-                Jobs jobs3 = jobs1;
                 // A job is added to the cache only when its id is not there already, which avoids
                 // a duplicate-key throw.
-                if ((JobsWrapper) RaldeVikCache.getCache().RaldeVikWrapper.Jobs[jobs3.id] == null)
+                if ((JobsWrapper) RaldeVikCache.getCache().RaldeVikWrapper.Jobs[job.id] == null)
                 {
-                    var jobsWrapper = new JobsWrapper(jobs3);
-                    RaldeVikCache.getCache().RaldeVikWrapper.Jobs.Add(jobs3.id, jobsWrapper);
+                    var jobsWrapper = new JobsWrapper(job);
+                    RaldeVikCache.getCache().RaldeVikWrapper.Jobs.Add(job.id, jobsWrapper);
                 }
             }
 
             // The order's cache entry is replaced the same way as in saveOrder: remove first, then
             // add.
-            if ((OrderWrapper) RaldeVikCache.getCache().RaldeVikWrapper.Orders[jobcard2.id] == null)
+            if ((OrderWrapper) RaldeVikCache.getCache().RaldeVikWrapper.Orders[savedOrder.id] == null)
             {
-                var orderWrapper = new OrderWrapper(jobcard2, null);
-                RaldeVikCache.getCache().RaldeVikWrapper.Orders.Add(jobcard2.id, orderWrapper);
+                var orderWrapper = new OrderWrapper(savedOrder, null);
+                RaldeVikCache.getCache().RaldeVikWrapper.Orders.Add(savedOrder.id, orderWrapper);
             }
             else
             {
-                var orderWrapper = new OrderWrapper(jobcard2, null);
+                var orderWrapper = new OrderWrapper(savedOrder, null);
 
-                RaldeVikCache.getCache().RaldeVikWrapper.Orders.Remove(jobcard2.id);
-                foreach (Jobs j in jobsToRemove)
+                RaldeVikCache.getCache().RaldeVikWrapper.Orders.Remove(savedOrder.id);
+                foreach (Jobs removedJob in jobsToRemove)
                 {
-                    foreach (JobsWrapper w in orderWrapper.Jobs.Values)
+                    foreach (JobsWrapper jobsWrapper in orderWrapper.Jobs.Values)
                     {
-                        if (w.job.id == j.id)
+                        if (jobsWrapper.job.id == removedJob.id)
                         {
-                            orderWrapper.Jobs.Remove(j.id);
+                            orderWrapper.Jobs.Remove(removedJob.id);
                         }
                     }
                 }
-                RaldeVikCache.getCache().RaldeVikWrapper.Orders.Add(jobcard2.id, orderWrapper);
+                RaldeVikCache.getCache().RaldeVikWrapper.Orders.Add(savedOrder.id, orderWrapper);
             }
             orderWrapperPreCached = (OrderWrapper) RaldeVikCache.getCache().RaldeVikWrapper.Orders[order.id];
 
