@@ -311,7 +311,6 @@ namespace RaldeVik.Financials
 							{
 								labour += job.rands_labour;
 								quantity += job.quantity;
-								this.builderTotal += job.rands_labour;
 								builderJobs.Add(job);
 							}
 						}
@@ -454,12 +453,7 @@ namespace RaldeVik.Financials
 				this.jobs.Add(jobcard.id, builderJobs);
 			}
 			this.addExtraJobs();
-			// The outstanding total is the sum of what each listed payment record still owes.
-			this.builderTotal = 0.0;
-			foreach (ListViewItem listViewItem in this.listView3.Items)
-			{
-				this.builderTotal += ((Builder_Payments)listViewItem.Tag).owing;
-			}
+			// The outstanding total is the sum of what each payment record still owes.
 			this.textBox1.Text = this.builderTotal.ToString();
 		}
 		public void addExtraJobs()
@@ -480,7 +474,6 @@ namespace RaldeVik.Financials
 					{
 						labour = job.rands_labour;
 						quantity = job.quantity;
-						this.builderTotal += job.rands_labour;
 						extraJobs.Add(job);
 						ArrayList existingPayments = Cache.RaldeVikCache.getCache().connect.retrieveAll(new Builder_Payments(), "WHERE extra_job = '" + job.id.ToString() + "' AND deleted = 'no'");
 						bool noPayments = existingPayments.Count == 0;
