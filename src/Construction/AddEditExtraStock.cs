@@ -246,8 +246,10 @@ namespace RaldeVik.Construction {
                 } else {
                     // Sale price is the cost grossed up so the profit percentage is a share of the
                     // sale price. For example, a total of 300 at 25% gives 300 / 75 * 100 = 400
-                    // before returnPriceInRands.
-                    price_at_0 = (((decimal)theTotal) / ((decimal)100 - (decimal)theProfitPercent)) * 100;
+                    // before returnPriceInRands. At 100% there is nothing to gross up, so the
+                    // price stays 0; with a zero total the check below sets price and profit to 1.
+                    if (theProfitPercent != 100)
+                        price_at_0 = (((decimal)theTotal) / ((decimal)100 - (decimal)theProfitPercent)) * 100;
 
                     price_at_0 = Convert.ToDecimal(RaldeVikCache.getCache().RaldeVikWrapper.returnPriceInRands(price_at_0.ToString()));
                     // Commission is a percentage of the sale price. For example, 400 at 5% gives
@@ -376,7 +378,7 @@ namespace RaldeVik.Construction {
             if (tb_price.Text == "") {
                 msg += "Price" + System.Environment.NewLine;
             } else {
-                if (!RaldeVikCache.getCache().RaldeVikWrapper.isNumeric(tb_price.Text, System.Globalization.NumberStyles.Integer)) {
+                if (!RaldeVikCache.getCache().RaldeVikWrapper.isNumeric(tb_price.Text, System.Globalization.NumberStyles.Number)) {
                     msg += "Price: Needs to be a numeric value";
                 }
             }

@@ -307,6 +307,7 @@ namespace RaldeVik.Tests
                 {
                     Assert.Equal("Extra Supplies", c("cb_supplier").Text);
                     c("tb_name").Text = "KERB EDGE";
+                    c("tb_price").Text = "100.00";
                     // The PAVING rate type writes its R50.00 into the labour box.
                     ((ComboBox)c("cb_labour_rate_type")).SelectedIndex = 0;
                     ((CheckBox)c("cbProfit")).Checked = false;
@@ -327,6 +328,27 @@ namespace RaldeVik.Tests
             Assert.Equal("EXT" + stock.id, stock.stock_code);
             Assert.Equal(new object[] { "KERB EDGE", 100.0, 50.0, 200.0, 10.0, 40.0, 0, 1, 1, 0, 0 },
                 new object[] { stock.name, stock.rands_brick, stock.rands_labour, stock.price_at_0, stock.extra_commission, stock.profit, stock.profit_only, stock.seal, stock.special, stock.petrol, stock.cartage_stock });
+        }
+
+        /// <summary>An item whose whole price is profit loads at 100 % profit and saves again.</summary>
+        [Fact]
+        public void ExtraStockPricedAsAllProfitIsSavedAgain()
+        {
+            Stock gift = (Stock)save(new Stock { deleted = "no", supplier = extras.id, stock_code = "EXT8", name = "GIFT", colour = "Red", labour_rate_type = -1, price_at_0 = 1, profit = 1 });
+            RaldeVikCache.getCache().RaldeVikWrapper.refresh();
+            Func<Form, bool> list = on<ExtraStockList>(f =>
+            {
+                ((ListBox)field(f, "lbStock")).SelectedIndex = 0;
+                call(f, "btnEdit_Click");
+            });
+            Func<Form, bool> stockForm = on<AddEditExtraStock>(f =>
+            {
+                Assert.Equal(100m, ((NumericUpDown)field(f, "nudProfitPercent")).Value);
+                call(f, "btn_save_Click");
+            });
+            click("Stock", "Extra stock", f => list(f) || stockForm(f));
+            gift = connect.retrieveAll(new Stock(), "WHERE id = " + gift.id).Cast<Stock>().Single();
+            Assert.Equal(new[] { 1.0, 1.0 }, new[] { gift.price_at_0, gift.profit });
         }
 
         /// <summary>
