@@ -121,7 +121,7 @@ namespace RaldeVik.Orders
         public ArrayList filterRepairGrid(Hashtable repairJobcards)
         {
             ArrayList ordersList = new ArrayList();
-            foreach (RepairJobcardWrapper ow in repairJobcards)
+            foreach (RepairJobcardWrapper ow in repairJobcards.Values)
             {
                 ordersList.Add(ow);
             }
@@ -376,9 +376,9 @@ namespace RaldeVik.Orders
             priceColumn.DelegateToSortingString = delegate(ObjectWrapper wrap)
             {
                 double price = ((OrderWrapper)wrap.getObject()).order.contract_price;
-                // Formatting a double with "0000" rounds away the fraction. For example, 1234.4
-                // sorts as "1234".
-                return String.Format("{0:0000}", price);
+                // Formatting a double with "0000000000" rounds away the fraction. For example,
+                // 1234.4 sorts as "0000001234", so prices of any length compare in order.
+                return String.Format("{0:0000000000}", price);
             };
 
             priceColumn.DelegateToDisplayString = delegate(ObjectWrapper wrap)
@@ -445,7 +445,8 @@ namespace RaldeVik.Orders
             outstandingColumn.DelegateToSortingString = delegate(ObjectWrapper wrap)
             {
                 double price = ((OrderWrapper)wrap.getObject()).order.payment_due;
-                return String.Format("{0:0000}", price);
+                // Shifted by 1000000000 so negative amounts also compare in order as text.
+                return String.Format("{0:0000000000}", price + 1000000000);
             };
 
             outstandingColumn.DelegateToDisplayString = delegate(ObjectWrapper wrap)

@@ -458,17 +458,19 @@ namespace RaldeVik.Reports
 			Finaltotalprofit += (decimal)jobcard.profit;
 			row++;
 			// Percentages are of sale_price and are written as text, not numbers. Example: 2500
-			// over 10000 gives "25.00%". A zero sale_price throws DivideByZeroException, and
-			// nothing in this method catches it.
-			oSheet.Cells[row, 3] = randsBrick / (decimal)jobcard.sale_price * new decimal(100) + "%";
-			oSheet.Cells[row, 4] = "";
-			oSheet.Cells[row, 5] = construction / (decimal)jobcard.sale_price * new decimal(100) + "%";
-			oSheet.Cells[row, 6] = (funds + (decimal)jobcard.balanced_remaining) / (decimal)jobcard.sale_price * new decimal(100) + "%";
-			oSheet.Cells[row, 7] = labour / (decimal)jobcard.sale_price * new decimal(100) + "%";
-			oSheet.Cells[row, 8] = cartage / (decimal)jobcard.sale_price * new decimal(100) + "%";
-			oSheet.Cells[row, 9] = (decimal)jobcard.total_com / (decimal)jobcard.sale_price * new decimal(100) + "%";
-			oSheet.Cells[row, 10] = (decimal)jobcard.override_amount / (decimal)jobcard.sale_price * new decimal(100) + "%";
-			oSheet.Cells[row, 11] = (decimal)jobcard.profit / (decimal)jobcard.sale_price * new decimal(100) + "%";
+			// over 10000 gives "25.00%". With a zero sale_price the percent row stays empty.
+			if (jobcard.sale_price != 0.0)
+			{
+				oSheet.Cells[row, 3] = randsBrick / (decimal)jobcard.sale_price * new decimal(100) + "%";
+				oSheet.Cells[row, 4] = "";
+				oSheet.Cells[row, 5] = construction / (decimal)jobcard.sale_price * new decimal(100) + "%";
+				oSheet.Cells[row, 6] = (funds + (decimal)jobcard.balanced_remaining) / (decimal)jobcard.sale_price * new decimal(100) + "%";
+				oSheet.Cells[row, 7] = labour / (decimal)jobcard.sale_price * new decimal(100) + "%";
+				oSheet.Cells[row, 8] = cartage / (decimal)jobcard.sale_price * new decimal(100) + "%";
+				oSheet.Cells[row, 9] = (decimal)jobcard.total_com / (decimal)jobcard.sale_price * new decimal(100) + "%";
+				oSheet.Cells[row, 10] = (decimal)jobcard.override_amount / (decimal)jobcard.sale_price * new decimal(100) + "%";
+				oSheet.Cells[row, 11] = (decimal)jobcard.profit / (decimal)jobcard.sale_price * new decimal(100) + "%";
+			}
 			// Row 8 is the first body row after printHeadings. Each call restyles every row from
 			// there down to the current one.
 			Excel.Range range2 = oSheet.get_Range(oSheet.Cells[8, 1], oSheet.Cells[row, 11]);
@@ -916,15 +918,18 @@ namespace RaldeVik.Reports
 			Finaltotaloverride += ((jobcard.override_paid == 0) ? 0m : ((decimal)jobcard.override_amount - (decimal)overrideOutstanding));
 			Finaltotalprofit += (decimal)jobcard.profit;
 			row++;
-			oSheet.Cells[row, 3] = randsBrick / (decimal)jobcard.sale_price * new decimal(100) + "%";
-			oSheet.Cells[row, 4] = randsExtra / (decimal)jobcard.sale_price * new decimal(100) + "%";
-			oSheet.Cells[row, 6] = construction / (decimal)jobcard.sale_price * new decimal(100) + "%";
-			oSheet.Cells[row, 7] = ((jobcard.funds_paid == 0) ? "0.00%" : (((funds + (decimal)jobcard.balanced_remaining) / (decimal)jobcard.sale_price * new decimal(100)).ToString() + "%"));
-			oSheet.Cells[row, 8] = labour / (decimal)jobcard.sale_price * new decimal(100) + "%";
-			oSheet.Cells[row, 9] = cartage / (decimal)jobcard.sale_price * new decimal(100) + "%";
-			oSheet.Cells[row, 10] = ((jobcard.sales_rep_invoiced == 0) ? ((petrolTotal <= 0.0) ? "0.00%" : ((decimal)petrolTotal / (decimal)jobcard.sale_price * new decimal(100) + "%")) : ((decimal)jobcard.total_com / (decimal)jobcard.sale_price * new decimal(100) + "%"));
-			oSheet.Cells[row, 11] = ((jobcard.override_paid == 0) ? "0.00%" : ((decimal)jobcard.override_amount / (decimal)jobcard.sale_price * new decimal(100) + "%"));
-			oSheet.Cells[row, 12] = (decimal)jobcard.profit / (decimal)jobcard.sale_price * new decimal(100) + "%";
+			if (jobcard.sale_price != 0.0)
+			{
+				oSheet.Cells[row, 3] = randsBrick / (decimal)jobcard.sale_price * new decimal(100) + "%";
+				oSheet.Cells[row, 4] = randsExtra / (decimal)jobcard.sale_price * new decimal(100) + "%";
+				oSheet.Cells[row, 6] = construction / (decimal)jobcard.sale_price * new decimal(100) + "%";
+				oSheet.Cells[row, 7] = ((jobcard.funds_paid == 0) ? "0.00%" : (((funds + (decimal)jobcard.balanced_remaining) / (decimal)jobcard.sale_price * new decimal(100)).ToString() + "%"));
+				oSheet.Cells[row, 8] = labour / (decimal)jobcard.sale_price * new decimal(100) + "%";
+				oSheet.Cells[row, 9] = cartage / (decimal)jobcard.sale_price * new decimal(100) + "%";
+				oSheet.Cells[row, 10] = ((jobcard.sales_rep_invoiced == 0) ? ((petrolTotal <= 0.0) ? "0.00%" : ((decimal)petrolTotal / (decimal)jobcard.sale_price * new decimal(100) + "%")) : ((decimal)jobcard.total_com / (decimal)jobcard.sale_price * new decimal(100) + "%"));
+				oSheet.Cells[row, 11] = ((jobcard.override_paid == 0) ? "0.00%" : ((decimal)jobcard.override_amount / (decimal)jobcard.sale_price * new decimal(100) + "%"));
+				oSheet.Cells[row, 12] = (decimal)jobcard.profit / (decimal)jobcard.sale_price * new decimal(100) + "%";
+			}
 			Excel.Range range = oSheet.get_Range(oSheet.Cells[8, 1], oSheet.Cells[row, 20]);
 			range.HorizontalAlignment = Excel.Constants.xlLeft;
 			range.Borders.Weight = 2;

@@ -223,6 +223,25 @@ namespace RaldeVik.Tests
             Assert.Equal(new[] { 1, 3, 4 }, shown("ordersGrid"));
         }
 
+        /// <summary>Five-digit and negative amounts sort by their value, not as text.</summary>
+        [Fact]
+        public void SortByContractPriceAndOutstanding_OrdersByAmount()
+        {
+            card("Evans", sam, "2024-01-11", c => { c.contract_price = 9000; c.payment_due = -200; });
+            card("Fox", sam, "2024-01-12", c => { c.contract_price = 12000; c.payment_due = -50; });
+            card("Gray", sam, "2024-01-13", c => { c.contract_price = 500; c.payment_due = 12000; });
+            start();
+            SELTEZAGrid grid = field<SELTEZAGrid>(main, "ordersGrid");
+            DataGridTableStyle style = field<DataGridTableStyle>(grid, "tableStyle");
+            Func<string, string[]> sortBy = header =>
+            {
+                grid.SortColumn(style.GridColumnStyles.Cast<DataGridColumnStyle>().ToList().FindIndex(c => c.HeaderText == header));
+                return grid.getObjectsForPrintAllDetails().Cast<OrderWrapper>().Select(o => o.order.surname).ToArray();
+            };
+            Assert.Equal(new[] { "Gray", "Evans", "Adams", "Fox" }, sortBy("Contract Price R"));
+            Assert.Equal(new[] { "Evans", "Fox", "Adams", "Gray" }, sortBy("Outstanding R"));
+        }
+
         [Fact]
         public void SortByDate_ListsOrdersCreatedInRange()
         {
@@ -471,6 +490,7 @@ namespace RaldeVik.Tests
         [Fact]
         public void GrossProfit_ListsOrdersCompletedInRange()
         {
+            card("Evans", sam, "2024-01-16", c => { c.complete = 1; c.completion_date = "2024-02-02"; c.sale_price = 0; });
             start();
             using (dialog<GrossProfit>(d =>
             {
@@ -482,6 +502,7 @@ namespace RaldeVik.Tests
             string sheet = output("excel-visible*");
             Assert.Contains("CLIENT", sheet);
             Assert.Contains("JHB4", sheet);
+            Assert.Contains("JHB5", sheet);
             Assert.DoesNotContain("JHB1", sheet);
         }
 
