@@ -148,9 +148,9 @@ namespace RaldeVik.Financials
             this.notallocated = true;
             // DayOfWeek counts Sunday as 0 and Monday as 1, so daysBackToMonday is the step back to
             // Monday. On a Wednesday daysBackToMonday is 2: monday is two days back and sunday is
-            // four days ahead. On a Sunday daysBackToMonday is -1, so monday is the next day and
-            // the window is the following Monday to Sunday.
-            int daysBackToMonday = (int)DateTime.Today.DayOfWeek - 1;
+            // four days ahead. On a Sunday daysBackToMonday is 6, so the window is the Monday to
+            // Sunday that ends on it.
+            int daysBackToMonday = ((int)DateTime.Today.DayOfWeek + 6) % 7;
             DateTime monday = DateTime.Today.AddDays(-(double)daysBackToMonday);
             DateTime sunday = DateTime.Today.AddDays((double)(6 - daysBackToMonday));
             // In MySQL, AND binds tighter than OR. Each "or" therefore starts a complete
@@ -425,9 +425,9 @@ namespace RaldeVik.Financials
             outstandingColumn.DelegateToSortingString = delegate(ObjectWrapper wrap)
             {
                 double payment_due = ((Jobcard)wrap.getObject()).payment_due;
-                // The format rounds to whole units and pads to four digits, so 1234.56 sorts as
-                // "1235".
-                return String.Format("{0:0000}", payment_due);
+                // The format rounds to whole units and pads to ten digits, so 1234.56 sorts as
+                // "0000001235".
+                return String.Format("{0:0000000000}", payment_due);
             };
             outstandingColumn.DelegateToDisplayString = delegate(ObjectWrapper wrap)
             {
@@ -457,7 +457,7 @@ namespace RaldeVik.Financials
                     }
                     else
                     {
-                        int daysBackToMonday = (int)DateTime.Today.DayOfWeek - 1;
+                        int daysBackToMonday = ((int)DateTime.Today.DayOfWeek + 6) % 7;
                         DateTime monday = DateTime.Today.AddDays((double)(-daysBackToMonday));
                         DateTime sunday = DateTime.Today.AddDays((double)(6 - daysBackToMonday));
                         DateTime startDate;
@@ -774,7 +774,7 @@ namespace RaldeVik.Financials
         {
             // The week runs Monday to Sunday around the selected date, using the same offset as
             // the general list. firstdayOfWeek keeps that Monday for the report heading.
-            int daysBackToMonday = (int)this.dtpDate.Value.DayOfWeek - 1;
+            int daysBackToMonday = ((int)this.dtpDate.Value.DayOfWeek + 6) % 7;
             DateTime monday = this.dtpDate.Value.AddDays(-(double)daysBackToMonday);
             DateTime sunday = this.dtpDate.Value.AddDays((double)(6 - daysBackToMonday));
             this.firstdayOfWeek = monday;
@@ -844,7 +844,7 @@ namespace RaldeVik.Financials
                         // From here on, the window is the week containing today, not the selected
                         // week used for the query bounds above. Whether an order counts as due
                         // this week is judged by today's calendar.
-                        daysBackToMonday = (int)DateTime.Today.DayOfWeek - 1;
+                        daysBackToMonday = ((int)DateTime.Today.DayOfWeek + 6) % 7;
                         monday = DateTime.Today.AddDays(-(double)daysBackToMonday);
                         sunday = DateTime.Today.AddDays((double)(6 - daysBackToMonday));
                         DateTime startDate;
@@ -1088,7 +1088,7 @@ namespace RaldeVik.Financials
             int mycol = 1;
 
             DateTime selectedDate = dtpDate.Value;
-            int daysBackToMonday = (int)selectedDate.DayOfWeek - 1;
+            int daysBackToMonday = ((int)selectedDate.DayOfWeek + 6) % 7;
             DateTime first = selectedDate.AddDays(-daysBackToMonday);
             DateTime end = selectedDate.AddDays(6 - daysBackToMonday);
 
@@ -1237,7 +1237,7 @@ namespace RaldeVik.Financials
             // The general section works from the week containing today, not the selected week
             // printed above.
             DateTime today = DateTime.Today;
-            int daysBackToThisMonday = (int)today.DayOfWeek - 1;
+            int daysBackToThisMonday = ((int)today.DayOfWeek + 6) % 7;
             DateTime thisMonday = today.AddDays(-daysBackToThisMonday);
             DateTime thisSunday = today.AddDays(6 - daysBackToThisMonday);
 
@@ -1272,7 +1272,7 @@ namespace RaldeVik.Financials
 
 
                     DateTime rowToday = DateTime.Today;
-                    daysBackToMonday = (int)rowToday.DayOfWeek - 1;
+                    daysBackToMonday = ((int)rowToday.DayOfWeek + 6) % 7;
                     first = rowToday.AddDays(-daysBackToMonday);
                     end = rowToday.AddDays(6 - daysBackToMonday);
                     
@@ -1534,7 +1534,7 @@ namespace RaldeVik.Financials
             int mycol = 1;
 
             DateTime selectedDate = dtpDate.Value;
-            int daysBackToMonday = (int)selectedDate.DayOfWeek - 1;
+            int daysBackToMonday = ((int)selectedDate.DayOfWeek + 6) % 7;
             DateTime first = selectedDate.AddDays(-daysBackToMonday);
             DateTime end = selectedDate.AddDays(6 - daysBackToMonday);
 
@@ -1682,7 +1682,7 @@ namespace RaldeVik.Financials
             // As in printBody, the general section uses the week containing today, not the
             // selected week.
             DateTime today = DateTime.Today;
-            int daysBackToThisMonday = (int)today.DayOfWeek - 1;
+            int daysBackToThisMonday = ((int)today.DayOfWeek + 6) % 7;
             DateTime thisMonday = today.AddDays(-daysBackToThisMonday);
             DateTime thisSunday = today.AddDays(6 - daysBackToThisMonday);
 
@@ -1715,7 +1715,7 @@ namespace RaldeVik.Financials
 
 
                     DateTime rowToday = DateTime.Today;
-                    daysBackToMonday = (int)rowToday.DayOfWeek - 1;
+                    daysBackToMonday = ((int)rowToday.DayOfWeek + 6) % 7;
                     first = rowToday.AddDays(-daysBackToMonday);
                     end = rowToday.AddDays(6 - daysBackToMonday);
 

@@ -211,6 +211,9 @@ namespace RaldeVik.Tests
                 card(c => { c.est_start_date = c.est_completion_date = DateTime.Today.ToString("yyyy-MM-dd"); c.est_start_deposit = 100; c.est_completion_final_payment = 200; c.payment_due = 300; });
                 day(f, 9);
                 Assert.Equal("6800", text(f, "tbGeneral"));
+                // A Sunday ends the week it belongs to.
+                day(f, 13);
+                Assert.Equal("2500", text(f, "tbDaily"));
             });
         }
 
