@@ -1061,14 +1061,14 @@ namespace RaldeVik.LeadsView
 
 			// A picked source supplies its id directly. Typed text that matches no list item
 			// creates a new source only when no stored name matches it with LIKE. Otherwise the
-			// save stops so that no duplicate is made.
+			// save stops so that no duplicate is made. An empty box creates no source.
 			ComboBoxItem item = (ComboBoxItem)cb_lead_source.SelectedItem;
 			if(item != null)
 			{
 				Hear_about_us hear_about_from = (Hear_about_us)item.tag;
 				leadSet.hear_about_us = hear_about_from.id;
 			}
-			else
+			else if(cb_lead_source.Text != "")
 			{
 				if(Cache.RaldeVikCache.getCache().connect.retrieveAll(new Hear_about_us(), "WHERE `name` like '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(cb_lead_source.Text) + "'").Count == 0)
 				{
@@ -1432,7 +1432,7 @@ namespace RaldeVik.LeadsView
 				Hear_about_us hear_about_from = (Hear_about_us)item.tag;
 				leadSet.hear_about_us = hear_about_from.id;
 			}
-			else
+			else if(cb_lead_source.Text != "")
 			{
 				if(Cache.RaldeVikCache.getCache().connect.retrieveAll(new Hear_about_us(), "WHERE `name` like '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(cb_lead_source.Text) + "'").Count == 0)
 				{

@@ -137,13 +137,17 @@ namespace RaldeVik.Tests
             {
                 call(f, "btn_save_Click");
                 set(f, "cb_title", "Mrs"); set(f, "tb_name", "Ann"); set(f, "tb_surname", "Botha");
+                // An empty source box makes no blank source that a later save would be refused on.
+                call(f, "btn_save_Click");
+                call(f, "btn_save_Click");
+                Assert.Empty(connect.retrieveAll(new Hear_about_us(), "WHERE name = ''"));
                 set(f, "cb_lead_source", "Radio");
                 call(f, "btn_save_Click");
                 set(f, "cb_lead_source", "Flyer");
                 call(f, "btn_save_Click");
             });
             Assert.Contains("Please enter the following data:\nTitle\nName\nSurname", messages);
-            Assert.Contains("Lead source already exists", messages);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(messages, "Lead source already exists"));
             Assert.Contains("Created", messages);
             Leads lead = (Leads)connect.retrieveAll(new Leads(), "WHERE surname = 'Botha'")[0];
             Client client = (Client)connect.retrieveAll(new Client(), "WHERE id = " + lead.client)[0];
