@@ -398,11 +398,12 @@ namespace RaldeVik.Construction
         /// <summary>
         /// Same layout as returnObjectsWithNoRound, but every rate comes from the stock_as_is row
         /// itself. It only writes the prices onto the passed object and never calls save. The stock
-        /// field is not assigned here, so the discount step uses whatever an earlier call on this
-        /// instance left there, or the cache rates when it is null.
+        /// field is cleared here, so the discount step never uses a stock that an earlier call on
+        /// this instance priced.
         /// </summary>
         public ArrayList returnObjectsWithNoRoundOrderWindow(stock_as_is stock)
         {
+            this.stock = null;
             ArrayList allArrays = new ArrayList();
             ArrayList commercalRows = new ArrayList();
             ArrayList restArrays = new ArrayList();
